@@ -1,0 +1,17 @@
+using Google.ProtoBuf;
+
+namespace PridaRel.Entity.Company
+{
+    /// <summary>
+    /// GetCompanyDeleteInfoReq
+    /// </summary>
+    [ProtoContract]
+    public class GetCompanyDeleteInfoReq
+    {
+        /// <summary>
+        /// 公司id
+        /// </summary>
+        [ProtoMember(1)]
+        public int CompanyId;
+    }
+}

@@ -1,0 +1,14 @@
+namespace PridaRel.Entity.Company
+{
+    using Google.ProtoBuf;
+
+    /// <summary>
+    /// Result code returned for a company info notification.
+    /// </summary>
+    [ProtoContract]
+    public class UpdateCompanyInfoNotifyResp
+    {
+        [ProtoMember(1)]
+        public UpdateCompanyInfoNotifyResultEnum Result;
+    }
+}

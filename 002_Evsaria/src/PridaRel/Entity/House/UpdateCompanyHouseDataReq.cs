@@ -1,0 +1,17 @@
+namespace PridaRel.Entity.House
+{
+    using Google.ProtoBuf;
+    using HouseClient;
+
+    /// <summary>
+    /// Field numbers form the wire contract and must not be renumbered.
+    /// </summary>
+    [ProtoContract]
+    public class UpdateCompanyHouseDataReq
+    {
+        [ProtoMember(1)]
+        public CompanyHouseData CompanyHouseData;
+        [ProtoMember(2)]
+        public RentType RentType;
+    }
+}

@@ -1,0 +1,16 @@
+using System.ComponentModel;
+
+namespace PridaRel.Entity.Remind
+{
+    /// <summary>
+    /// 提醒类型
+    /// </summary>
+    public enum RemindTypeEnum
+    {
+        /// <summary>
+        /// 通知
+        /// </summary>
+        [Description("通知")]
+        Notify = 0,
+    }
+}

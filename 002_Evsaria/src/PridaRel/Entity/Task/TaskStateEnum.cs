@@ -1,0 +1,31 @@
+using System.ComponentModel;
+
+namespace PridaRel.Entity.Task
+{
+    /// <summary>
+    /// 任务 状态
+    /// </summary>
+    public enum TaskStateEnum
+    {
+        /// <summary>
+        /// 待办
+        /// </summary>
+        [Description("待执行")]
+        Wait = 0,
+        /// <summary>
+        /// 开始
+        /// </summary>
+        [Description("执行中")]
+        Start = 1,
+        /// <summary>
+        /// 完成
+        /// </summary>
+        [Description("完成")]
+        End = 2,
+        /// <summary>
+        /// 取消
+        /// </summary>
+        [Description("取消")]
+        Cancel = 3,
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace PridaRel.Entity.User
+{
+    /// <summary>
+    /// 删除操作员的结果
+    /// </summary>
+    [Obsolete]//已作废
+    public enum DeleteUserResultEnum
+    {
+        /// <summary>
+        /// Obsolete. Success is 0, so an unset result reads as success.
+        /// </summary>
+        Success = 0,
+        ServerError = 1,
+        UnExistsInvite = 2,
+        
+    }
+}

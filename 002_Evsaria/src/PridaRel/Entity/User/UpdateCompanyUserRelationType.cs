@@ -1,0 +1,17 @@
+namespace PridaRel.Entity.User
+{
+    /// <summary>
+    /// 修改员工的类型 操作类型
+    /// </summary>
+    public enum UpdateCompanyUserRelationType
+    {
+        /// <summary>
+        /// 门店Id操作
+        /// </summary>
+        StoreId = 0,
+        /// <summary>
+        /// 角色Id操作
+        /// </summary>        
+        RoleId = 1,
+    }
+}

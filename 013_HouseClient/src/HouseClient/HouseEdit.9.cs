@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Gipmis.Client.Controls;
+using Gipmis.Client.Utils;
+using System.Web;
+using HouseCommon;
+using HouseClient;
+using HouseClient.AmiSpeak;
+using System.Drawing.Drawing2D;
+using Gipmis.Client.HttpHelper;
+using Openlab.AmiSpeak.AmiSpeakHandler.HouseClientHelper.Services;
+using Openlab.AmiSpeak.AmiSpeakHandler.HouseClientHelper.HouseAduit.Entity;
+using HouseClientHelper.Bll;
+using HouseClientHelper.ComboBoxExtends;
+using HouseClientHelper.Common;
+using HouseClientHelper.Entity;
+using HouseClientHelper.Extend;
+using HouseClientHelper.Ui;
+using HouseClientHelper.Services.MapLocation.Property;
+using NReco.VideoConverter;
+using HouseClientHelper.Properties;
+using HouseClientHelper;
+namespace HouseClient
+{
+    /// <summary>
+    /// 房源编辑器窗体类
+    /// </summary>
+    public partial class HouseEdit : BaseForm
+    {
+        /// <summary>
+        /// Shared by every editor instance because it is static. Keys are temp file names such as
+        /// "&lt;guid&gt;.jpg" made by SwapImage, and each value holds the local paths recorded
+        /// against that copy.
+        /// </summary>
+        internal static Dictionary<string, DelImageArgs> dictImageDelPath = new Dictionary<string, DelImageArgs>();
+
+        public static Form _WeChat8;
+
+        /// <summary>
+        /// Img1 holds the first path recorded for a key. Img2 is filled only when a second path is
+        /// added to an existing entry.
+        /// </summary>
+        public class DelImageArgs
+        {
+            public string Img1;
+            public string Img2;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace HouseClient.WebInfoExtracter
+{
+    /// <summary>
+    /// The values are explicit, so reordering the members does not change their numbers.
+    /// </summary>
+    public enum HousePageFormSourceEnum
+    {
+        Website = 0,
+        Obletix = 1
+    }
+
+    public delegate void SelectedWebSiteHandler();
+}

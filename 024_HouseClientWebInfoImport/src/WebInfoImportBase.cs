@@ -1,0 +1,27 @@
+using System;
+using System.Windows.Forms;
+using Openlab.Utils;
+using Openlab.Windows;
+using HouseClient.WebInfoExtracter;
+using HouseClient.Collect.Import;
+using HouseClient.WebInfoExtracter.Website;
+using HouseClient.Common;
+using HousePost;
+using HouseClient.News;
+
+namespace HouseClient.WebInfoImport
+{
+    public class WebInfoImportBase
+    {
+        /// <summary>
+        /// This is shared static state. Every import instance sees the same handler and control, so
+        /// setting it once affects all of them.
+        /// </summary>
+        public static Action<HouseData, string, System.Action<HouseData>> DownloadImgAndSaveDBHandler;
+        public static Control DownloadImgAndSaveDBHandlerControl;
+        public WebInfoImportBase()
+        {
+        }
+
+    }
+}

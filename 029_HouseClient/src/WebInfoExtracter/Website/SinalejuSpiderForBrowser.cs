@@ -1,0 +1,20 @@
+using HouseClient.WebInfoExtracter;
+using HouseClient;
+using Openlab.Common;
+using Openlab.Common.Logging;
+using Openlab.Common.Threading;
+using Openlab.Window.Controls.Progress;
+using System.Windows.Forms;
+using System.Security.Cryptography;
+using Openlab.Utils.Html;
+using System.Drawing.Drawing2D;
+
+namespace HouseClient.WebInfoExtracter.Website
+{
+    /// <summary>
+    /// This is an empty subclass. It adds nothing to the HouseData behaviour it inherits.
+    /// </summary>
+    public class SinalejuSpiderForBrowser : HouseData
+    {
+    }
+}
