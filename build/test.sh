@@ -3,7 +3,7 @@
 # Prints the runner's "N passed, N failed" line last; exits non-zero when a test fails.
 set -uo pipefail
 cd "$(dirname "$0")/.."
-dotnet build build/HouseClient.sln -nologo -v q -clp:NoSummary || exit 1
+dotnet build build/All.proj -nologo -v q -clp:NoSummary || exit 1
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48 | head -1)
 export MONO_IOMAP=all
 log=$(mktemp)
