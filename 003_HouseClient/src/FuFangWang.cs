@@ -1,12 +1,5 @@
 using HouseInterface;
 using HouseSpider.HousePost.SiteModel;
-using Openlab.Common;
-using Openlab.Common.Logging;
-using Openlab.Common.Net;
-using Openlab.Common.Web;
-using Openlab.Common.Web.Html;
-using Openlab.Common.Web.Html.Forms;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 using System;
 using System.Collections;

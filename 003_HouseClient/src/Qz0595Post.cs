@@ -1,6 +1,4 @@
 using HouseCommon;
-using Openlab.Common;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 using System;
 using System.Collections.Generic;

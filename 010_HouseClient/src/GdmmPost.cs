@@ -15,12 +15,8 @@ using HousePost;
 using HouseSite;
 using System.Web.UI;
 
-using Openlab.Utils.Windows.Forms;
-using Openlab.Utils.Configuration;
 using Newtonsoft.Json.Linq;
-using Openlab.Utils.IO;
 using OpenLab_CrawlModel;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 
 

@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
-using Openlab.Common;
-using Openlab.Common.Web;
-using Openlab.Common.Xml;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 using HouseCommon;
 using HousePost;
 using System.Drawing;
-using HouseHelper = Openlab.Utils.HouseHelper;
 
 namespace HouseClient
 {

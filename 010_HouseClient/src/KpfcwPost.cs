@@ -1,10 +1,6 @@
 using JR.Utils.GUI.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Openlab.Common;
-using Openlab.Common.Logging;
-using Openlab.Common.Web;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 using System;
 using System.IO;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using GuangDongCitysSites;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 using HouseCommon;
 using NetPostHelper;

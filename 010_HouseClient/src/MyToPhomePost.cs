@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Net;
 using Openlab.Utils.Html;
-using Openlab.Utils;
 
 namespace HouseClient
 {

@@ -2,14 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using Openlab.Common;
 using Openlab.Utils.Html;
 using System.IO;
 using System.Net;
 using System.Web;
-using Openlab.Utils.File;
 using System.Drawing;
-using Openlab.Utils;
 
 namespace HouseClient
 {

@@ -6,7 +6,6 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Web;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 
 namespace HouseClient

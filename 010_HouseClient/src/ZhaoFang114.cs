@@ -1,10 +1,7 @@
 using System.Text;
-using Openlab.Common;
 using Openlab.Utils.Html;
 using HouseCommon;
-using Openlab.Utils;
 using System.Web;
-using Openlab.Utils.File;
 
 namespace HouseClient
 {

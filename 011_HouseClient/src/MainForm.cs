@@ -10,7 +10,6 @@ using HouseCommon.Construction;
 using HouseCommon.Model;
 using ErpLib;
 using HouseManage;
-using Gipmis.Client.Controls.Strip;
 using System.Security.Cryptography;
 using AirCode.Services;
 using ZuFangBaoPost.Manager;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using HouseClient.UpdaterV2;
+using HouseClient.UpdaterV2.AutoDownload;
 
 namespace HouseClient.UpdaterV2
 {
@@ -28,7 +29,7 @@ namespace HouseClient.UpdaterV2
                         try
                         {
                             var downloadr = new FileDownloader();
-                            downloadr.Download(updateExceptionFullUrl, destPath);
+                            downloadr.Download(updateExceptionFullUrl, destPath, fileName);
 
                             var fileNameFull = Path.Combine(destPath, fileName);
                             File.Copy(fileNameFull, fullName, true);

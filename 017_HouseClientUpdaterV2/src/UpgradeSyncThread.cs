@@ -28,6 +28,7 @@ namespace HouseClient.UpdaterV2
         {
             UpgradeLog.Info("UpgradeSyncThread start.");
             _upgradeSyncThread = new Thread(Do);
+            _upgradeSyncThread.IsBackground = true;
             _upgradeSyncThread.Start();
         }
 

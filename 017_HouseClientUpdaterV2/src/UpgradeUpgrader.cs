@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using HouseClient.UpdaterV2;
+using HouseClient.UpdaterV2.AutoDownload;
 
 namespace HouseClient.UpdaterV2
 {
@@ -36,7 +37,7 @@ namespace HouseClient.UpdaterV2
                         if (!Directory.Exists(destPath)) Directory.CreateDirectory(destPath);
                         UpgradeLog.Error("UpgradeUpgrader destPath : " + destPath);
                         var downloadr = new FileDownloader();
-                        downloadr.Download(config.UpdaterDownloadUrl, destPath);
+                        downloadr.Download(config.UpdaterDownloadUrl, destPath, config.UpdaterDownloadUrl.Substring(config.UpdaterDownloadUrl.LastIndexOf("/")).Trim('/'));
 
                         var fileName = Path.Combine(destPath, config.UpdaterDownloadUrl.Substring(config.UpdaterDownloadUrl.LastIndexOf("/")).Trim('/'));
                         UpgradeLog.Error("UpgradeUpgrader fileName : " + fileName);

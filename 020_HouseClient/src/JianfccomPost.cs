@@ -1,4 +1,3 @@
-using Openlab.Utils.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,4 @@
 using HouseCommon.Model;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 using System;
 using System.Collections.Generic;

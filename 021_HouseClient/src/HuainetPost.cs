@@ -5,7 +5,6 @@ using System.Text;
 using System.Drawing.Imaging;
 using System.IO;
 using Openlab.Utils.Html;
-using Openlab.Utils.Config;
 
 namespace HouseClient
 {

@@ -5,7 +5,6 @@ using System.Text;
 using System.Drawing;
 using System.Collections;
 using System.Collections.Generic;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 
 namespace HouseClient

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 using HouseCommon;
 using System.Net;
@@ -588,7 +587,7 @@ namespace HouseClient
             byte[] bodyBuffer = null;
             string postResult = null;
 
-            this.PostHelper.UploadData(new Uri(postUrl), CurUrl, curPage, null, Web.HttpMethod.Post, out bodyBuffer, out postResult);
+            this.PostHelper.UploadData(new Uri(postUrl), CurUrl, curPage, null, HttpMethod.Post, out bodyBuffer, out postResult);
             if (bodyBuffer != null)
             {
                 html = this.PostHelper.HtmEncoding.GetString(bodyBuffer);

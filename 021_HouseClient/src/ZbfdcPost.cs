@@ -5,7 +5,6 @@ using System.Drawing;
 
 using HouseCommon;
 using HousePostCommon;
-using Openlab.Common;
 
 namespace HouseClient
 {

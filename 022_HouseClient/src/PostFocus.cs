@@ -7,9 +7,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
-using Openlab.Utils;
 using Openlab.Utils.Html;
-using Openlab.Utils.Http;
 
 namespace HouseClient
 {

@@ -85,7 +85,7 @@ namespace HouseClient.WebInfoExtracter
             foreach (HtmlElement element in headDocument.AllElements)
             {
                 var tmp = element;
-                if (HouseListForm.Helper.ContainsString(tmp.Name, "title"))
+                if (FFHelper.ContainsString(tmp.Name, "title"))
                 {
                     sb.Append(tmp.HTML);
                 }
@@ -93,7 +93,7 @@ namespace HouseClient.WebInfoExtracter
             foreach (HtmlElement element in headDocument.AllElements)
             {
                 var tmp = element;
-                if (HouseListForm.Helper.ContainsString(tmp.Name, "meta"))
+                if (FFHelper.ContainsString(tmp.Name, "meta"))
                 {
                     sb.Append(tmp.HTML);
                 }
@@ -101,7 +101,7 @@ namespace HouseClient.WebInfoExtracter
             foreach (HtmlElement element in headDocument.AllElements)
             {
                 var tmp = element;
-                if (HouseListForm.Helper.ContainsString(tmp.Name, "link"))
+                if (FFHelper.ContainsString(tmp.Name, "link"))
                 {
                     sb.Append(tmp.HTML);
                 }
@@ -109,7 +109,7 @@ namespace HouseClient.WebInfoExtracter
             foreach (HtmlElement element in headDocument.AllElements)
             {
                 var tmp = element;
-                if (HouseListForm.Helper.ContainsString(tmp.Name, "script"))
+                if (FFHelper.ContainsString(tmp.Name, "script"))
                 {
                     sb.Append(tmp.HTML);
                 }
@@ -277,7 +277,7 @@ namespace HouseClient.WebInfoExtracter
             foreach (HtmlElement element in headDocument.AllElements)
             {
                 var tmp = element;
-                if (HouseListForm.Helper.ContainsString(tmp.Name, "title"))
+                if (FFHelper.ContainsString(tmp.Name, "title"))
                 {
                     sb.Append(tmp.HTML);
                 }
@@ -285,7 +285,7 @@ namespace HouseClient.WebInfoExtracter
             foreach (HtmlElement element in headDocument.AllElements)
             {
                 var tmp = element;
-                if (HouseListForm.Helper.ContainsString(tmp.Name, "meta"))
+                if (FFHelper.ContainsString(tmp.Name, "meta"))
                 {
                     sb.Append(tmp.HTML);
                 }
@@ -293,7 +293,7 @@ namespace HouseClient.WebInfoExtracter
             foreach (HtmlElement element in headDocument.AllElements)
             {
                 var tmp = element;
-                if (HouseListForm.Helper.ContainsString(tmp.Name, "link"))
+                if (FFHelper.ContainsString(tmp.Name, "link"))
                 {
                     sb.Append(tmp.HTML);
                 }

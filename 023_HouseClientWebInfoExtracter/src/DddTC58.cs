@@ -2,9 +2,6 @@ using System;
 using Openlab.Utils.Html;
 using System.Windows.Forms;
 using HouseClient;
-using HouseClient.HouseListForm;
-using Openlab.Common;
-using Openlab.Utils;
 using System.Web;
 using System.Text;
 using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
@@ -74,21 +71,21 @@ namespace HouseClient.WebInfoExtracter
             HtmlDocument headDocument = Openlab.Utils.Html.HtmlDocument.Create(HtmlDocument.HeadElement.HTML);
             foreach (HtmlElement element in headDocument.AllElements)
             {
-                if (Helper.ContainsString(element.Name, "title"))
+                if (FFHelper.ContainsString(element.Name, "title"))
                 {
                     html.Append(element.HTML);
                 }
             }
             foreach (HtmlElement element in headDocument.AllElements)
             {
-                if (Helper.ContainsString(element.Name, "meta"))
+                if (FFHelper.ContainsString(element.Name, "meta"))
                 {
                     html.Append(element.HTML);
                 }
             }
             foreach (HtmlElement element in headDocument.AllElements)
             {
-                if (Helper.ContainsString(element.Name, "link"))
+                if (FFHelper.ContainsString(element.Name, "link"))
                 {
                     html.Append(element.HTML);
                 }
@@ -330,21 +327,21 @@ namespace HouseClient.WebInfoExtracter
             HtmlDocument headDocument = Openlab.Utils.Html.HtmlDocument.Create(HtmlDocument.HeadElement.HTML);
             foreach (HtmlElement element in headDocument.AllElements)
             {
-                if (Helper.ContainsString(element.Name, "title"))
+                if (FFHelper.ContainsString(element.Name, "title"))
                 {
                     html.Append(element.HTML);
                 }
             }
             foreach (HtmlElement element in headDocument.AllElements)
             {
-                if (Helper.ContainsString(element.Name, "meta"))
+                if (FFHelper.ContainsString(element.Name, "meta"))
                 {
                     html.Append(element.HTML);
                 }
             }
             foreach (HtmlElement element in headDocument.AllElements)
             {
-                if (Helper.ContainsString(element.Name, "link"))
+                if (FFHelper.ContainsString(element.Name, "link"))
                 {
                     html.Append(element.HTML);
                 }
@@ -486,7 +483,7 @@ namespace HouseClient.WebInfoExtracter
                 // dropped even if the search then fails.
                 if (CurrUrl.Contains("?"))
                 {
-                    Helper.TrySubString1(CurrUrl, "", 0, "?", ref CurrUrl);
+                    FFHelper.TrySubString1(CurrUrl, "", 0, "?", out CurrUrl);
                 }
                 // Example: keyword "a b" gives "?&key=a+b", resolved against the trimmed CurrUrl.
                 string url = string.Format("?&key={0}", HttpUtility.UrlEncode(keyWord));

@@ -80,7 +80,7 @@ namespace HouseClient.WebInfoExtracter
             {
                 string key = string.Format(".{0}.", pair.Key);
 
-                if (FFHelper.ContainsString(key, host))
+                if (FFHelper.ContainsString(host, key))
                 {
                     foreach (Item item in pair.Value)
                     {

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Openlab.Utils;
-using Openlab.Windows;
 using HouseClient.WebInfoExtracter;
 using HouseClient.Collect.Import;
 using HouseClient.WebInfoExtracter.Website;

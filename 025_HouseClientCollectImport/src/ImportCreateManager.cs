@@ -13,7 +13,7 @@ namespace HouseClient.Collect.Import
         /// <summary>
         /// Unknown keys return null, and so does any load failure in the overload below.
         /// </summary>
-        public static WebInfoImportBase Create(string key, List<SpiderType> spiderTypeList, List<HouseCommon.HouseDataSubType> subTypeList, List<SpreadInventoryEnum> spreadInventoryList)
+        public static WebInfoImportBase Create(string key, List<SpiderType> spiderTypeList, List<HouseClient.HouseDataSubType> subTypeList, List<SpreadInventoryEnum> spreadInventoryList)
         {
             WebInfoImportBase webInfoImport = null;
             // The constructor signature must match each type exactly; only 58vip takes spider
@@ -21,16 +21,16 @@ namespace HouseClient.Collect.Import
             switch (key)
             {
                 case "anjuke":
-                    webInfoImport = Create("WexAnjuke.dll", "HouseClient.Collect.Website.AnjukeImport2", new Type[] { typeof(string), typeof(List<HouseCommon.HouseDataSubType>) }, new object[] { key, subTypeList });
+                    webInfoImport = Create("WexAnjuke.dll", "HouseClient.Collect.Website.AnjukeImport2", new Type[] { typeof(string), typeof(List<HouseClient.HouseDataSubType>) }, new object[] { key, subTypeList });
                     break;
                 case "soufun":
-                    webInfoImport = Create("WexSoufun.dll", "HouseClient.Collect.Website.SoufunImport", new Type[] { typeof(string), typeof(List<HouseCommon.HouseDataSubType>) }, new object[] { key, subTypeList });
+                    webInfoImport = Create("WexSoufun.dll", "HouseClient.Collect.Website.SoufunImport", new Type[] { typeof(string), typeof(List<HouseClient.HouseDataSubType>) }, new object[] { key, subTypeList });
                     break;
                 case "wirelesssfb":
-                    webInfoImport = Create("WexSoufun.dll", "HouseClient.Collect.Website.WirelesssfbImport", new Type[] { typeof(string), typeof(List<HouseCommon.HouseDataSubType>) }, new object[] { key, subTypeList });
+                    webInfoImport = Create("WexSoufun.dll", "HouseClient.Collect.Website.WirelesssfbImport", new Type[] { typeof(string), typeof(List<HouseClient.HouseDataSubType>) }, new object[] { key, subTypeList });
                     break;
                 case "58vip":
-                    webInfoImport = Create("Wex58.dll", "HouseClient.Collect.Website.TC58vipImport", new Type[] { typeof(string), typeof(List<SpiderType>), typeof(List<HouseCommon.HouseDataSubType>), typeof(List<SpreadInventoryEnum>) }, new object[] { key, spiderTypeList, subTypeList, spreadInventoryList });
+                    webInfoImport = Create("Wex58.dll", "HouseClient.Collect.Website.TC58vipImport", new Type[] { typeof(string), typeof(List<SpiderType>), typeof(List<HouseClient.HouseDataSubType>), typeof(List<SpreadInventoryEnum>) }, new object[] { key, spiderTypeList, subTypeList, spreadInventoryList });
                     break;
                 case "58agent":
                     webInfoImport = Create("Wex58.dll", "HouseClient.Collect.Website.TC58agentImport", new Type[] { typeof(string) }, new object[] { key });
@@ -41,10 +41,10 @@ namespace HouseClient.Collect.Import
                     webInfoImport = Create("WebInfoImport.exe", "HouseClient.WebInfoImport.Website.SylerioImport", new Type[] { typeof(string) }, new object[] { key });
                     break;
                 case "sinalejufree":
-                    webInfoImport = Create("WebInfoImport.exe", "HouseClient.WebInfoImport.Website.SinalejufreeImport", new Type[] { typeof(string), typeof(List<HouseCommon.HouseDataSubType>) }, new object[] { key, subTypeList });
+                    webInfoImport = Create("WebInfoImport.exe", "HouseClient.WebInfoImport.Website.SinalejufreeImport", new Type[] { typeof(string), typeof(List<HouseClient.HouseDataSubType>) }, new object[] { key, subTypeList });
                     break;
                 case "ganjivip":
-                    webInfoImport = Create("WebInfoImport.exe", "HouseClient.WebInfoImport.Website.GanjiVipImport", new Type[] { typeof(string), typeof(List<HouseCommon.HouseDataSubType>) }, new object[] { key, subTypeList });
+                    webInfoImport = Create("WebInfoImport.exe", "HouseClient.WebInfoImport.Website.GanjiVipImport", new Type[] { typeof(string), typeof(List<HouseClient.HouseDataSubType>) }, new object[] { key, subTypeList });
                     break;
                 case "ganjiagent":
                     webInfoImport = Create("WebInfoImport.exe", "HouseClient.WebInfoImport.Website.GanjiagentImport", new Type[] { typeof(string) }, new object[] { key });

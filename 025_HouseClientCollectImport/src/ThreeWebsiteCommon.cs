@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Openlab.Utils;
 using Openlab.Utils.Html;
-using Openlab.Utils.Html.Xml;
 using HouseClient.WebInfoExtracter;
 using HouseCommon;
 
@@ -15,7 +13,7 @@ namespace HouseClient.Collect.Import
     public class ThreeWebsiteCommon
     {
         // 获取房源列表
-        public static List<ImportDataItem> GetList(HtmlDocument htmlDoc, HouseCommon.HouseDataSubType subType, HouseDataType dataType)
+        public static List<ImportDataItem> GetList(HtmlDocument htmlDoc, HouseClient.HouseDataSubType subType, HouseDataType dataType)
         {
             List<ImportDataItem> viewDataList = new List<ImportDataItem>();
 

@@ -11,9 +11,6 @@ using HouseClient.WebInfoExtracter;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Openlab.Common;
-using Openlab.Common.Utils;
-using Openlab.Common.Net;
 
 namespace HouseClient.Collect.Import
 {

@@ -2,7 +2,6 @@ using System;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
 using System.Collections;
-using Openlab.Common;
 using HouseClient.Core;
 
 namespace HouseClient.Collect.Website

@@ -1,5 +1,4 @@
 using System;
-using OpenlabMiniBrowser;
 using HouseClient.WebInfoExtracter;
 using System.Web;
 using System.Collections;

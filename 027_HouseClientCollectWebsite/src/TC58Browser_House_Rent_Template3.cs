@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Openlab.Common;
 using Openlab.Utils.Html;
 using HouseClient.WebInfoExtracter;
 using System.Text.RegularExpressions;

@@ -3,7 +3,6 @@ using HouseClient.WebInfoExtracter;
 using System.Collections.Generic;
 using Openlab.Utils.Html;
 using HouseClient.Core;
-using Openlab.Common;
 namespace HouseClient.Collect.Website
 {
     public class TC58Browser_House_Sell_Template2

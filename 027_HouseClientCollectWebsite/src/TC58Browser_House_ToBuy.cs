@@ -1,5 +1,4 @@
 using System;
-using Openlab.Common;
 using Openlab.Utils.Html;
 using HouseClient.WebInfoExtracter;
 
@@ -69,9 +68,8 @@ namespace HouseClient.Collect.Website
             }
             if (FFHelper.TrySubString1(desc, "面积：", "㎡", out houseinfo))
             {
-                // SubLastFloatFromString keeps the last number before ㎡; "建筑面积：89.5" gives "89.5".
-                houseinfo = FFHelper.SubLastFloatFromString(houseinfo);
-                data.BuildArea = houseinfo;
+                // SubLastFloatFromString keeps the last number before ㎡; "建筑面积：89.5" gives 89.5.
+                data.BuildArea = FFHelper.SubLastFloatFromString(houseinfo);
             }
             #endregion
 

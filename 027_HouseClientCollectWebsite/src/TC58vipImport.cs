@@ -5,9 +5,7 @@ using HouseClient.Collect.Import;
 using HouseClient.Collect.Website.DataAccess;
 using HouseClient.WebInfoExtracter;
 using System.Windows.Forms;
-using Openlab.Common;
 using Openlab.Utils.Html;
-using Openlab.Utils.Log;
 
 namespace HouseClient.Collect.Website
 {

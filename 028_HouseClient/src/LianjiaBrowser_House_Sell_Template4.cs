@@ -10,7 +10,7 @@ namespace HouseClient
         public static void GetDetailResult(WebInfoExtracter.CollectContext context, ref HouseData data)
         {
             HtmlElement TitleHE = null;
-            if (OpenlabHtmlHelper.TryGetTopHtmlElement(context.HtmlDocument, "h1", out TitleHE))
+            if (OpenlabHtmlHelper.TryGetTopHtmlElement(context.HtmlDocument, "h1", ref TitleHE))
             {
                 data.Title = TitleHE.Text.Trim();
             }
@@ -28,7 +28,7 @@ namespace HouseClient
             }
 
             HtmlElement baseInfoHE = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "aroundInfo", out baseInfoHE))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "aroundInfo", ref baseInfoHE))
             {
                 string aroundHTML = string.Empty;
                 if (WebInfoExtracter.FFHelper.TrySubString1(baseInfoHE.HTML, "小区名称", "</div>", out aroundHTML))
@@ -57,7 +57,7 @@ namespace HouseClient
             }
 
             HtmlElement houseInfoHE = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "houseInfo", out houseInfoHE))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "houseInfo", ref houseInfoHE))
             {
                 List<HtmlElement> infoList = houseInfoHE.GetElementsByTagName("div");
                 // HouseAge is taken from the first subInfo div that contains "年"; later matches
@@ -76,7 +76,7 @@ namespace HouseClient
             }
 
             HtmlElement baseInfoHE2 = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "introContent", out baseInfoHE2))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "introContent", ref baseInfoHE2))
             {
                 string baseInfocontent = baseInfoHE2.HTML;
                 string SquareHTML = string.Empty;
@@ -115,7 +115,7 @@ namespace HouseClient
             }
 
             HtmlElement transphere = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "tags clear", out transphere))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "tags clear", ref transphere))
             {
                 List<HtmlElement> trafList = transphere.GetElementsByTagName("a");
                 foreach (var item in trafList)
@@ -132,11 +132,11 @@ namespace HouseClient
             }
 
             HtmlElement contentHE = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "introContent showbasemore", out contentHE))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "introContent showbasemore", ref contentHE))
             {
                 data.Content = contentHE.HTML;
                 HtmlElement remarks = null;
-                if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "tags clear", out remarks))
+                if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "tags clear", ref remarks))
                 {
                     // The tag block's markup is removed from the description so that the tags are
                     // not stored twice.
@@ -144,7 +144,7 @@ namespace HouseClient
                 }
             }
             HtmlElement availsubway = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ul, "smallpic", out availsubway))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ul, "smallpic", ref availsubway))
             {
                 foreach (HtmlElement item in availsubway.GetElementsByTagName("li"))
                 {

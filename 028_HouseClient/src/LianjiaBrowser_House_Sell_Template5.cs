@@ -15,7 +15,7 @@ namespace HouseClient
         public static void GetDetailResult(WebInfoExtracter.CollectContext context, ref HouseData data)
         {
             HtmlElement TitleHE = null;
-            if (OpenlabHtmlHelper.TryGetTopHtmlElement(context.HtmlDocument, "h1", out TitleHE))
+            if (OpenlabHtmlHelper.TryGetTopHtmlElement(context.HtmlDocument, "h1", ref TitleHE))
             {
                 data.Title = TitleHE.Text.Trim();
             }
@@ -31,7 +31,7 @@ namespace HouseClient
 
             HtmlElement baseInfoHE = null;
 
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ul, "maininfo-minor maininfo-item", out baseInfoHE))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ul, "maininfo-minor maininfo-item", ref baseInfoHE))
             {
                 string aroundHTML = string.Empty;
                 if (WebInfoExtracter.FFHelper.TrySubString1(baseInfoHE.HTML, "小区名称", 5, "</span>", out aroundHTML))
@@ -63,7 +63,7 @@ namespace HouseClient
             }
 
             HtmlElement baseInfoHE2 = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "js-baseinfo-header", out baseInfoHE2))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "js-baseinfo-header", ref baseInfoHE2))
             {
                 string baseInfocontent = baseInfoHE2.HTML;
                 string SquareHTML = string.Empty;
@@ -101,7 +101,7 @@ namespace HouseClient
             // The full description sits on a separate page, so this makes a second synchronous
             // download per listing. A failed download throws out of this method, and every field
             // after it is then left unset.
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.a, "c-show-more intro-show-more", out contentHE))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.a, "c-show-more intro-show-more", ref contentHE))
             {
                 HousePostData post = new HousePostData(System.Text.Encoding.UTF8, new HttpClient());
                 string contentUrl = contentHE.GetAttributeString("href", "");
@@ -110,14 +110,14 @@ namespace HouseClient
                 HtmlElement contentCHE = null;
                 // The match asks for an anchor element whose class is "div", and Content is set
                 // only if one is found.
-                if (OpenlabHtmlHelper.TryGetHtmlElement(htmlContent, TryGetHEByTagEnum.a, "div", out contentCHE))
+                if (OpenlabHtmlHelper.TryGetHtmlElement(htmlContent, TryGetHEByTagEnum.a, "div", ref contentCHE))
                 {
                     data.Content = contentCHE.HTML;
                 }
             }
 
             HtmlElement TypeImgs = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "roomListVue", out TypeImgs))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "roomListVue", ref TypeImgs))
             {
                 foreach (HtmlElement TypeImg in TypeImgs.GetElementsByTagName("img"))
                 {
@@ -129,7 +129,7 @@ namespace HouseClient
             }
 
             HtmlElement houseImg = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "houseImg", out houseImg))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "houseImg", ref houseImg))
             {
                 foreach(HtmlElement li in houseImg.GetElementsByTagName("img"))
                 {

@@ -1,10 +1,6 @@
 using HouseClient.WebInfoExtracter;
 using System;
 using HouseClient;
-using Openlab.Common;
-using Openlab.Common.Logging;
-using Openlab.Common.Threading;
-using Openlab.Window.Controls.Progress;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using Openlab.Utils.Html;

@@ -63,7 +63,7 @@ namespace  HouseClient.Collect.Website
                 data.Title = input.GetAttributeString("value", "").Trim();
             }
             input = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.Name, "input", "totalPrice", ref input))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.Name, "input", "totalPrice", ref input))
             {
                 string 租金 = input.GetAttributeString("value", "").Trim();
                 PerDataExtracter.TryParsePrice(租金, ref data);
@@ -88,7 +88,7 @@ namespace  HouseClient.Collect.Website
             // string.
             PerDataExtracter.TryParseHouseType1(户型, ref data);
             HtmlElement select = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.Name, "select", "housetype", ref select))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.Name, "select", "housetype", ref select))
             {
                 foreach (HtmlElement option in select.GetElementsByTagName("option"))
                 {
@@ -170,7 +170,7 @@ namespace  HouseClient.Collect.Website
            
             input = null;
             /*房屋年代*/
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.Name, "input", "checkname=\"age\"", ref input) ||
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.Name, "input", "checkname=\"age\"", ref input) ||
                 AnjukeUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "age", out input))
             {
                 string 年代 = input.GetAttributeString("value", "").Trim();
@@ -180,7 +180,7 @@ namespace  HouseClient.Collect.Website
             // Takes the first tag container found among the three class names, then appends each
             // span's text to Traffic with a leading comma, skipping spans whose text contains
             // "标签".
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.ClassName, "div", "infor-tag", ref input) || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.ClassName, "span", "labels_label_standard", ref input) || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.ClassName, "span", "labels_label_ajk", ref input))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName, "div", "infor-tag", ref input) || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName, "span", "labels_label_standard", ref input) || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName, "span", "labels_label_ajk", ref input))
             {
                 foreach (HtmlElement span in input.GetElementsByTagName("span"))
                 {
@@ -195,22 +195,22 @@ namespace  HouseClient.Collect.Website
                 }
             }
             input = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.Name, "textarea", "txt_1", ref input))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.Name, "textarea", "txt_1", ref input))
             {
                 data.Content = input.Text.Trim();
             }
             input = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.Name, "textarea", "txt_2", ref input))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.Name, "textarea", "txt_2", ref input))
             {
                 data.YeZhuXingTai = input.Text.Trim();
             }
             input = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.Name, "textarea", "txt_3", ref input))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.Name, "textarea", "txt_3", ref input))
             {
                 data.XiaoQuPeiTao = input.Text.Trim();
             }
             input = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.Name, "textarea", "txt_4", ref input))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.Name, "textarea", "txt_4", ref input))
             {
                 data.FuWuJieShao = input.Text.Trim();
             }

@@ -15,7 +15,7 @@ namespace HouseClient.Collect.Website
         public static void GetDetailResult(CollectContext context, ref HouseData data)
         {
             HtmlElement element = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.ClassName, "div", "rent_type", ref element))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName, "div", "rent_type", ref element))
             {
                 //FFHelper.ContainsString():判断字符串中是否含有指定字符
 
@@ -56,7 +56,7 @@ namespace HouseClient.Collect.Website
             }
 
             element = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.Name, "textarea", "kdedit", ref element))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.Name, "textarea", "kdedit", ref element))
             {
                 data.Content = element.Text.Trim();
             }

@@ -1,4 +1,3 @@
-using Openlab.Common.Utils;
 
 
 namespace HouseClient.Collect.Website

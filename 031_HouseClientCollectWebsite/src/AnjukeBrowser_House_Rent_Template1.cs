@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Openlab.Common;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 using HouseClient.WebInfoExtracter;
 

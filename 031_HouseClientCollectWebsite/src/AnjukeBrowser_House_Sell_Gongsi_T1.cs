@@ -36,7 +36,7 @@ namespace HouseClient.Collect.Website
                 data.Title = element.Text.Trim();
             }
             HtmlElement parent = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.ClassName, "div", "p_1180 p_crumbs", ref parent))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName, "div", "p_1180 p_crumbs", ref parent))
             {
                 List<HtmlElement> lst = parent.GetElementsByTagName("a");
                 // Breadcrumb index 0 is skipped. Indexes 1 and 2 become Wymc and CommName once
@@ -63,7 +63,7 @@ namespace HouseClient.Collect.Website
                 }
             }
             element = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.ClassName, "div", "houseInfoBox", ref element))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName, "div", "houseInfoBox", ref element))
             {
                 string text = element.InnerHTML;
                 string ss = string.Empty;
@@ -169,19 +169,19 @@ namespace HouseClient.Collect.Website
                 }
             }
             element = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.ClassName, "p", "broker-name", ref element))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName, "p", "broker-name", ref element))
             {
                 data.CustomerData.Customer = element.Text;
             }
             element = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.ClassName, "p", "broker-mobile", ref element))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName, "p", "broker-mobile", ref element))
             {
                 // Removes the private-use icon character the page puts in front of the mobile
                 // number.
                 data.CustomerData.CustomerTel = FFHelper.ClearHtmlAndStrings(element.Text, new string[] { "\ue047" });
             }
             element = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.ClassName, "div", "room_pic_wrap", ref element))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName, "div", "room_pic_wrap", ref element))
             {
                 List<HtmlElement> lst = element.GetElementsByTagName("img");
                 foreach (HtmlElement item in lst)
@@ -207,7 +207,7 @@ namespace HouseClient.Collect.Website
                 }
             }
             element = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.ClassName, "div", "hx_pic_wrap", ref element))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName, "div", "hx_pic_wrap", ref element))
             {
                 List<HtmlElement> lst = element.GetElementsByTagName("img");
                 foreach (HtmlElement item in lst)
@@ -225,7 +225,7 @@ namespace HouseClient.Collect.Website
                 }
             }
             element = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, OpenlabHtmlHelper.TryGetHEByTagEnum.ClassName, "div", "surround_pic_wrap", ref element))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName, "div", "surround_pic_wrap", ref element))
             {
                 List<HtmlElement> lst = element.GetElementsByTagName("img");
                 foreach (HtmlElement item in lst)

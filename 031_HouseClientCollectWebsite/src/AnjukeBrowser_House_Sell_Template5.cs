@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Openlab.Common;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 using HouseClient.WebInfoExtracter;
 

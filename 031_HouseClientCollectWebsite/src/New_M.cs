@@ -1,4 +1,3 @@
-using Openlab.Common.Utils.Extensions;
 using System;
 using System.Collections;
 

@@ -6,7 +6,6 @@ using System.Net;
 using System.Threading;
 using HouseClient;
 using HouseClient.Collect;
-using Openlab.Common.Utils;
 
 
 namespace HouseClient.Collect.Website

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Openlab.Common;
 
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;

@@ -4,7 +4,6 @@ using System.Linq;
 using WHC.WebInfoImportCommon;
 using WHC.OrderWater.Commons.Entity;
 using HouseClient.WebInfoExtracter;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 
 namespace HouseClient.Collect.Website

@@ -5,9 +5,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Security.Cryptography;
 
-using Openlab.Common;
-using Openlab.Common.Logging;
-using Openlab.Common.Security;
 
 using HouseData.Common;
 
@@ -180,9 +177,9 @@ namespace HouseClient.Collect.Website
 
             // Same three class spellings as for innerHtml, but these are class-contains matches,
             // so "tab-cont-right" also matches the other two and the order decides which div wins.
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "tab-cont-right sty1", out _builderElement)
-                || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "tab-cont-right", out _builderElement)
-                || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "tab-cont-right tab-cont-yx", out _builderElement)
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "tab-cont-right sty1", ref _builderElement)
+                || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "tab-cont-right", ref _builderElement)
+                || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "tab-cont-right tab-cont-yx", ref _builderElement)
                 )
             {
                 foreach (HtmlElement child in _builderElement.GetElementsByTagName("div"))
@@ -197,7 +194,7 @@ namespace HouseClient.Collect.Website
                     }
 
                     HtmlElement childElement2 = null;
-                    if (OpenlabHtmlHelper.TryGetHtmlElement(childElement, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "tt", out childElement2))
+                    if (OpenlabHtmlHelper.TryGetHtmlElement(childElement, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "tt", ref childElement2))
                     {
                         // The label text is checked against the whole cell, and "层" is tested last
                         // because it is the widest match. Floor parsing is given the whole cell
@@ -228,7 +225,7 @@ namespace HouseClient.Collect.Website
             }
 
             HtmlElement compileElement = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "tr-line", out compileElement))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "tr-line", ref compileElement))
             {
                 foreach (HtmlElement child in compileElement.GetElementsByTagName("div"))
                 {
@@ -243,7 +240,7 @@ namespace HouseClient.Collect.Website
 
                     HtmlElement childElement2 = null;
 
-                    if (OpenlabHtmlHelper.TryGetHtmlElement(childElement, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "lab", out childElement2))
+                    if (OpenlabHtmlHelper.TryGetHtmlElement(childElement, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "lab", ref childElement2))
                     {
                         //区域
                         if (FFHelper.ContainsString(childElement2.Text, "小") && FFHelper.ContainsString(childElement2.Text, "区"))
@@ -293,10 +290,10 @@ namespace HouseClient.Collect.Website
             string value2;
 
             value2 = string.Empty;
-            HtmlElement element;
+            HtmlElement element = null;
             // The hidden AgentTel input wins over the on-page 400 number. Likewise the AgentName
             // input wins over the visible name.
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteEqual, "input", "AgentTel", out element))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteEqual, "input", "AgentTel", ref element))
             {
                 data.CustomerData.CustomerTel = element.GetAttributeString("value", "");
             }
@@ -307,7 +304,7 @@ namespace HouseClient.Collect.Website
 
             //联系人
             element = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteEqual, "input", "AgentName", out element))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteEqual, "input", "AgentName", ref element))
             {
                 data.CustomerData.Customer = element.GetAttributeString("value", "");
             }
@@ -426,7 +423,7 @@ namespace HouseClient.Collect.Website
                     element = null;
                     // Newer layout: its build year overwrites the one from the older block when
                     // both are present.
-                    if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "content-item fydes-item", out element))
+                    if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "content-item fydes-item", ref element))
                     {
                         value2 = string.Empty;
                         if (FFHelper.TrySubString1(element.HTML, "建筑年代", 5, "</span>", out value2))
@@ -450,8 +447,8 @@ namespace HouseClient.Collect.Website
                 // Class-contains matching means "fyms_modify" also matches "fyms_modify
                 // fyms_modifysm", so the second test only runs when neither class is present.
                 if (
-                    OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "ul", "fyms_modify", out element)
-                    || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "ul", "fyms_modify fyms_modifysm", out element)
+                    OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "ul", "fyms_modify", ref element)
+                    || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "ul", "fyms_modify fyms_modifysm", ref element)
                     )
                 {
                     List<HtmlElement> childElements = element.GetElementsByTagName("li");
@@ -461,12 +458,12 @@ namespace HouseClient.Collect.Website
                         if (FFHelper.ContainsString(child.HTML, "核心卖点"))
                         {
                             HtmlElement child2 = null;
-                            if (OpenlabHtmlHelper.TryGetHtmlElement(child, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "fyms_con floatl gray3", out child2))
+                            if (OpenlabHtmlHelper.TryGetHtmlElement(child, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "fyms_con floatl gray3", ref child2))
                             {
                                 HtmlElement child3 = null;
                                 // The first direct div inside the selling-point box holds the text
                                 // when there is one; otherwise the whole box is used.
-                                if (OpenlabHtmlHelper.TryGetTopHtmlElement(child2, "div", out child3))
+                                if (OpenlabHtmlHelper.TryGetTopHtmlElement(child2, "div", ref child3))
                                 {
                                     data.Content = child3.InnerHtml;
                                 }
@@ -499,16 +496,16 @@ namespace HouseClient.Collect.Website
                 element = null;
                 // A "pcont" block, when found, replaces any Content taken from the selling points
                 // above.
-                if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "pcont", out element))
+                if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "pcont", ref element))
                 {
                     data.Content = element.InnerHtml;
                 }
 
                 element = null;
-                if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "span", "teshu", out element))
+                if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "span", "teshu", ref element))
                 {
                     HtmlElement element2 = null;
-                    if (OpenlabHtmlHelper.TryGetHtmlElement(element, TryGetHEByTagEnum.ClassAttrubiteLike, "span", "rcont", out element2))
+                    if (OpenlabHtmlHelper.TryGetHtmlElement(element, TryGetHEByTagEnum.ClassAttrubiteLike, "span", "rcont", ref element2))
                     {
                         data.CheckCode = element2.Text;
                     }
@@ -521,7 +518,7 @@ namespace HouseClient.Collect.Website
                 {
                     HtmlElement photoList = null;
 
-                    if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "big-img", out photoList))
+                    if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "big-img", ref photoList))
                     {
                         List<HtmlElement> list = photoList.GetElementsByTagName("img");
 
@@ -584,8 +581,8 @@ namespace HouseClient.Collect.Website
                     }
                     else
                     {
-                        if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteEqual, "div", "_housePhotoList", out photoList)
-                       || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "cont-sty1 clearfix", out photoList))
+                        if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteEqual, "div", "_housePhotoList", ref photoList)
+                       || OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassAttrubiteLike, "div", "cont-sty1 clearfix", ref photoList))
                         {
                             List<HtmlElement> list = photoList.GetElementsByTagName("img");
 

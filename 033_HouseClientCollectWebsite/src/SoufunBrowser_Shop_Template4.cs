@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using WHC.WebInfoImportCommon;
 using WHC.OrderWater.Commons.Entity;
 using HouseClient.WebInfoExtracter;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 
 namespace HouseClient.Collect.Website

@@ -4,8 +4,6 @@ using System.Web;
 using HouseClient.Collect.Task;
 using HouseClient.WebInfoExtracter;
 using HouseClient.WebInfoImport.DB;
-using Openlab.Common.Logger;
-using Openlab.Common.Util;
 using HouseClient.WebInfoImport.Common;
 using HouseClient.DB;
 using System.Windows.Forms;

@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
-using Openlab.Common;
 
 namespace HouseClient.Collect.Website
 {

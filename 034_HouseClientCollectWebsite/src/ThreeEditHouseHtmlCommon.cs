@@ -7,9 +7,7 @@ using System.Web;
 
 using Object = System.Object;
 
-using Openlab.Utils;
 using Openlab.Utils.Html;
-using Openlab.Utils.DateHandle;
 
 using beltero.Collect.Extracter;
 using beltero.Collect.Import;

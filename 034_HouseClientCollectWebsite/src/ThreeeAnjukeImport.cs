@@ -1,7 +1,6 @@
 using HouseClient.Collect.Import;
 using HouseClient.Collect.ImportPost;
 using HouseClient.WebInfoExtracter;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 using System;
 using System.Collections.Generic;

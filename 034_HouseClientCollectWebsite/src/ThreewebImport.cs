@@ -1,4 +1,3 @@
-using Openlab.Common.Logging;
 using Openlab.Utils.Html;
 using ALRUtility;
 using System;
@@ -6,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using HouseClient.WebInfoExtracter;
-using Openlab.Common;
 using HouseClient.Collect.Import;
 
 namespace HouseClient.Collect.Website

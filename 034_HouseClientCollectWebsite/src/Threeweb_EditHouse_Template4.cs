@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Openlab.Common;
 using Openlab.Utils.Html;
 using HouseCommon.Domain;
 using HouseClient.WebInfoExtracter;

@@ -3,7 +3,6 @@ using System.Runtime.Serialization.Json;
 using System.Web;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
-using Openlab.Utils;
 using System.Text;
 
 namespace HouseClient.Collect.Website

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
-using Openlab.Utils;
 
 namespace HouseClient.Collect.Website
 {

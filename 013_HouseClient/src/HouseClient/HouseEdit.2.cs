@@ -7,8 +7,6 @@ using HouseClientHelper.Ui;
 using System.IO;
 using HouseCommon;
 using HouseClientHelper.Common;
-using HouseData;
-using Openlab.Utils;
 using Openlab.Utils.Html;
 using System.Net.NetworkInformation;
 using System.Text.RegularExpressions;

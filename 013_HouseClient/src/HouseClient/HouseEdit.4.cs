@@ -8,7 +8,6 @@ using HouseCommon.Net;
 using HousePost;
 using HousePost.Dialog;
 using NReco.VideoConverter;
-using Openlab.Utils;
 using ProtoBuf;
 using System;
 using System.Collections.Generic;

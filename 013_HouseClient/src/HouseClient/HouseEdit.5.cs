@@ -11,7 +11,6 @@ using System.Web;
 
 using HouseClientHelper.Ui;
 using HouseClient.DravoRa;
-using Gipmis.Client.Utils;
 using HouseResource;
 using System.Security.Cryptography;
 using HouseClient.Service;

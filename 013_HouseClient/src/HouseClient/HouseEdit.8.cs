@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using NReco.VideoConverter;
 using System.Drawing;
 using HouseResource;
-using Gipmis.Client.Utils;
-using Openlab.Utils;
 using Ganji_58.model;
 using System.Drawing.Imaging;
 using ThoughtWorks.QRCode.Codec;

@@ -1,15 +1,11 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Gipmis.Client.Controls;
-using Gipmis.Client.Utils;
 using System.Web;
 using HouseCommon;
 using HouseClient;
 using HouseClient.AmiSpeak;
 using System.Drawing.Drawing2D;
-using Gipmis.Client.HttpHelper;
-using Openlab.AmiSpeak.AmiSpeakHandler.HouseClientHelper.Services;
-using Openlab.AmiSpeak.AmiSpeakHandler.HouseClientHelper.HouseAduit.Entity;
 using HouseClientHelper.Bll;
 using HouseClientHelper.ComboBoxExtends;
 using HouseClientHelper.Common;

@@ -1,6 +1,5 @@
 using HouseCommon;
 using HouseClientActions;
-using Openlab.Common;
 
 namespace HouseClient
 {

@@ -5,7 +5,6 @@ using System.Drawing;
 using HouseCommon;
 using System.IO;
 using System.Drawing.Imaging;
-using Gipmis.Client.UI.Controls.ImageSwitcher;
 using Gipmis.Client.Controls;
 using System.Drawing.Drawing2D;
 using HouseClientHelper.Common;

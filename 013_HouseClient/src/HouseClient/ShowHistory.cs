@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using HouseCommon;
-using Openlab.AmiSpeak.AmiSpeakHandler.HouseClientHelper.Services;
 using System.Data.SqlClient;
 namespace HouseClient
 {

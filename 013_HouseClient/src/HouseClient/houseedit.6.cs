@@ -13,7 +13,6 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Windows.Forms;
 using Gipmis.Client.Controls;
-using Gipmis.Client.Utils;
 using HouseClient;
 using HouseClient.UI.Controls;
 using HouseClient.UI.Controls.EsayComboBox;
@@ -26,7 +25,6 @@ using HousePostCommon;
 using HouseResource;
 using HouseUpgrade;
 using Microsoft.Win32;
-using Openlab.Utils;
 using ThoughtWorks.QRCode.Codec;
 
 namespace HouseClient

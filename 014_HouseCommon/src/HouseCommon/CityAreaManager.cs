@@ -16,7 +16,7 @@ namespace HouseCommon
     {
         private string _urlFormat = null;
         private string _getSubUrl = null;
-        private SimpleHousePostData _getHelper = null;
+        private HousePostData _getHelper = null;
 
         private string Tag = "CityAreaManager.";
         public CityAreaManager(XmlElement ele)
@@ -34,7 +34,7 @@ namespace HouseCommon
             this._getSubUrl = ele.GetAttribute("getSubUrl");
             
             HttpClient httpClient = new HttpClient(null, Encoding.GetEncoding(encode));
-            this._getHelper = new SimpleHousePostData(httpClient);            
+            this._getHelper = new HousePostData(httpClient);            
         }
 
         public List<CityItem> GetAreaByCityId(string cityId)

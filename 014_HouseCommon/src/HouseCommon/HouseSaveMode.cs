@@ -18,6 +18,9 @@ namespace HouseCommon
         /// <summary>
         /// 网络
         /// </summary>
-        Net = 2
+        Net = 2,
+
+        // 各处对网络（云端）保存方式的叫法
+        Couldy = Net, DB = Net, CloudSave = Net, ShowInWeStore = Net, Ame = Net, AresOff = Net, LAN = Net
     }
 }

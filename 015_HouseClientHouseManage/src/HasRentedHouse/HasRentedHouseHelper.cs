@@ -1,8 +1,6 @@
 using HouseClient.HouseManage.Rented;
 using System.Windows.Forms;
 using Gipmis.Client.Controls;
-using Gipmis.Client.Controls.CommonUI.Filter;
-using Gipmis.Client.Model.Machine;
 using System.Data.SQLite;
 
 namespace HouseClient.HouseManage.HasRentedHouse

@@ -1,4 +1,3 @@
-using Gipmis.Client.Model.Machine;
 using System;
 
 namespace HouseClient.HouseManage.RentedHouse

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Gipmis.Client.Model.Machine;
-using Gipmis.Client.Controls.Event;
 using HouseClient.HouseManage.Rented;
 using System.Windows.Forms;
-using Gipmis.Client.Model.GipmisException;
 using HouseClient.DravoRa;
 using Partner.Common;
 

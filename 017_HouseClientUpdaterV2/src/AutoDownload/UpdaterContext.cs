@@ -81,7 +81,7 @@ namespace HouseClient.UpdaterV2.AutoDownload
             get
             {
                 var filename = GetDestFileName();
-                var newfilename = String.Format("{0}_{1}_{2}_ing", filename, HouseCommon.HouseGlobal.CurrentUser.UserId, System.Diagnostics.Process.GetCurrentProcess().Id);
+                var newfilename = String.Format("{0}_{1}_{2}_ing", filename, HouseGlobal.CurrentUser.UserId, System.Diagnostics.Process.GetCurrentProcess().Id);
 
                 return newfilename;
             }

@@ -6,7 +6,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 
-using Openlab.Common;
 using Openlab.Utils.Html;
 
 namespace HouseClient

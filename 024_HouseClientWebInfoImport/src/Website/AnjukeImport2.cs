@@ -6,12 +6,9 @@ using Lanvavik.WebInfo.AutoSending;
 using System.Web;
 
 using Cookie = System.Net.Cookie;
-using Gipmis.Constants.Mis;
 using System.Net;
 using System.Windows.Forms;
 using System.IO;
-using Openlab.Common;
-using Openlab.WebInfo.Common;
 
 
 using House.Entity.MainData;
@@ -24,6 +21,8 @@ using House.Framework.SunFlower.Common;
 using HouseClient.Collect.Website;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
+using HtmlElement = Openlab.Utils.Html.HtmlElement;
+using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
 using HouseClient.Collect.Import;
 using HouseClient.Common.BaseData;
 
@@ -131,7 +130,7 @@ namespace HouseClient.WebInfoImport.Website
                             foreach (var house in items)
                             {
                                 HtmlElement viewTitleLink = null;
-                                if (OpenlabHtmlHelper.TryGetTopHtmlElement(house, "a", out viewTitleLink))
+                                if (OpenlabHtmlHelper.TryGetTopHtmlElement(house, "a", ref viewTitleLink))
                                 {
 
                                     string flink = viewTitleLink.GetAttributeString("href", string.Empty);
@@ -241,7 +240,7 @@ namespace HouseClient.WebInfoImport.Website
                     document = HtmlDocument.Create(html);
 
                     HtmlElement spreadHouseTable = null;
-                    if (OpenlabHtmlHelper.TryGetHtmlElement(document, TryGetHEByTagEnum.AttributeFull, "table", "comboSpreadHouse", out spreadHouseTable))
+                    if (OpenlabHtmlHelper.TryGetHtmlElement(document, TryGetHEByTagEnum.AttributeFull, "table", "comboSpreadHouse", ref spreadHouseTable))
                     {
                         foreach (var item in spreadHouseTable.GetElementsByTagName("tr"))
                         {
@@ -254,14 +253,14 @@ namespace HouseClient.WebInfoImport.Website
                            
 
                             HtmlElement viewTitleLink = null;
-                            if (OpenlabHtmlHelper.TryGetTopHtmlElement(item, "a", out viewTitleLink))
+                            if (OpenlabHtmlHelper.TryGetTopHtmlElement(item, "a", ref viewTitleLink))
                             {
 
                                 string flink = viewTitleLink.GetAttributeString("href", string.Empty);
                                 string title = viewTitleLink.Text;
                                 string housedata = "";
                                 HtmlElement houseDataElement = null;
-                                if (OpenlabHtmlHelper.TryGetTopHtmlElement(item, "p", out houseDataElement))
+                                if (OpenlabHtmlHelper.TryGetTopHtmlElement(item, "p", ref houseDataElement))
                                 {
                                     housedata = houseDataElement.Text;
                                 }

@@ -1,6 +1,5 @@
 using System.Linq;
 using Openlab.Utils.Html;
-using Openlab.Common;
 using HouseClient.WebInfoExtracter;
 using HouseClient.WebInfoExtracter.Website;
 using HousePost;

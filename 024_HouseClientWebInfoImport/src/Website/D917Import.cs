@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO;
-using Openlab.Common;
 using Openlab.Utils.Html;
+using HtmlElement = Openlab.Utils.Html.HtmlElement;
+using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
 using HouseClient.WebInfoExtracter.Website;
 using HouseClient.WebInfoExtracter;
 using HouseClient.Collect.Import;
@@ -71,7 +72,7 @@ namespace HouseClient.WebInfoImport.Website
                         if (FFHelper.EqualsString(item.CssClass, "tt"))
                         {
                             HtmlElement htmlA = null;
-                            if (OpenlabHtmlHelper.TryGetTopHtmlElement(item, "a", out htmlA))
+                            if (OpenlabHtmlHelper.TryGetTopHtmlElement(item, "a", ref htmlA))
                             {
                                 // Relative hrefs are resolved against startPage rather than the
                                 // current page.

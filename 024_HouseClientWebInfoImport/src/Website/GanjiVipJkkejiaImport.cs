@@ -47,17 +47,17 @@ namespace HouseClient.WebInfoImport.Website
                     htmlDoc = HtmlDocument.Create(html);
 
                     HtmlElement tbody = null;
-                    if (OpenlabHtmlHelper.TryGetHtmlElement(htmlDoc, TryGetHEByTagEnum.AllChild, "tbody", "houselist", out tbody))
+                    if (OpenlabHtmlHelper.TryGetHtmlElement(htmlDoc, TryGetHEByTagEnum.AllChild, "tbody", "houselist", ref tbody))
                     {
                         foreach (HtmlElement item in tbody.GetElementsByTagName("tr"))
                         {
                             HtmlElement htmlDiv = null;
                             // Only the top div and its top link are used; rows without either are
                             // skipped.
-                            if (OpenlabHtmlHelper.TryGetTopHtmlElement(item, "div", out htmlDiv))
+                            if (OpenlabHtmlHelper.TryGetTopHtmlElement(item, "div", ref htmlDiv))
                             {
                                 HtmlElement htmlA = null;
-                                if (OpenlabHtmlHelper.TryGetTopHtmlElement(htmlDiv, "a", out htmlA))
+                                if (OpenlabHtmlHelper.TryGetTopHtmlElement(htmlDiv, "a", ref htmlA))
                                 {
                                     string url = htmlA.GetAttributeString("href", string.Empty);
                                     // The short text is the whole div text, not only the link

@@ -42,7 +42,7 @@ namespace HouseClient.WebInfoImport.Website
                     htmlDoc = HtmlDocument.Create(html);
 
                     HtmlElement tbody = null;
-                    if (OpenlabHtmlHelper.TryGetHtmlElement(htmlDoc, TryGetHEByTagEnum.AllChild, "tbody", "houselist", out tbody))
+                    if (OpenlabHtmlHelper.TryGetHtmlElement(htmlDoc, TryGetHEByTagEnum.AllChild, "tbody", "houselist", ref tbody))
                     {
                         foreach (HtmlElement item in tbody.GetElementsByTagName("tr"))
                         {
@@ -108,7 +108,7 @@ namespace HouseClient.WebInfoImport.Website
         {
             url = string.Empty;
             HtmlElement htmlA = null;
-            if (OpenlabHtmlHelper.TryGetHtmlElement(htmlDoc, TryGetHEByTagEnum.AllChild, "a", "下一页", out htmlA))
+            if (OpenlabHtmlHelper.TryGetHtmlElement(htmlDoc, TryGetHEByTagEnum.AllChild, "a", "下一页", ref htmlA))
             {
                 string strHref=htmlA.GetAttributeString("href", "");
                 if (!string.IsNullOrEmpty(strHref))

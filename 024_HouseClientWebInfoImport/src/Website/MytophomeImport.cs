@@ -2,11 +2,12 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using Openlab.Utils.Html;
+using HtmlElement = Openlab.Utils.Html.HtmlElement;
+using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
 using HouseClient.Collect.Import;
 using HouseClient.WebInfoExtracter;
 using HouseClient.WebInfoExtracter.Website;
 using HousePost;
-using Openlab.Windows;
 using HouseClient.News;
 
 namespace HouseClient.WebInfoImport.Website
@@ -53,7 +54,7 @@ namespace HouseClient.WebInfoImport.Website
                     string postData = string.Empty;
                     string html = string.Empty;
 
-                    HousePost.PostHelper.DownloadString(nextPageUrl, nextPageUrl, _myToPhomePost.header, ref postData,ref html);
+                    HousePost.PostHelper.DownloadString(nextPageUrl, nextPageUrl, _myToPhomePost.header, ref html, ref postData);
 
                     doc = HtmlDocument.Create(html);
 

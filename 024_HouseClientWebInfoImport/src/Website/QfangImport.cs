@@ -6,8 +6,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.IO;
 
-using Openlab.Common;
-using Openlab.WebInfo.Common;
 
 using House.Entity.MainData;
 using House.Framework.SunFlower.Common;
@@ -16,6 +14,8 @@ using HouseClient.WebInfoExtracter.Website;
 using HouseClient.Common;
 using HouseClient.Common.BaseData;
 using Openlab.Utils.Html;
+using HtmlElement = Openlab.Utils.Html.HtmlElement;
+using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
 using HouseClient.Collect.Import;
 
 namespace HouseClient.WebInfoImport.Website

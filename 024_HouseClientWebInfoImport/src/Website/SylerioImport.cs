@@ -5,12 +5,9 @@ using Lanvavik.WebInfo.AutoSending;
 using System.Web;
 
 using Cookie = System.Net.Cookie;
-using Gipmis.Constants.Mis;
 using System.Net;
 using System.Windows.Forms;
 using System.IO;
-using Openlab.Common;
-using Openlab.WebInfo.Common;
 
 
 using House.Entity.MainData;
@@ -23,6 +20,8 @@ using House.Framework.SunFlower.Common;
 using HouseClient.Collect.Website;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
+using HtmlElement = Openlab.Utils.Html.HtmlElement;
+using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
 using HouseClient.Collect.Import;
 using HouseClient.Common.BaseData;
 
@@ -95,7 +94,7 @@ namespace HouseClient.WebInfoImport.Website
                         }
 
                         HtmlElement viewTitleLink = null;
-                        if (OpenlabHtmlHelper.TryGetHtmlElement(item, TryGetHEByTagEnum.Name, "a", "fs14", out viewTitleLink))
+                        if (OpenlabHtmlHelper.TryGetHtmlElement(item, TryGetHEByTagEnum.Name, "a", "fs14", ref viewTitleLink))
                         {
                             string flink = viewTitleLink.GetAttributeString("onclick", "");
 

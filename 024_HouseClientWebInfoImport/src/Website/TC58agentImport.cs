@@ -2,10 +2,11 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using Openlab.Utils.Html;
+using HtmlElement = Openlab.Utils.Html.HtmlElement;
+using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
 using HouseClient.Collect.Import;
 using HouseClient.WebInfoExtracter;
 using HouseClient.WebInfoExtracter.Website;
-using Openlab.Windows;
 using HouseClient.News;
 
 namespace HouseClient.WebInfoImport.Website

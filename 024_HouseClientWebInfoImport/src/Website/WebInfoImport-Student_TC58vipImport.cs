@@ -7,12 +7,9 @@ using Lanvavik.WebInfo.AutoSending;
 using System.Web;
 
 using Cookie = System.Net.Cookie;
-using Gipmis.Constants.Mis;
 using System.Net;
 using System.Windows.Forms;
 using System.IO;
-using Openlab.Common;
-using Openlab.WebInfo.Common;
 
 
 using House.Entity.MainData;
@@ -25,6 +22,8 @@ using House.Framework.SunFlower.Common;
 using HouseClient.Collect.Website;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
+using HtmlElement = Openlab.Utils.Html.HtmlElement;
+using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
 using HouseClient.Collect.Import;
 using HouseClient.Common.BaseData;
 
@@ -271,7 +270,7 @@ namespace HouseClient.WebInfoImport.Website
 
                                     HtmlElement viewTitleLink = null;
 
-                                    if (OpenlabHtmlHelper.TryGetTopHtmlElement(currHouse, "a", out viewTitleLink))
+                                    if (OpenlabHtmlHelper.TryGetTopHtmlElement(currHouse, "a", ref viewTitleLink))
                                     {
 
                                         string flink = viewTitleLink.GetAttributeString("href", string.Empty);
@@ -376,7 +375,7 @@ namespace HouseClient.WebInfoImport.Website
 
             HtmlElement nextPageElement=null;
 
-            if (OpenlabHtmlHelper.TryGetHtmlElement(htmlDoc, TryGetHEByTagEnum.ContainsText, "a", "下一页", out nextPageElement)) 
+            if (OpenlabHtmlHelper.TryGetHtmlElement(htmlDoc, TryGetHEByTagEnum.ContainsText, "a", "下一页", ref nextPageElement)) 
             {
                 if (!string.IsNullOrEmpty(nextPageElement.GetAttributeString("href", "")))
                 {

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-namespace PridaRel.Common.WinForm.Controls
+namespace Evsaria.House.Erp.ErpControl
 {
     /// <summary>
     /// Orange action button that turns silver when disabled.

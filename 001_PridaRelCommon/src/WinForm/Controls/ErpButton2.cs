@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-namespace PridaRel.Common.WinForm.Controls
+namespace Evsaria.House.Erp.ErpControl
 {
     public class ErpButton2 : System.Windows.Forms.Button
     {

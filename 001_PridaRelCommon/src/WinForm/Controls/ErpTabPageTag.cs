@@ -18,6 +18,6 @@ namespace PridaRel.Common.WinForm.Controls
         /// Tabs can be closed unless this is set to false.
         /// </summary>
         public Boolean AllowClose = true;
-        public PridaRel.Common.WinForm.Controls.LeftMenu.MenuG2Control MenuG2;
+        public Evsaria.House.Erp.ErpControl.LeftMenu.MenuG2Control MenuG2;
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-namespace PridaRel.Common
+namespace Evsaria.House.Erp.Common
 {
     /// <summary>
     /// 返回状态码

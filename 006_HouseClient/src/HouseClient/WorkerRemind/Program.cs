@@ -14,8 +14,11 @@ namespace HouseClient.WorkerRemind
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // Closing by the user only hides this form, so the message loop keeps running.
-            Application.Run(new WorkerRemindConfigFrom());
+            WorkerRemindManager.Init();
+            // Closing by the user only hides this form; the program ends when it is hidden.
+            WorkerRemindConfigFrom form = new WorkerRemindConfigFrom();
+            form.VisibleChanged += (sender, e) => { if (!form.Visible) Application.Exit(); };
+            Application.Run(form);
         }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 
-namespace HouseClient.WorkerRemind
+namespace HouseClient
 {
     public class RemindLogManager : LogManager
     {
@@ -31,6 +31,11 @@ namespace HouseClient.WorkerRemind
         public static void Error(string tag, Exception ex, string msg)
         {
             _remindLog.Error(tag, ex, msg);
+        }
+
+        public static void ErrorFormat(Exception ex, string format, params object[] args)
+        {
+            Error(String.Format(format, args), ex);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace HouseClient.Updater
             LoadData();
             // Removed again in FormClosed; a new delegate still removes it because delegates
             // compare by target and method.
-            AutoDownloader.OutputMsgHandler += new Action<string>(OutputAutoDownloaderMsg);
+            HouseClient.UpdaterV2.UpdaterManager.OutputMsgHandler += new Action<string>(OutputAutoDownloaderMsg);
         }
 
         private void LoadData()
@@ -119,7 +119,7 @@ namespace HouseClient.Updater
 
         private void CheckUpdaterForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            AutoDownloader.OutputMsgHandler -= new Action<string>(OutputAutoDownloaderMsg);
+            HouseClient.UpdaterV2.UpdaterManager.OutputMsgHandler -= new Action<string>(OutputAutoDownloaderMsg);
         }
 
         public void OutputAutoDownloaderMsg(string msg)

@@ -4,20 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using HouseClient.HouseManage.Rented;
-using HouseManageCommon.Common;
-using HouseManageCommon.Common.Enum;
-using HouseClient.HouseManage.HasRentedHouse.Manager;
-using HouseManageCommon.Common.Modules;
 using HouseCommon;
-using HouseCommon.Model;
-using HouseCommon.Modules.HouseData.ImageUrlInfo;
-using HouseCommon.ProtoBuf;
-using HouseCommon.ProtoBuf.HouseProtoBuf;
-using HouseCommon.ProtoBuf.ProtoBufItem;
-using HouseCommon.WebService.Models;
-using HouseClient.HouseCommon.DA;
-using HouseClient.HouseCommon.BLL;
-using HouseClient.HouseCommon.UI;
 
 namespace HouseClient.HouseManage.HasRentedHouse.UI
 {
@@ -654,7 +641,7 @@ namespace HouseClient.HouseManage.HasRentedHouse.UI
         #region Windows Form Designer generated code
         private void InitializeComponent()
         {
-            this.dgv = new HouseClient.HouseCommon.UI.DevDataGridView();
+            this.dgv = new HouseClient.DevDataGridView();
             this.dgv_Msg = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgv_Title = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgv_AreaName = new System.Windows.Forms.DataGridViewTextBoxColumn();

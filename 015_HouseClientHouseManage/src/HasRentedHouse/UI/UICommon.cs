@@ -1,13 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using HouseManageCommon.Utility;
 using HouseCommon;
-using HouseCommon.UC;
-using HouseCommon.FilterService;
-using HouseResource;
-using HouseResource.Language;
-using Gipmis.Client.Controls.UC;
-using HouseManageCommon.EntityClass;
 
 namespace HouseClient.HouseManage.HasRentedHouse.UI
 {

@@ -1,6 +1,5 @@
 using HouseClient.HouseManage.Rented;
 using HouseCommon;
-using HouseManageCommon.EntityClass;
 using HouseResource;
 using Partner.Common;
 using System;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using HouseCommon;
-using Openlab.Utils.Collections;
 using Openlab.Utils.Html;
 using HouseClient.WebInfoExtracter;
 using System.Web;

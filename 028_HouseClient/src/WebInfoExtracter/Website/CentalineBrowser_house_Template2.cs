@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using HouseCommon;
-using Openlab.Utils.Collections;
 using Openlab.Utils.Html;
 using HouseClient.WebInfoExtracter;
 using System.Web;

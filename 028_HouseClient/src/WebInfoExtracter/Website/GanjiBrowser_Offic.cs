@@ -147,13 +147,13 @@ namespace HouseClient.WebInfoExtracter.Website
             if (context.IsBrowser)
             {
                 HtmlElement desHE = null;
-                if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "describe", out desHE))
+                if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "describe", ref desHE))
                 {
                     data.Content = desHE.HTML;
                 }
 
                 HtmlElement imgDiv = null;
-                if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "small-img", out imgDiv))
+                if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.div, "small-img", ref imgDiv))
                 {
                     List<HtmlElement> imgs = imgDiv.GetElementsByTagName("li");
                     foreach (HtmlElement liHE in imgs)

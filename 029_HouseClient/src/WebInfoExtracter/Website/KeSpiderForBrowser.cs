@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using HouseClient;
 using System.IO;
-using Openlab.Utils;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Openlab.Utils.Html;

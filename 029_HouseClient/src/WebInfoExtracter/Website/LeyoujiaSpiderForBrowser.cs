@@ -4,6 +4,7 @@ using System.Web;
 using System.Windows.Forms;
 using System.Drawing;
 using Openlab.Utils.Html;
+using HtmlElement = Openlab.Utils.Html.HtmlElement;
 using HouseClient;
 
 namespace HouseClient.WebInfoExtracter.Website

@@ -1,9 +1,5 @@
 using HouseClient.WebInfoExtracter;
 using HouseClient;
-using Openlab.Common;
-using Openlab.Common.Logging;
-using Openlab.Common.Threading;
-using Openlab.Window.Controls.Progress;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using Openlab.Utils.Html;

@@ -1,5 +1,4 @@
 using HouseClient.WebInfoExtracter.Website;
-using Openlab.Data;
 using Openlab.Utils.Html;
 using System;
 using System.Collections.Generic;

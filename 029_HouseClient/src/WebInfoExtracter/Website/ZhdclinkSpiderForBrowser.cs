@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using HouseClient;
-using Openlab.Utils;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Openlab.Utils.Html;

@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using PridaRel.Common.WinForm.Controls.LeftMenu;
 
-namespace PridaRel.Common.WinForm.Controls.LeftMenu
+namespace Evsaria.House.Erp.ErpControl.LeftMenu
 {
     /// <summary>
     /// 菜单点击事件
@@ -68,7 +67,7 @@ namespace PridaRel.Common.WinForm.Controls.LeftMenu
         public static Color _Color_G2_Menu_ForeColor = Color.Black;
         public static Color _Color_G2_Menu_SelectedForeColor = Color.Green;
         public static Color _Color_G2_Menu_BackColor = System.Drawing.Color.Transparent;
-        public static Color _Color_G2_Menu_SelectedBackColor = System.Drawing.ColorTranslator.FromHtml("#F5F5F5");
+        public static Color _Color_G2_MenuSelected = System.Drawing.ColorTranslator.FromHtml("#F5F5F5");
 
         public static int _MainPanelWidth { get { return _MenuG1_ItemWidth + _MenuG2_ItemWidth; } }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Partner.Common;
-using Partner.UiFramework;
 using Evsaria.House.Erp.Ui;
 using HouseClient;
 using Evsaria.House.Erp.Common;

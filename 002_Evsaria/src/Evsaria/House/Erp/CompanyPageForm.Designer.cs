@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Evsaria.House.Erp.ErpControl;
+using PridaRel.Common.WinForm.Controls;
 
 namespace Evsaria.House.Erp
 {

@@ -8,6 +8,8 @@ using Evsaria.House.Erp.Ui.Remind;
 using Evsaria.House.Erp.Ui.StoreManager;
 using Evsaria.House.Erp.Ui.Todo;
 using HouseClient;
+using PridaRel.Common.WinForm.Controls;
+using PridaRel.Entity.Permission;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -210,7 +212,7 @@ namespace Evsaria.House.Erp
                   // PermissionRoleList.
                   InitMenu();
                   //显示首页(出售管理);
-                  _menuControl.MenuClick("House", "button_SellManage");
+                  _menuControl.MenuClick("House", "button_SellManage", false);
                   FistShow(false);
                   // The sequence thread manager starts only after a successful first load. The
                   // Disposed handler on panel_Main stops it.
@@ -330,8 +332,8 @@ namespace Evsaria.House.Erp
 
             this._menuControl = MenuControl.Create(this.panel_Menu, this._menuG1List);
 
-            this._menuControl.OnMenuG1Click = new MenuG1Click(this.Mend_G1_Click);
-            this._menuControl.OnMenuG2Click = new MenuG2Click(this.Menu_Click);
+            this._menuControl.OnMenuG1Click = (g1, args) => this.Mend_G1_Click(g1);
+            this._menuControl.OnMenuG2Click = (g2, args) => { g2.EventArgs = args; this.Menu_Click(g2); };
             //布局大小发生变化后的处理
             this._menuControl.OnSizeChange += (point) =>
             {
@@ -348,7 +350,7 @@ namespace Evsaria.House.Erp
         /// <param name="defSelG2Id"></param>
         public void MenuClick(string defSelG1Id, string defSelG2Id)
         {
-            this._menuControl.MenuClick(defSelG1Id, defSelG2Id);
+            this._menuControl.MenuClick(defSelG1Id, defSelG2Id, false);
         }
         /// <summary>
         /// g2事件

@@ -1,8 +1,5 @@
 using Evsaria.House.Erp;
 using Evsaria.House.Erp.Common;
-using Evsaria.House.Erp.Common.Entity.Profile;
-using House.CrawlHouse;
-using House.Wex.Common;
 using HouseClient;
 using HouseClient.WebInfoExtracter;
 using HouseClientHelper;

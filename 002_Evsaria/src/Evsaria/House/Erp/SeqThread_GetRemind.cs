@@ -1,5 +1,4 @@
 using Evsaria.House.Erp.Common;
-using Evsaria.House.Erp.Common.Entity.BroadCast;
 using System.Windows.Forms;
 
 

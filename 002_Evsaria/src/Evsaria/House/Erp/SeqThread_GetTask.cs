@@ -1,13 +1,10 @@
 using System.Windows.Forms;
 
 using Partner.Common;
-using HousePost;
 using HouseClient;
 using Evsaria.House.Erp.Common;
 using Evsaria.House.Erp.Common.Entity;
-using Evsaria.House.Erp.Common.Collection;
 using Evsaria.House.Erp.ErpControl;
-using WeChatImageHelper;
  
 
 namespace Evsaria.House.Erp

@@ -29,7 +29,7 @@ namespace Evsaria.House.Erp
         /// <summary>
         /// 动作的名字，如初始化管理数据
         /// </summary>
-        public string Name { get { return Name; } }
+        public string Name { get { return this.GetType().Name; } }
 
         /// <summary>
         /// Protected so that only subclasses can be created; each subclass supplies its own

@@ -4,9 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Partner.Common;
-using PridaRel.Common.Data;
 using PridaRel.Common.WinForm;
-using PridaRel.Common;
+using Evsaria.House.Erp.Common;
 using PridaRel.Common.WinForm.Controls;
 using PridaRel.Client.Common;
 

@@ -1,24 +1,15 @@
 using System;
 using System.Collections.Generic;
 
-using Evsaria.Resources;
-using Evsaria.DataImport;
 using Evsaria.House.Erp.Common;
-using PridaRel.Common.FacadeContracts;
 using PridaRel.Entity;
 using PridaRel.Entity.Company;
 using PridaRel.Entity.User;
 using PridaRel.Entity.Permission;
-using PridaRel.Entity.Task;
-using Partner.Network.KeepAlive;
-using PridaRel.Common;
-using Evsaria.House.Erp.Client.Common;
-using PridaRel.Entity.Store;
+using Evsaria.House.Erp.Common.Entity.Task;
 using PridaRel.Client.Remoting;
 using PridaRel.Entity.Attend;
 using PridaRel.Entity.Jump;
-using PridaRel.Entity.Todo;
-using PridaRel.Client.Common.Todo;
 
 namespace PridaRel.Client.Common
 {
@@ -55,7 +46,7 @@ namespace PridaRel.Client.Common
         /// <summary>
         /// 门店列表
         /// </summary>
-        public List<PridaRel.Entity.Store.StoreInfo> StoreList;
+        public List<Evsaria.House.Erp.Common.StoreInfo> StoreList;
 
         public SystemConfig SystemConfig;
 

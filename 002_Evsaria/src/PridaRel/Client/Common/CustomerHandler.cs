@@ -1,11 +1,10 @@
 using System;
-using Partner.Common.ConvertTable;
 using Evsaria.House.Erp;
 using System.Collections.Generic;
-using HouseCore.Entity;
 using Evsaria.House.Erp.Common;
-using PridaRel.Common.WinForm.Controls.SelectMultiple;
-using PridaRel.Entity.Customer;
+using Evsaria.House.Erp.ErpControl.SelectMultiple;
+using Evsaria.House.Erp.Ui;
+using Evsaria.House.Erp.Common.Entity.Customer;
 namespace PridaRel.Client.Common
 {
     public class CustomerHandler

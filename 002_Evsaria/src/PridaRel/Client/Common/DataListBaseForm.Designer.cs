@@ -25,7 +25,7 @@ namespace PridaRel.Client.Common
             this.panel_left_bottom = new System.Windows.Forms.Panel();
             this.panel_left_top = new System.Windows.Forms.Panel();
             this.panel_left = new System.Windows.Forms.Panel();
-            this.panel_left_search = new PridaRel.Common.WinForm.Controls.ErpSearchPanel();
+            this.panel_left_Search = new Evsaria.House.Erp.ErpControl.ErpSearchPanel();
             this.panel_main = new System.Windows.Forms.Panel();
             this.panel_left_data.SuspendLayout();
             this.panel_left_data_page.SuspendLayout();
@@ -127,7 +127,7 @@ namespace PridaRel.Client.Common
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.panel_left.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.panel_left.Controls.Add(this.panel_left_search);
+            this.panel_left.Controls.Add(this.panel_left_Search);
             this.panel_left.Controls.Add(this.panel_left_bottom);
             this.panel_left.Controls.Add(this.panel_left_top);
             this.panel_left.Controls.Add(this.panel_left_data);
@@ -136,17 +136,17 @@ namespace PridaRel.Client.Common
             this.panel_left.Size = new System.Drawing.Size(1052, 719);
             this.panel_left.TabIndex = 10;
             // 
-            // panel_left_search
+            // panel_left_Search
             // 
-            this.panel_left_search.BackColor = System.Drawing.Color.White;
-            this.panel_left_search.DD_Button_More_Visible = true;
-            this.panel_left_search.DD_Button_Search_Visible = true;
-            this.panel_left_search.DD_IsFixedHeight = false;
-            this.panel_left_search.DD_IsShowClear = true;
-            this.panel_left_search.Location = new System.Drawing.Point(3, 27);
-            this.panel_left_search.Name = "panel_left_search";
-            this.panel_left_search.Size = new System.Drawing.Size(987, 65);
-            this.panel_left_search.TabIndex = 16;
+            this.panel_left_Search.BackColor = System.Drawing.Color.White;
+            this.panel_left_Search.DD_Button_More_Visible = true;
+            this.panel_left_Search.DD_Button_Search_Visible = true;
+            this.panel_left_Search.DD_IsFixedHeight = false;
+            this.panel_left_Search.DD_IsShowClear = true;
+            this.panel_left_Search.Location = new System.Drawing.Point(3, 27);
+            this.panel_left_Search.Name = "panel_left_Search";
+            this.panel_left_Search.Size = new System.Drawing.Size(987, 65);
+            this.panel_left_Search.TabIndex = 16;
             // 
             // panel_main
             // 
@@ -187,6 +187,6 @@ namespace PridaRel.Client.Common
         public System.Windows.Forms.Panel panel_left;
         public System.Windows.Forms.Panel panel_left_top;
         public System.Windows.Forms.Panel panel_main;
-        public PridaRel.Common.WinForm.Controls.ErpSearchPanel panel_left_search;
+        public Evsaria.House.Erp.ErpControl.ErpSearchPanel panel_left_Search;
     }
 }

@@ -5,9 +5,7 @@ using HouseClient;
 using Evsaria.House.Erp.Common;
 using PridaRel.Entity;
 using PridaRel.Entity.User;
-using Evsaria.House.Erp.Common.Mem;
-using PridaRel.Entity.Customer;
-using PridaRel.Common;
+using Evsaria.House.Erp.Common.Entity.Customer;
 using PridaRel.Common.WinForm;
 using PridaRel.Common.WinForm.Controls;
 using PridaRel.Client.Common;
@@ -19,7 +17,7 @@ namespace PridaRel.Client.Common
         #region 初始化
         //-----------------------------------
         public bool _panel_left_top_visible = true;
-        public bool _panel_left_search_visible = true;
+        public bool _panel_left_Search_visible = true;
         public bool _panel_left_bottom_visible = true;
 
         /// <summary>
@@ -40,7 +38,7 @@ namespace PridaRel.Client.Common
 
             // When this condition is false, the first layout waits for panel_main's first
             // SizeChanged.
-            if (OperatingEnvironment.RuntimeDevenv)
+            if (Evsaria.House.Erp.CompanyClientGlobal.RuntimeDevenv)
             {
                 PanelLayout();
             }
@@ -109,7 +107,7 @@ namespace PridaRel.Client.Common
             panel_left.BackColor = ErpBaseForm.MainBackColor;
 
             panel_left_top.BackColor = ErpBaseForm.MainBackColor;
-            panel_left_search.BackColor = ErpBaseForm.MainBackColor;
+            panel_left_Search.BackColor = ErpBaseForm.MainBackColor;
 
             panel_left_data.BackColor = ErpBaseForm.MainBackColor;
             panel_left_data_dgv.BackColor = System.Drawing.Color.White;
@@ -121,7 +119,7 @@ namespace PridaRel.Client.Common
             ErpWinFormStyle.SetPanelStyle12(panel_right);
 
 
-            panel_left_search.DD_SetLinkagePanel(panel_left_data);
+            panel_left_Search.DD_SetLinkagePanel(panel_left_data);
 
             int bbk = 10;
 
@@ -146,12 +144,12 @@ namespace PridaRel.Client.Common
             panel_left_top.Visible = _panel_left_top_visible;
 
 
-            if (_panel_left_search_visible)
+            if (_panel_left_Search_visible)
             {
-                panel_left_search.Location = new Point(0, pos_y);
-                pos_y = pos_y + panel_left_search.Height;
+                panel_left_Search.Location = new Point(0, pos_y);
+                pos_y = pos_y + panel_left_Search.Height;
             }
-            panel_left_search.Visible = _panel_left_search_visible;
+            panel_left_Search.Visible = _panel_left_Search_visible;
 
 
 

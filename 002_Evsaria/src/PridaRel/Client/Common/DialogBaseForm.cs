@@ -19,7 +19,7 @@ namespace PridaRel.Client.Common
         public Panel panel_main;
         public Panel panel_body;
         public Panel panel_bottom;
-        public PridaRel.Common.WinForm.Controls.ErpButton1 button_submit;
+        public Evsaria.House.Erp.ErpControl.ErpButton1 button_submit;
 
         /// <summary>
         /// When true, the close button does nothing, so a subclass must close the form itself.
@@ -226,7 +226,7 @@ namespace PridaRel.Client.Common
         private void InitializeComponent()
         {
             this.panel_bottom = new System.Windows.Forms.Panel();
-            this.button_submit = new PridaRel.Common.WinForm.Controls.ErpButton1();
+            this.button_submit = new Evsaria.House.Erp.ErpControl.ErpButton1();
             this.panel_body = new System.Windows.Forms.Panel();
             this.panel_main = new System.Windows.Forms.Panel();
             this.panel_Title = new System.Windows.Forms.Panel();

@@ -1,6 +1,6 @@
 namespace PridaRel.Client.Common
 {
-    using PridaRel.Entity.FollowUp;
+    using Evsaria.House.Erp.Common.Entity.FollowUp;
     using PridaRel.Entity.House;
     using Evsaria.House.Erp.Common;
     using HouseClient;

@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
-using PridaRel.Common;
+using Evsaria.House.Erp.Common;
 using PridaRel.Entity.House;
-using PridaRel.Common.WinForm.Controls.SelectMultiple;
+using Evsaria.House.Erp.ErpControl.SelectMultiple;
+using Evsaria.House.Erp.Ui;
 using HouseClient.WebInfoExtracter;
 
 namespace PridaRel.Client.Common

@@ -1,5 +1,3 @@
-using PridaRel.Common;
-
 namespace PridaRel.Client.Common
 {
     /// <summary>
@@ -36,10 +34,4 @@ namespace PridaRel.Client.Common
         /// </summary>
         UpdateWeidianStatus
     }
-
-    /// <summary>
-    /// 批量操作房源委托
-    /// </summary>
-    /// <returns></returns>
-    public delegate ErpCodeEnum BatchOperDoDelegate();
 }

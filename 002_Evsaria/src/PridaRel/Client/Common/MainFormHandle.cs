@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ErpEntity = PridaRel.Entity;
 using ErpRemoting = PridaRel.Client.Remoting;
-using ErpData = PridaRel.Client.Classes;
 using HouseClient;
 namespace PridaRel.Client.Common
 {

@@ -1,6 +1,6 @@
 using System.Reflection;
 using System.Windows.Forms;
-using PridaRel.Common;
+using Evsaria.House.Erp.Common;
 
 namespace PridaRel.Client.Common
 {

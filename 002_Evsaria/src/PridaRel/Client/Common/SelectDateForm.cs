@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Erp.Entity;
-using PridaRel.Common;
+using Evsaria.House.Erp.Common;
 using PridaRel.Common.WinForm.Controls;
 using PridaRel.Client.Remoting;
 using PridaRel.Entity.House;

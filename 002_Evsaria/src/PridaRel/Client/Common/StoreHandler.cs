@@ -1,4 +1,3 @@
-using PridaRel.Entity.Data;
 
 namespace PridaRel.Client.Common
 {

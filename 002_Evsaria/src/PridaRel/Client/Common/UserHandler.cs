@@ -1,7 +1,7 @@
 namespace PridaRel.Client.Common
 {
     using Evsaria.House.Erp.Common;
-    using PridaRel.Common.WinForm.Controls.SelectMultiple;
+    using Evsaria.House.Erp.ErpControl.SelectMultiple;
     using System.Collections.Generic;
     using HouseClient;
 

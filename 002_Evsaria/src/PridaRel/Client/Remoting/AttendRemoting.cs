@@ -1,17 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Erp.Entity;
-using PridaRel.Common;
-using PridaRel.Common.Protobuf;
-using Evsaria.Windows.Remote;
+using ErpRemotingPost = Evsaria.House.Erp.ErpService;
 using PridaRel.Client.Common;
 using PridaRel.Entity.Company;
-using PridaRel.Entity.Data;
 using PridaRel.Entity.Attend;
 using System.Data;
-using PridaRel.Entity.Common;
-using PridaRel.Common.Protobuf.V2;
-using PridaRel.Common.Protobuf.V3;
 using Evsaria.House.Erp.Common;
 
 namespace PridaRel.Client.Remoting

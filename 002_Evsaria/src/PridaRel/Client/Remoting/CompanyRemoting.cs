@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Evsaria.House.Erp.Common;
-using PridaRel.Common.Protobuf;
 using Evsaria.House.Erp;
-using PridaRel.Common;
+using HouseClient;
 using HouseClient.DravoRa;
-using Evsaria.House.Erp.ReMoting;
+using ErpRemotingPost = Evsaria.House.Erp.ErpService;
 using PridaRel.Entity.Company;
+using Evsaria.House.Erp.Common.Entity.Company;
 
 namespace PridaRel.Client.Remoting
 {

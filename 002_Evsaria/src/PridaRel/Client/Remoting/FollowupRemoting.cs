@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using PridaRel.Entity;
-using PridaRel.Common.Protobuf;
+using Evsaria.House.Erp.Common.Entity;
+using ErpRemotingPost = Evsaria.House.Erp.ErpService;
 using Evsaria.House.Erp.Common;
-using PridaRel.Entity.FollowUp;
-using PridaRel.Common;
+using Evsaria.House.Erp.Common.Entity.FollowUp;
 
 namespace PridaRel.Client.Remoting
 {
@@ -58,7 +57,7 @@ namespace PridaRel.Client.Remoting
         /// <param name="joinCompanyInfo"></param>
         /// <param name="req"></param>
         /// <returns></returns>
-        public static PridaRel.Entity.FollowUp.FollowUp_GetList_Resp FollowUp_GetList(JoinCompanyInfo joinCompanyInfo, PridaRel.Entity.FollowUp.FollowUp_GetList_Req req)
+        public static Evsaria.House.Erp.Common.FollowUp_GetList_Resp FollowUp_GetList(JoinCompanyInfo joinCompanyInfo, Evsaria.House.Erp.Common.FollowUp_GetList_Req req)
         {
             ErpReqArgsV3 reqArgs = new ErpReqArgsV3();
             reqArgs.Set("Info", req);

@@ -2,12 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using PridaRel.Common;
-using PridaRel.Common.Xml;
-using PridaRel.Common.Protobuf;
-using PridaRel.Common.Protobuf.Clients;
-using Erp.Entity;
-using PridaRel.Entity.Rented;
+using ErpRemotingPost = Evsaria.House.Erp.ErpService;
+using Evsaria.House.Erp.Rented;
 using PridaRel.Entity.House;
 
 using Partner.Common;

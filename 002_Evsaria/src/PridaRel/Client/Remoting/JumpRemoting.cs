@@ -1,4 +1,4 @@
-using PridaRel.Common.Protobuf;
+using ErpRemotingPost = Evsaria.House.Erp.ErpService;
 using Evsaria.House.Erp.Common;
 using PridaRel.Entity.Jump;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using PridaRel;
-using PridaRel.Common;
-using PridaRel.Common.Protobuf;
+using Evsaria.House.Erp.Common;
+using ErpRemotingPost = Evsaria.House.Erp.ErpService;
 
 namespace PridaRel.Client.Remoting
 {
@@ -10,16 +10,16 @@ namespace PridaRel.Client.Remoting
         /// <summary>
         /// 获得
         /// </summary>
-        public static List<PridaRel.Entity.Permission.PermissionRole> Permission_Get(Evsaria.House.Erp.Common.JoinCompanyInfo joinCompanyInfo)
+        public static List<Evsaria.House.Erp.Common.PermissionRole> Permission_Get(Evsaria.House.Erp.Common.JoinCompanyInfo joinCompanyInfo)
         {
             ErpReqArgsV3 args = new ErpReqArgsV3();
             ErpRespArgsV3 respArgs = ErpRemotingPost.PostPool(joinCompanyInfo, "Permission_Get", args);
-            var result = respArgs.GetData<List<PridaRel.Entity.Permission.PermissionRole>>("List");
+            var result = respArgs.GetData<List<Evsaria.House.Erp.Common.PermissionRole>>("List");
             // A missing "List" in the response becomes an empty list, so callers never get null
             // from here.
             if (result == null)
             {
-                result = new List<PridaRel.Entity.Permission.PermissionRole>();
+                result = new List<Evsaria.House.Erp.Common.PermissionRole>();
             }
             return result;
         }
@@ -27,7 +27,7 @@ namespace PridaRel.Client.Remoting
         /// <summary>
         /// 更新角色
         /// </summary>
-        public static ErpCodeEnum Permission_UpdateRole(Evsaria.House.Erp.Common.JoinCompanyInfo joinCompanyInfo, List<PridaRel.Entity.Permission.PermissionRole> list)
+        public static ErpCodeEnum Permission_UpdateRole(Evsaria.House.Erp.Common.JoinCompanyInfo joinCompanyInfo, List<Evsaria.House.Erp.Common.PermissionRole> list)
         {
             ErpReqArgsV3 args = new ErpReqArgsV3();
             args.Set("List", list);

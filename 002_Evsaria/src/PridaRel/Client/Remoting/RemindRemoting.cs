@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using Evsaria.House.Erp.Common;
-using PridaRel.Common;
 using PridaRel.Entity.Remind;
-using PridaRel.Common.Data;
+using Evsaria.House.Erp.Common.Entity.Remind;
 using System.Data.SqlClient;
-using PridaRel.Common.Protobuf;
+using ErpRemotingPost = Evsaria.House.Erp.ErpService;
 
 namespace PridaRel.Client.Remoting
 {

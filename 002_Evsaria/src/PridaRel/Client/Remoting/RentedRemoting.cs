@@ -1,9 +1,8 @@
 namespace PridaRel.Client.Remoting
 {
-    using PridaRel.Common;
-    using PridaRel.Common.Protobuf;
+    using ErpRemotingPost = Evsaria.House.Erp.ErpService;
     using PridaRel.Entity.House;
-    using PridaRel.Entity.Rented;
+    using Evsaria.House.Erp.Rented;
     using Evsaria.House.Erp.Common;
     using Partner.Common;
     using System.Collections.Generic;

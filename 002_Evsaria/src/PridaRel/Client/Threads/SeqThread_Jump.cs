@@ -1,8 +1,7 @@
-using PridaRel.Common;
-using PridaRel.Client.Template;
+using Evsaria.House.Erp.Common;
 using System.Windows.Forms;
 using PridaRel.Client.Common;
-using PridaRel.Client.Classes;
+using Evsaria.House.Erp;
 using PridaRel.Client.Remoting;
 using PridaRel.Common.WinForm;
 namespace PridaRel.Client.Threads

@@ -1,15 +1,6 @@
 using System;
-using PridaRel.Common.Validation;
-using PridaRel.Common.Data;
 using Partner.Common;
 using System.Data.SqlClient;
-using Interface.Common;
-using Partner.Data;
-using Evsaria.Common.Logging;
-using PridaRel.Common;
-using Wuqi.Webdiyer;
-using Erp.Entity;
-using PridaRel.Common.Validation.Rules;
 using Evsaria.House.Erp.Common;
 
 namespace PridaRel.Entity.Attend

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Partner.Common;
 using HouseClient.WebInfoExtracter;
-using PridaRel.Common.Data;
 using PridaRel.Common.Utility;
 
 namespace PridaRel.Entity.Attend

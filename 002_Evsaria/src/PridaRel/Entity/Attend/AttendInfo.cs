@@ -1,5 +1,4 @@
-using PridaRel.Common;
-using PridaRel.Common.Data;
+using Evsaria.House.Erp.Common;
 using HouseClient.WebInfoExtracter;
 using Partner.Common;
 using System;

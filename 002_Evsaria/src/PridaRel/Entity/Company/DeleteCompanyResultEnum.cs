@@ -1,4 +1,4 @@
-namespace PridaRel.Entity.Company
+namespace Evsaria.House.Erp.Common
 {
     /// <summary>
     /// 删除公司的结果

@@ -1,6 +1,7 @@
 namespace PridaRel.Entity.Company
 {
     using Google.ProtoBuf;
+    using Evsaria.House.Erp.Common;
 
     /// <summary>
     /// Result code returned for a company info notification.

@@ -1,6 +1,6 @@
 using System;
 
-namespace PridaRel.Entity.Company
+namespace Evsaria.House.Erp.Common
 {
     /// <summary>
     /// 删除公司的结果

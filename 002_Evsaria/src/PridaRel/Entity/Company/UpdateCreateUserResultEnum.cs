@@ -1,6 +1,6 @@
 using System;
 
-namespace PridaRel.Entity.Company
+namespace Evsaria.House.Erp.Common
 {
     /// <summary>
     /// 更新公司创建人的结果

@@ -1,6 +1,6 @@
 using System;
 
-namespace PridaRel.Entity.FollowUp
+namespace Evsaria.House.Erp.Common
 {
     /// <summary>
     /// 添加房源跟进的结果

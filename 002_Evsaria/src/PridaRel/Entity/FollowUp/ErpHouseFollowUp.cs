@@ -1,4 +1,4 @@
-namespace PridaRel.Entity.FollowUp
+namespace Evsaria.House.Erp.Common.Entity
 {
     using System;
     using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Partner.Common;
 using PridaRel.Common.Data;
-using Partner.Expand;
 
 namespace PridaRel.Entity.HKey
 {

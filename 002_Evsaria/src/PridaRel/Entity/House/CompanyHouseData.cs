@@ -8,7 +8,7 @@ using Google.ProtoBuf;
 
 #endregion
 
-namespace PridaRel.Entity.House
+namespace Evsaria.House.Erp.Common
 {
     /// <summary>
     /// 新的房源扩展类 

@@ -1,6 +1,6 @@
 using System;
 
-namespace PridaRel.Entity.House
+namespace Evsaria.House.Erp.Common
 {
     /// <summary>
     /// 添加房源时的返回结果

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Google.ProtoBuf;
+using Evsaria.House.Erp.Common;
 
 namespace PridaRel.Entity.House
 {

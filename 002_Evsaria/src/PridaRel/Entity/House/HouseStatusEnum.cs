@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace PridaRel.Entity.House
+namespace Evsaria.House.Erp.Common
 {
     /// <summary>
     /// 房源状态
@@ -37,5 +37,11 @@ namespace PridaRel.Entity.House
         /// </summary>
         [Description("待跟进")]
         WaitFollowUp = 8,
+        __UnKnown = -1,
+        出售 = Valid,
+        Effective = Valid,
+        UnEffective = Invalid,
+        Pause = HoldOff,
+        Already = OutsideDeals,
     }
 }

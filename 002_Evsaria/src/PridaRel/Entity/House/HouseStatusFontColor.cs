@@ -1,5 +1,5 @@
 using System.Drawing;
-using PridaRel.Entity.House;
+using Evsaria.House.Erp.Common;
 
 namespace PridaRel.Entity.House
 {

@@ -4,7 +4,7 @@ using PridaRel.Entity.Permission;
 using PridaRel.Entity.User;
 using PridaRel.Entity.House;
 using PridaRel.Entity;
-using PridaRel.Entity.Customer;
+using Evsaria.House.Erp.Common.Entity.Customer;
 
 namespace PridaRel.Entity.Permission
 {

@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using PridaRel.Common;
-using PridaRel.Common.DataEntity;
+using PridaRel.Entity.Permission;
 using Google.ProtoBuf;
 
-namespace PridaRel.Entity.Permission
+namespace Evsaria.House.Erp.Common
 {
     [ProtoContract]
     public class PermissionRole

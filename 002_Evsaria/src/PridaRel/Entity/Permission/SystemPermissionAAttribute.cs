@@ -1,4 +1,3 @@
-using PridaRel.Entity.Object;
 using System;
 using System.Web;
 

@@ -1,5 +1,3 @@
-using ErpCommon.Entity;
-
 namespace PridaRel.Entity.Permission
 {
     /// <summary>

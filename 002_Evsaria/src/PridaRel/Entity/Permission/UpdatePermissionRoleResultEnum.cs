@@ -1,6 +1,6 @@
 using System;
 
-namespace PridaRel.Entity.Permission
+namespace Evsaria.House.Erp.Common
 {
     /// <summary>
     /// 修改角色的权限结果

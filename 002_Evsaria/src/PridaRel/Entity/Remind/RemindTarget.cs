@@ -2,9 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using PridaRel.Common.DataEntity;
+using Evsaria.House.Erp.Common;
 using System.Data.SqlClient;
-using PridaRel.Common.Data;
+using Evsaria.House.Erp.Common.Entity.Remind;
 using Partner.Common;
 using HouseClient;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Data.SqlClient;
 
-namespace PridaRel.Entity.Store
+namespace Evsaria.House.Erp.Common
 {
     /// <summary>
     /// The ProtoMember numbers define the wire format. Renumbering or reusing one breaks the

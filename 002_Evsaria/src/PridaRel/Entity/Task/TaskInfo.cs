@@ -1,11 +1,8 @@
 using System;
-using PridaRel.Common.DataEntity;
 using System.Data;
-using PridaRel.Common;
 using Partner.Common;
-using PridaRel.Common.Data;
 
-namespace PridaRel.Entity.Task
+namespace Evsaria.House.Erp.Common.Entity.Task
 {
     public class TaskInfo
     {

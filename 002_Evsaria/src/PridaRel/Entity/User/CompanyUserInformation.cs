@@ -1,4 +1,5 @@
 using Google.ProtoBuf;
+using Evsaria.House.Erp.Common;
 
 namespace PridaRel.Entity.User
 {

@@ -1,4 +1,5 @@
 using System;
+using Evsaria.House.Erp.Common;
 namespace PridaRel.Entity.User
 {
     #region - 邀请加入公司 -

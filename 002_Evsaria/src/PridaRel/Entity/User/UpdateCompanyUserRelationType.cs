@@ -1,4 +1,4 @@
-namespace PridaRel.Entity.User
+namespace Evsaria.House.Erp.Common
 {
     /// <summary>
     /// 修改员工的类型 操作类型

@@ -44,7 +44,7 @@ namespace HouseClient.WorkerRemind.UI
             }
             catch (Exception e)
             {
-                HouseRemind.RemindLogManager.Error(e.ToString());
+                RemindLogManager.Error(e.ToString());
             }
         }
 
@@ -78,7 +78,7 @@ namespace HouseClient.WorkerRemind.UI
             }
             catch (Exception e)
             {
-                HouseRemind.RemindLogManager.Error(e.ToString());
+                RemindLogManager.Error(e.ToString());
             }
         }
 
@@ -179,7 +179,7 @@ namespace HouseClient.WorkerRemind.UI
             }
             catch (Exception ex)
             {
-                HouseRemind.RemindLogManager.Error(ex.ToString());
+                RemindLogManager.Error(ex.ToString());
             }
         }
 
@@ -199,7 +199,7 @@ namespace HouseClient.WorkerRemind.UI
             }
             catch (Exception ex)
             {
-                HouseRemind.RemindLogManager.Error(ex.ToString());
+                RemindLogManager.Error(ex.ToString());
             }
         }
 

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using Evsaria.House.Erp.Common.Entity;
 using Evsaria.House.Erp.ErpControl;
+using PridaRel.Common.WinForm.Controls;
 
 namespace Evsaria.House.Erp.Common
 {

@@ -45,7 +45,12 @@ namespace Evsaria.House.Erp.Common
         /// <summary>
         /// 拒绝
         /// </summary>
-        Refuse
+        Refuse,
+        /// <summary>
+        /// 离职
+        /// </summary>
+        Quit,
+        OK = Active
     }
 
     /// <summary>

@@ -1,13 +1,10 @@
 namespace Evsaria.House.Erp.Common
 {
     using Evsaria.House.Erp.Common.Entity;
-    using Evsaria.House.Erp.Common.Entity.Chart;
-    using Evsaria.House.Erp.Common.Entity.Community;
     using Evsaria.House.Erp.Common.Entity.Company;
     using Evsaria.House.Erp.Common.Entity.Customer;
     using Evsaria.House.Erp.Common.Entity.FollowUp;
     using Evsaria.House.Erp.Common.Entity.House;
-    using Evsaria.House.Erp.Common.Entity.Notice;
     using Google.ProtoBuf;
     using HouseClient;
     using Partner.Common;

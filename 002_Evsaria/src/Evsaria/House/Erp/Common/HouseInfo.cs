@@ -32,7 +32,8 @@ namespace Evsaria.House.Erp.Common
         /// Numbers are set explicitly so that the stored values stay the same.
         /// </summary>
         Private = 0,
-        Public = 1
+        Public = 1,
+        all = -1
     }
 
     /// <summary>

@@ -1,9 +1,7 @@
 using System;
-using HouseCommon.Model;
 using Google.ProtoBuf;
 using HouseCommon;
 using Partner.Common.Protobuf;
-using Partner.Common.Protobuf.BaseType;
 
 namespace Evsaria.House.Erp.Common
 {

@@ -101,7 +101,7 @@ namespace Evsaria.House.Erp.Ui
             this.button_close.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
             this.button_close.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
             this.button_close.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button_close.Image = global::Evsaria.House.Erp.Properties.Resources.close_1;
+            this.button_close.Image = global::PridaRel.Client.Properties.Resources.close_1;
             this.button_close.Location = new System.Drawing.Point(571, 2);
             this.button_close.Name = "button_close";
             this.button_close.Size = new System.Drawing.Size(20, 18);

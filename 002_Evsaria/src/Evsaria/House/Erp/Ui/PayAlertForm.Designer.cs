@@ -1,5 +1,3 @@
-using HouseClientHelper.Forms;
-
 namespace Evsaria.House.Erp.Ui {
     partial class PayAlertForm : DialogBaseForm {
         private System.ComponentModel.IContainer components = null;

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
-using HouseClientHelper.Forms;
 using HouseCommon;
+using HouseClient;
 
 namespace Evsaria.House.Erp.Ui {
     public partial class PayAlertForm : DialogBaseForm {

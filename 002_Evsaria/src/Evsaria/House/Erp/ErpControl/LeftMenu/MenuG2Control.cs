@@ -10,6 +10,7 @@ namespace Evsaria.House.Erp.ErpControl.LeftMenu
     /// </summary>
     public class MenuControlEventArgs : HashtableConvert
     {
+        public bool IsClickToG2Tab;
     }
 
     /// <summary>

@@ -6,7 +6,6 @@ using Evsaria.House.Erp.Common.Entity;
 using Partner.Common;
 using HouseClient;
 using Evsaria.House.Erp.ErpControl;
-using Evsaria.House.Erp.Common.Collection;
 
 namespace Evsaria.House.Erp.Ui.CompanyManager
 {

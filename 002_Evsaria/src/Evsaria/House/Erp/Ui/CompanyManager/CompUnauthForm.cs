@@ -36,7 +36,7 @@ namespace Evsaria.House.Erp.Ui.CompanyManager
             this.label2.Text = Partner.Common.EnumText.Get<Evsaria.House.Erp.Common.ErpCodeEnum>(Evsaria.House.Erp.Common.ErpCodeEnum.ComputerUnauthorized);
             try
             {
-                Evsaria.House.Erp.Common.Entity.Company.ComputerAuthorize authorize = Evsaria.House.Erp.Common.ErpService.CompAuth_Get(this.Root.JoinCompanyInfo);
+                Evsaria.House.Erp.Common.Entity.Company.ComputerAuthorize authorize = Evsaria.House.Erp.ErpService.CompAuth_Get(this.Root.JoinCompanyInfo);
                 // A null result means this computer has no request yet, so applying is offered.
                 if (authorize == null)
                 {
@@ -75,7 +75,7 @@ namespace Evsaria.House.Erp.Ui.CompanyManager
         {
             try
             {
-                Evsaria.House.Erp.Common.Entity.Company.ComputerAuthorize authorize = Evsaria.House.Erp.Common.ErpService.CompAuth_Apply(this.Root.JoinCompanyInfo);
+                Evsaria.House.Erp.Common.Entity.Company.ComputerAuthorize authorize = Evsaria.House.Erp.ErpService.CompAuth_Apply(this.Root.JoinCompanyInfo);
                 this.label_Msg.Text = string.Format("您的电脑编码: NO{0}. 您提交的申请正在审核中.", authorize.ComputerNO);
                 this.button_Submit.Visible = false;
             }

@@ -2,12 +2,9 @@ using System;
 using System.Windows.Forms;
 using Evsaria.House.Erp.ErpControl;
 using Evsaria.House.Erp.Common;
-using Evsaria.Resources;
 using HouseClient;
 using System.Drawing;
 using Evsaria.House.Erp.Common.Entity.Customer;
-using Evsaria.House.Erp.Common.Entity.EntityBase;
-using EvsariaCrm.Entity.HouseEnum;
 
 namespace Evsaria.House.Erp.Ui.CustomerManager
 {
@@ -76,7 +73,7 @@ namespace Evsaria.House.Erp.Ui.CustomerManager
             }
         }
 
-        public void LoadCustomer(Partner.Common.Action callBack)
+        public void LoadCustomer(System.Action callBack)
         {
             CompanyClientGlobal.Root.AsynCall(this, panel_body, () =>
             {

@@ -1,9 +1,9 @@
 using Evsaria.House.Erp.Common;
 using Evsaria.House.Erp.Common.Entity.Customer;
-using Evsaria.House.Erp.Core;
 using HouseClient;
 using HouseClient.WebInfoExtracter;
 using Partner.Common;
+using PridaRel.Entity.Permission;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

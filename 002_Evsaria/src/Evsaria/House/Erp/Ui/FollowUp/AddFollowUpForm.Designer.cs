@@ -1,4 +1,5 @@
 using Evsaria.House.Erp.ErpControl;
+using SelectMultiple = Evsaria.House.Erp.ErpControl.SelectMultiple;
 
 namespace Evsaria.House.Erp.Ui.FollowUp
 {

@@ -6,8 +6,8 @@ using Evsaria.House.Erp.Common;
 using Evsaria.House.Erp.Common.Entity.Customer;
 using Evsaria.House.Erp.Common.Entity.FollowUp;
 using Evsaria.House.Erp.ErpControl.SelectMultiple;
-using Evsaria.House.Erp.Ui.Customer;
 using HouseClient;
+using WebInfoExtracter = HouseClient.WebInfoExtracter;
 
 namespace Evsaria.House.Erp.Ui.FollowUp
 {

@@ -1,9 +1,5 @@
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Evsaria.Common.Helper;
-using Evsaria.CommonControl.Ctrl;
-using Evsaria.House.Erp.Business;
-using Evsaria.House.Erp.ErpResource;
 
 namespace Evsaria.House.Erp.Ui.FollowUp
 {

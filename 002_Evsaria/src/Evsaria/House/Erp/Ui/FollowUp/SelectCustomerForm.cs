@@ -4,14 +4,14 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Evsaria.House.Erp.Common;
-using Evsaria.House.Erp.Common.Entity.Collaborate;
-using Evsaria.House.Erp.Common.ErpWinFormStyle;
-using Evsaria.House.Erp.Ui.CommonForm;
+using ErpDataGridView = Evsaria.House.Erp.Common.ErpWinFormStyle.ErpDataGridView;
 using Evsaria.House.Erp.Common.Entity.House;
 using Evsaria.House.Erp.Common.Entity.Customer;
 using HouseClient;
+using WebInfoExtracter = HouseClient.WebInfoExtracter;
 using Evsaria.House.Erp.Common.PBArgs.Customer;
 using Evsaria.House.Erp.ErpControl.SelectMultiple;
+using Evsaria.House.Erp.ErpControl;
 
 namespace Evsaria.House.Erp.Ui.FollowUp
 {
@@ -173,7 +173,7 @@ namespace Evsaria.House.Erp.Ui.FollowUp
             this.dgv_1.Rows.Clear();
             // Replaces the grid tag on each rebind so that no state from a previous page carries
             // over.
-            this.dgv_1.Tag = new ErpDataGridView.DataGridViewTag();
+            this.dgv_1.Tag = new DataGridViewTag();
             foreach (var data in list)
             {
                 DataGridViewRow row = this.dgv_1.Rows[this.dgv_1.Rows.Add()];
@@ -245,7 +245,7 @@ namespace Evsaria.House.Erp.Ui.FollowUp
         private void DGV2BindData(List<CustomerInfo> list)
         {
             this.dgv_2.Rows.Clear();
-            this.dgv_2.Tag = new ErpDataGridView.DataGridViewTag();
+            this.dgv_2.Tag = new DataGridViewTag();
             foreach (var data in list)
             {
                 DataGridViewRow row = this.dgv_2.Rows[this.dgv_2.Rows.Add()];

@@ -1,6 +1,6 @@
 using Evsaria.House.Erp.ErpControl.SelectMultiple;
-using Evsaria.House.Erp.ErpControl.Statistic;
 using HouseClient;
+using WebInfoExtracter = HouseClient.WebInfoExtracter;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -149,7 +149,7 @@ namespace Evsaria.House.Erp.Ui.FollowUp
         {
             dgv_1.Rows.Clear();
             // A new Tag is assigned on every rebind.
-            dgv_1.Tag = new Common.ErpWinFormStyle.ErpDataGridView.DataGridViewTag();
+            dgv_1.Tag = new Common.DataGridViewTag();
 
             //绑定控件,展示数据           
             foreach (Common.CompanyHouseData house in list)
@@ -240,7 +240,7 @@ namespace Evsaria.House.Erp.Ui.FollowUp
         private void DGV2BindData(List<Common.CompanyHouseData> list)
         {
             dgv_2.Rows.Clear();
-            dgv_2.Tag = new Common.ErpWinFormStyle.ErpDataGridView.DataGridViewTag();
+            dgv_2.Tag = new Common.DataGridViewTag();
 
             //绑定控件,展示数据           
             foreach (Evsaria.House.Erp.Common.CompanyHouseData house in list)

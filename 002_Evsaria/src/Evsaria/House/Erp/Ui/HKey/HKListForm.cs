@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using PridaRel.Client.Common;
 
 namespace Evsaria.House.Erp.Ui.HKey
 {

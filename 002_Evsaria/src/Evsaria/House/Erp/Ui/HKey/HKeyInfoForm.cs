@@ -13,6 +13,7 @@ using HouseClient.WebInfoExtracter;
 using Evsaria.House.Erp.ErpControl;
 using HouseClientHelper;
 using Partner.Common;
+using PridaRel.Client.Common;
 
 namespace Evsaria.House.Erp.Ui.HKey
 {
@@ -284,7 +285,7 @@ namespace Evsaria.House.Erp.Ui.HKey
                 Dictionary<int, string> selHouse = SelectHouseForm.GetSelmulContainerValue(smc_selectHouse);
                 if (selHouse.Count > 0)
                 {
-                    data.HouseId = selHouse.GetFirst().Key;
+                    data.HouseId = DictionaryUtils.GetFirst(selHouse).Key;
                 }
                 else
                 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Evsaria.House.Erp.Common;
 using Evsaria.House.Erp.Common.Entity;
-using Evsaria.House.Erp.Common.Entity.Output;
 using Evsaria.House.Erp.Common.Entity.HKey;
 namespace Evsaria.House.Erp.Ui.HKey
 {

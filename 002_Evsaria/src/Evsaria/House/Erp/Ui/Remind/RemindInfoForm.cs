@@ -11,6 +11,7 @@ namespace Evsaria.House.Erp.Ui.Remind
     using Evsaria.House.Erp.Ui.UserManager;
     using HouseClient;
     using Partner.Common;
+    using PridaRel.Entity.Remind;
     using System.Collections.Generic;
 
     /// <summary>

@@ -11,6 +11,7 @@ using Evsaria.House.Erp.Common.Entity.Remind;
 using Evsaria.House.Erp.ErpControl;
 using Evsaria.House.Erp.Ui;
 using Partner.Common;
+using PridaRel.Client.Common;
 
 namespace Evsaria.House.Erp.Ui.Remind
 {

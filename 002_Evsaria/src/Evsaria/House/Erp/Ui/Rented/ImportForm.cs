@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using HouseClient;
+using WebInfoExtracter = HouseClient.WebInfoExtracter;
 using Evsaria.House.Erp.Common;
 using Partner.Common.Protobuf.Json;
 using HouseCommon;

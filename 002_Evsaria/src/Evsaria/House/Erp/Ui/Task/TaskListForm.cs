@@ -6,14 +6,12 @@ using System.Linq;
 using System.Windows.Forms;
 using Evsaria.House.Erp.Common;
 using HouseClient;
+using HouseClient.WebInfoExtracter;
 using Evsaria.House.Erp.ErpControl;
 using Evsaria.House.Erp.Common.Entity.Task;
 using Evsaria.House.Erp.Common.Entity.Customer;
-using Evsaria.House.Erp.Common.Entity.Dict;
-using Evsaria.House.Erp.Common.Entity.Login;
-using Evsaria.House.Erp.Ui.BaseForm;
+using PridaRel.Client.Common;
 using Evsaria.House.Erp.Ui.CustomerManager;
-using WeChatImageHelper.FrmController;
 
 namespace Evsaria.House.Erp.Ui.Task
 {

@@ -1,12 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Taldatro.CodeBuilder;
-using Evsaria.House.Erp.Model;
-using Evsaria.House.Erp.Global;
-using Evsaria.House.Erp.ErpData;
-using Evsaria.CDDGlobal;
-using Evsaria.ControlLibrary;
-using Evsaria.Business.Remind;
 
 namespace Evsaria.House.Erp.Ui.Todo
 {

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using HouseClient.WebInfoExtracter;
+using PridaRel.Common.WinForm;
 
 namespace Evsaria.House.Erp.Ui.UserManager
 {

@@ -4,7 +4,6 @@ using System.Data;
 
 using Partner.Common;
 using HouseClient;
-using Evsaria.House.Erp.Common.Collection;
 
 namespace Evsaria.House.Erp.Common.Entity.Customer
 {

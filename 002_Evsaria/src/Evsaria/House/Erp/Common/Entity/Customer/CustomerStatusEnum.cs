@@ -7,6 +7,8 @@ namespace Evsaria.House.Erp.Common.Entity.Customer
     /// </summary>
     public enum CustomerStatusEnum
     {
+        __UnKnown = -1,
+
         /// <summary>
         /// 有效
         /// </summary>
@@ -35,6 +37,7 @@ namespace Evsaria.House.Erp.Common.Entity.Customer
         /// 外成交
         /// </summary>
         [Description("外成交")]
-        OutsideDeals = 4
+        OutsideDeals = 4,
+        有效 = Valid
     }
 }

@@ -1,7 +1,6 @@
 using System;
 
 using System.Data;
-using Partner.Protocol;
 
 namespace Evsaria.House.Erp.Common.Entity.FollowUp
 {

@@ -7,6 +7,8 @@ namespace Evsaria.House.Erp.Common.Entity.FollowUp
     /// </summary>
     public enum FollowUpTypeEnum
     {
+        __UnKnown = -1,
+
         /// <summary>
         /// 0、登记
         /// </summary>

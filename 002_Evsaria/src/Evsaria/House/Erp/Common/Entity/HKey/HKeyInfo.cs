@@ -1,5 +1,4 @@
 using System;
-using Evsaria.Data.Client.DBHelper;
 using HouseClient.WebInfoExtracter;
 using Partner.Common;
 

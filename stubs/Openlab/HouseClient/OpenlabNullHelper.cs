@@ -1,0 +1,14 @@
+// The program's own helper (namespace HouseClient, written from its callers) that tells whether
+// an Openlab.Utils.Html element was found. Not part of Openlab: it belongs in src/HouseClient/.
+using Openlab.Utils.Html;
+
+namespace HouseClient
+{
+    public static class OpenlabNullHelper
+    {
+        public static bool IsNull(HtmlElement element)
+        {
+            return element == null;
+        }
+    }
+}

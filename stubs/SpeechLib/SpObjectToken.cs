@@ -1,0 +1,7 @@
+// Stands for SpObjectToken of the Windows speech COM library (SAPI): one installed voice.
+namespace SpeechLib
+{
+    public class SpObjectToken
+    {
+    }
+}
