@@ -5,7 +5,7 @@ namespace HouseClient.HouseManage.HasRentedHouse
 {
     public class ServiceProxy
     {
-        public static string ServiceUrl = HouseResource.StringResource.ServerHost + "Handler/RentedServiceHandler.ashx?o={0}&c={1}";
+        public static string ServiceUrl = StringResource.ServerHost + "Handler/RentedServiceHandler.ashx?o={0}&c={1}";
 
         public static string Credential
         {

@@ -658,7 +658,7 @@ namespace HouseClient.HouseManage.HasRentedHouse.UI
             this.pnlMain = new System.Windows.Forms.Panel();
             this.label_U = new System.Windows.Forms.Label();
             this.panel_P = new System.Windows.Forms.Panel();
-            this.pgRent = new HouseClient.HouseCommon.UI.Pager();
+            this.pgRent = new HouseClient.Pager();
             this.but_Add = new Gipmis.Client.Controls.ButtonXP();
             this.panel1 = new System.Windows.Forms.Panel();
             this.button_Orderby_RentTime = new Gipmis.Client.Controls.ButtonXP();

@@ -1,6 +1,5 @@
 using HouseClient.HouseManage.Rented;
 using HouseCommon;
-using HouseResource;
 using Partner.Common;
 using System;
 using System.Collections.Generic;
