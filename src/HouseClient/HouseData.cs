@@ -246,6 +246,9 @@ namespace HouseClient
         public string TempFilePath;
         [ProtoIgnore]
         public int TotalImageCount;
+        /// <summary>发布时先删除站点上的旧房源</summary>
+        [ProtoIgnore]
+        public bool IsAutoDelete;
         private int _curImageCount;
         /// <summary>采集类提供的图片下载方法；为空时由主窗口下载</summary>
         [ProtoIgnore]

@@ -1,6 +1,5 @@
 // Stands for Partner.Common.ProtoJsonHttpHelper of the outside Partner library: posts an object as
 // JSON and returns the service's reply text (UTF-8; timeout in seconds).
-using System.Text;
 using Partner.Common.Protobuf.Json;
 
 namespace Partner.Common

@@ -76,6 +76,7 @@ namespace HouseClient.Tests.Core
         {
             Assert.Equal(text, HouseDataTypeEnumText.GetText(type));
         }
+
         [Fact]
         public void HouseDataTravelsAsProtobufWithItsParts()
         {

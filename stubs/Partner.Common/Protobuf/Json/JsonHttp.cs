@@ -1,7 +1,5 @@
 // Stands for Partner.Common.Protobuf.Json.JsonHttp of the outside Partner library: posts JSON to the
 // program's services and returns their JSON reply (UTF-8; the timeout is in seconds).
-using System.IO;
-using System.Net;
 using System.Text;
 
 namespace Partner.Common.Protobuf.Json

@@ -1,7 +1,7 @@
 // The program's own enum (namespace HouseClient, written from its callers): the ways
 // OpenlabHtmlHelper finds an element by tag and a value. The callers write each way under several
 // names; the names of one way share one value. div, ul and a name the tag itself (the value is
-// then the class). Not part of Openlab: it belongs in src/HouseClient/.
+// then the class).
 namespace HouseClient
 {
     public enum TryGetHEByTagEnum

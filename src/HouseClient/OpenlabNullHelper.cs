@@ -1,5 +1,5 @@
 // The program's own helper (namespace HouseClient, written from its callers) that tells whether
-// an Openlab.Utils.Html element was found. Not part of Openlab: it belongs in src/HouseClient/.
+// an Openlab.Utils.Html element was found.
 using Openlab.Utils.Html;
 
 namespace HouseClient

@@ -1,7 +1,7 @@
 // The program's own helper (namespace HouseClient, written from its callers) for finding elements
 // in an Openlab.Utils.Html page: the first element in page order, below the document or element
 // given, whose tag and value match by one of the ways of TryGetHEByTagEnum. Static and extension
-// forms. It uses only Openlab's public members. Not part of Openlab: it belongs in src/HouseClient/.
+// forms. It uses only Openlab's public members.
 using Openlab.Utils.Html;
 
 namespace HouseClient
