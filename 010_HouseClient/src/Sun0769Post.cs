@@ -124,7 +124,7 @@ namespace HouseClient
                     string message = null;
                     if (!CrawlHelper.TrySubString(pageHtml, "alert(\"", "\"", out message))
                     {
-                        message = HouseCommon.StringResource.FormError;
+                        message = StringResource.FormError;
                     }
 
                     if (message.Contains("验证码"))
@@ -406,7 +406,7 @@ namespace HouseClient
                 else
                 {
                     LogManager.Error(Tag + "PostHouseData:" + pageHtml);
-                    PostNext(HouseCommon.StringResource.FormError);
+                    PostNext(StringResource.FormError);
                 }
             }
             else

@@ -492,7 +492,7 @@ namespace HouseClient
                 {
                     this.downloadProxy = new HousePostData(new HttpClient());
                 }
-                Lib.Core.LogManager.Error("downloadVideo:" + data.VideoUrl);
+                LogManager.Error("downloadVideo:" + data.VideoUrl);
 
                 byte[] dataBytes = this.downloadProxy.GetResponseBody(data.VideoUrl, data.CurrentUrl, null);
                 // An empty or null response still completes the listing through the callback, just

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Text;
 using NReco.VideoConverter;
 using System.IO;
+using WeChatImageHelper;
 
 namespace HouseClient
 {

@@ -9,7 +9,7 @@ namespace HouseClient
 {
     using HouseClient.Updater;
 
-    public static class Program
+    public static partial class Program
     {
         static CheckUpgradeFrom checkUpgradeFrom = null;
         private const int WS_SHOWNORMAL = 1;

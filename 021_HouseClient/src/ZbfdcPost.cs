@@ -159,7 +159,7 @@ namespace HouseClient
                     Hashtable dict = new Hashtable();
                     dict["code"] = code;
                     dict["ext"] = ext;
-                    if (img.ImageType == HouseCommon.HouseImageEnum.Structure)
+                    if (img.ImageType == HouseImageEnum.Structure)
                     {
                         structImg.Add(dict);
                     }

@@ -6,7 +6,6 @@ using System.Text;
 using System.Security.Cryptography;
 
 
-using HouseData.Common;
 
 using HouseClient.WebInfoExtracter;
 using HouseClient.Collect.Controls;

@@ -402,7 +402,7 @@ namespace HouseClient.WebInfoExtracter.Website
         /// Both browser overloads only use the browser's current URL. The page is fetched again
         /// instead of reading the loaded DOM, and the result is written into this instance.
         /// </summary>
-        public override void GetData(IPellatorWebBrowser browser)
+        public override void GetData(IDddWebBrowser browser)
         {
             GetData(browser.Url.ToString(), string.Empty, this);
         }

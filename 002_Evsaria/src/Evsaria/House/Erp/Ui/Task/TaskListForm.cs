@@ -370,12 +370,12 @@ namespace Evsaria.House.Erp.Ui.Task
             row.Cells[Col_TaskRemarks.Name].Value = item.TaskRemarks + "  ";
             row.Cells[Col_AssignUserId.Name].Value = CompanyClientGlobal.Root.GetCompanyUserDiaplayName(item.AssignUserId);
             row.Cells[Col_ExecutorUserId.Name].Value = CompanyClientGlobal.Root.GetCompanyUserDiaplayName(item.ExecutorUserId);
-            row.Cells[Col_AddTime.Name].Value = item.AddTime.ToDateTimeToYYYYMMDDString();
-            row.Cells[Col_ExecutorStartTime.Name].Value = item.ExecutorStartTime.ToDateTimeToYYYYMMDDString();
-            row.Cells[Col_ExecutorEndTime.Name].Value = item.ExecutorEndTime.ToDateTimeToYYYYMMDDString();
+            row.Cells[Col_AddTime.Name].Value = Partner.Common.ConvertUtils.ToDateTimeToYYYYMMDDString(item.AddTime);
+            row.Cells[Col_ExecutorStartTime.Name].Value = Partner.Common.ConvertUtils.ToDateTimeToYYYYMMDDString(item.ExecutorStartTime);
+            row.Cells[Col_ExecutorEndTime.Name].Value = Partner.Common.ConvertUtils.ToDateTimeToYYYYMMDDString(item.ExecutorEndTime);
             // A completion time at or below MinDateTime means the task is not finished, and it is
             // shown as "-".
-            row.Cells[Col_CompleteTime.Name].Value = item.CompleteTime <= Partner.Common.ConvertUtils.MinDateTime ? "-" : item.CompleteTime.ToDateTimeToYYYYMMDDString();
+            row.Cells[Col_CompleteTime.Name].Value = item.CompleteTime <= Partner.Common.ConvertUtils.MinDateTime ? "-" : Partner.Common.ConvertUtils.ToDateTimeToYYYYMMDDString(item.CompleteTime);
 
             // This compares full date and time against server time, not the local clock. A
             // deadline earlier on the same day counts as overdue and shows "0天".

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Google.ProtoBuf;
+using HouseClient;
+
+namespace HouseClientActions
+{
+    [ProtoContract]
+    public class HouseFollowUpAddArgs
+    {
+        [ProtoMember(1)]
+        public HouseFollowUp HouseFollowUp;
+    }
+}

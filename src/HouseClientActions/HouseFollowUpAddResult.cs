@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using Google.ProtoBuf;
+using HouseClient;
+
+namespace HouseClientActions
+{
+    [ProtoContract]
+    public class HouseFollowUpAddResult
+    {
+        /// <summary>200 为成功</summary>
+        [ProtoMember(1)]
+        public int Code;
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace HouseClient.Tests.Small
+{
+    /// <summary>
+    /// Runs an action that may show message boxes; answers each with OK and returns their texts.
+    /// </summary>
+    public static class MessageBoxCatcher
+    {
+        public static string Run(Action action)
+        {
+            string shown = string.Empty;
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 50;
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        if (text != null && form.Visible)
+                        {
+                            shown += text.GetValue(form) + "\n";
+                            form.DialogResult = DialogResult.OK;
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            Type type = target as Type ?? target.GetType();
+            MethodInfo info = type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
+            return info.Invoke(target is Type ? null : target, args);
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+    }
+}
