@@ -1,5 +1,3 @@
-using HouseInterface;
-using HouseSpider.HousePost.SiteModel;
 using Openlab.Utils.Html;
 using System;
 using System.Collections;

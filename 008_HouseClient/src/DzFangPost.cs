@@ -1,4 +1,3 @@
-using HouseClient.Util;
 using Openlab.Utils.Html;
 using System.Collections.Generic;
 using System;

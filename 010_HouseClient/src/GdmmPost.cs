@@ -9,14 +9,10 @@ using System.Linq;
 using System.Drawing;
 using System.IO;
 
-using OpenLab_WebAutomation;
 
-using HousePost;
-using HouseSite;
 using System.Web.UI;
 
 using Newtonsoft.Json.Linq;
-using OpenLab_CrawlModel;
 using Openlab.Utils.Html;
 
 

@@ -4,7 +4,6 @@ using System.Text;
 using System.IO;
 using Openlab.Utils.Html;
 using HouseCommon;
-using HousePost;
 using System.Drawing;
 
 namespace HouseClient
@@ -426,10 +425,10 @@ namespace HouseClient
 
                         if(CrawlHelper.TrySubString(body,"：","！",ref keyWord))
                         {
-                            HousePostWebPage.TextField textField = curPage.GetFieldByName("title");
+                            TextField textField = curPage.GetFieldByName("title");
                             textField.FieldValue = textField.FieldValue.Replace(keyWord, "");
 
-                            HousePostWebPage.TextField textField2 = curPage.GetFieldByName("msg");
+                            TextField textField2 = curPage.GetFieldByName("msg");
 
                             textField2.FieldValue = textField2.FieldValue.Replace(keyWord, "");
 

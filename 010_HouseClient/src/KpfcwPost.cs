@@ -1,4 +1,3 @@
-using JR.Utils.GUI.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Openlab.Utils.Html;

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using GuangDongCitysSites;
 using Openlab.Utils.Html;
 using HouseCommon;
-using NetPostHelper;
 using System.IO;
-using HouseCommon.Model;
 using System.Drawing;
 
 namespace HouseClient

@@ -362,7 +362,7 @@ namespace HouseClient
                     curPage.SetValue("model.picId", "0");
 
                     string submitUrl = curPage.Form.GetAttributeString("action", string.Empty);
-                    submitUrl = base.GetContextUrl(this.CurUrl, submitUrl);
+                    submitUrl = GetContextUrl(this.CurUrl, submitUrl);
 
                     TextField picFd = curPage.GetFieldByName("picJson");
                     if (string.IsNullOrEmpty(picFd.FieldValue))
@@ -425,7 +425,7 @@ namespace HouseClient
             Dictionary<string, string> addHeadDic = new Dictionary<string, string>();
             addHeadDic["User-Agent"] = "Shockwave Flash";
 
-            string uploadUrl = base.GetContextUrl(this.CurUrl, "/agency/uploadPic.action;jsessionid=" + sessionId);
+            string uploadUrl = GetContextUrl(this.CurUrl, "/agency/uploadPic.action;jsessionid=" + sessionId);
             List<string> jsonList = new List<string>();
             int index = 0;
 

@@ -14,26 +14,15 @@ using Evsaria.House.Erp.Common;
 using HouseClient.Updater;
 using HouseClient.WebInfoExtracter.UI;
 using HouseClient.WebInfoExtracter.UI.Collection;
-using HouseClient.WebInfo;
 using HouseClientUIControls;
-using HouseCoreLib.Log;
-using HouseManage.Common.House;
-using HouseManage.DALHelper;
 using HouseCommon;
 using HouseClientHelper;
-using HouseResource;
-using HouseClient.UI.Tools;
-using HouseCommon.House;
 using HouseClientHelper.Ui;
-using WebInfoExtracter;
+using HouseClient.WebInfoExtracter;
 using HouseClient.DravoRa;
 using System.Web.UI.WebControls;
 using DiskCommon;
-using HouseClientHelper.Receptionist;
 using System.Net.NetworkInformation;
-using Evsaria.House.Erp.CommonCtrl;
-using HouseClient.PostUIControls;
-using GreatCEPExtership;
 using Gipmis.Client.Controls;
 using HouseClient;
 using HouseClient.UI.Controls;
@@ -338,7 +327,7 @@ namespace HouseClient
                             string webName = string.IsNullOrEmpty(selHouseList.CurrentItem.ListName) ? selHouseList.CurrentItem.WebSite.Name : selHouseList.CurrentItem.ListName;
                             var tabName = string.Concat("[", webName, "]-", rentType, "-", HouseGlobal.CurrentUser.City);
                             string citySite = null;
-                            AreaManager.Instance.CheckSite(selHouseList.CurrentItem.WebSite.EnName, ref citySite);
+                            CityManager.Instance.CheckSite(selHouseList.CurrentItem.WebSite.EnName, HouseGlobal.CurrentUser.City, out citySite);
                             // The list URL is a format string that takes the city site found by
                             // CheckSite. The final URL also serves as the cache key, so each site
                             // and city pair gets one tab.

@@ -7,37 +7,20 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using ErpLib;
 using Gipmis.Client.Controls;
 using HouseClient;
-using HouseClient.BasicController;
-using HouseClient.BasicData;
 using HouseClient.DravoRa;
 using HouseClient.UI.Controls;
 using HouseCommon;
-using HouseManage;
-using HouseManage.HouseSource;
-using HouseManage.HouseSource.BusinessComponent;
-using HouseManage.MyHouseExtensions;
 using HousePostBaseManager;
-using HousePostCommon;
-using Lib.Core;
 using belteRo;
 using WorkerRemind;
 using IWshRuntimeLibrary;
 using DiskCommon;
 using File = System.IO.File;
 using System.Web;
-using Client;
-using HouseManage.HouseSource.AjkBusiness;
-using ZdCapture;
 
-using ErpLib.LogUtil;
-using HouseManage.SellHouseManager;
 using System.Runtime.Serialization.Json;
-using HouseManage.RentHouseManager;
-using HouseManage.Property;
-using HouseManage.Common;
 #endregion
 
 namespace HouseClient

@@ -6,24 +6,15 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
-using HouseCommon.Construction;
-using HouseCommon.Model;
-using ErpLib;
-using HouseManage;
 using System.Security.Cryptography;
-using AirCode.Services;
-using ZuFangBaoPost.Manager;
-using HouseResource;
 using HouseClient.WebInfoExtracter;
 using HouseClient.WebInfoExtracter.UI.Collection;
 using HouseClient;
 using HouseClient.WebInfoExtracter.UI;
-using Sparrow.Services;
 using HouseCommon;
 using Gipmis.Client.Controls.TreeList;
 using HouseClient.UI.Controls;
 using HouseClientHelper;
-using ZdCapture.UI;
 using HouseClient.DravoRa;
 
 namespace HouseClient
@@ -61,7 +52,7 @@ namespace HouseClient
 							  // A SubType above Personal overrides the "(个人)" marker found in the
 							  // title or customer. Such a listing is then treated as not personal
 							  // when erasing the logo.
-							  if(isPersonalHouse&&data.SubType>HouseSubType.Personal){
+							  if(isPersonalHouse&&data.SubType>HouseDataSubType.House){
 							        isPersonalHouse=false;
 							  }
 						}

@@ -488,7 +488,7 @@ namespace HouseClient
         /// </summary>
         private string GetHouseType()
         {
-            if (CurrentHouseData.SubType < HouseInfoSubType.Shop)
+            if (CurrentHouseData.SubType < HouseDataSubType.Shop)
             {
                 var ret = string.Empty;
                 var houseType = CurrentHouseData.HouseType;

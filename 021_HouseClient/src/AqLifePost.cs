@@ -1,4 +1,3 @@
-using HouseCommon.Model;
 using Openlab.Utils.Html;
 using System;
 using System.Collections.Generic;

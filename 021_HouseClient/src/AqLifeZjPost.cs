@@ -8,8 +8,6 @@ using System.IO;
 using System.Net;
 using Openlab.Utils.Html;
 using System.Threading;
-using HouseCommon.Model;
-using HouseClient.Crawlers;
 using HouseClient;
 using System.Net.Sockets;
 

@@ -4,7 +4,6 @@ using Openlab.Utils.Html;
 using HouseCommon;
 using System.Net;
 using System.IO;
-using HouseCommon.Model;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Drawing;

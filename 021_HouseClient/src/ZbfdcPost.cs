@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 
 using HouseCommon;
-using HousePostCommon;
 
 namespace HouseClient
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Gipmis.Client.Controls;
-using HouseClient.UI.Controls;
 using Openlab.Utils.Html;
 using System.Web;
 using System.Windows.Forms;

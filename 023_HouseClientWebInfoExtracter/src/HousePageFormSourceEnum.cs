@@ -6,7 +6,8 @@ namespace HouseClient.WebInfoExtracter
     public enum HousePageFormSourceEnum
     {
         Website = 0,
-        Obletix = 1
+        Obletix = 1,
+        Normal = Website
     }
 
     public delegate void SelectedWebSiteHandler();

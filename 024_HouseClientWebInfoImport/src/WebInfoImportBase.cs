@@ -3,9 +3,6 @@ using System.Windows.Forms;
 using HouseClient.WebInfoExtracter;
 using HouseClient.Collect.Import;
 using HouseClient.WebInfoExtracter.Website;
-using HouseClient.Common;
-using HousePost;
-using HouseClient.News;
 
 namespace HouseClient.WebInfoImport
 {

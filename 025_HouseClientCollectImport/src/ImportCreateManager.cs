@@ -27,7 +27,7 @@ namespace HouseClient.Collect.Import
                     webInfoImport = Create("WexSoufun.dll", "HouseClient.Collect.Website.SoufunImport", new Type[] { typeof(string), typeof(List<HouseClient.HouseDataSubType>) }, new object[] { key, subTypeList });
                     break;
                 case "wirelesssfb":
-                    webInfoImport = Create("WexSoufun.dll", "HouseClient.Collect.Website.WirelesssfbImport", new Type[] { typeof(string), typeof(List<HouseClient.HouseDataSubType>) }, new object[] { key, subTypeList });
+                    webInfoImport = Create("WexSoufun.dll", "HouseClient.Collect.Website.WirelesssfbImport", new Type[] { typeof(string) }, new object[] { key });
                     break;
                 case "58vip":
                     webInfoImport = Create("Wex58.dll", "HouseClient.Collect.Website.TC58vipImport", new Type[] { typeof(string), typeof(List<SpiderType>), typeof(List<HouseClient.HouseDataSubType>), typeof(List<SpreadInventoryEnum>) }, new object[] { key, spiderTypeList, subTypeList, spreadInventoryList });
@@ -70,30 +70,11 @@ namespace HouseClient.Collect.Import
                 case "mytophome":
                     webInfoImport = Create("WebInfoImport.exe", "HouseClient.WebInfoImport.Website.MytophomeImport", new Type[] { typeof(string) }, new object[] { key });
                     break;
-                case "house365":
-                    webInfoImport = Create("WexJiangsu.dll", "HouseClient.Collect.Website.House365Import", new Type[] { typeof(string) }, new object[] { key });
-                    break;
-                case "5khouse":
-                    webInfoImport = Create("WexJiangsu.dll", "HouseClient.Collect.Website.P5khouseImport", new Type[] { typeof(string) }, new object[] { key });
-                    break;
-                case "hualongxiang":
-                    webInfoImport = Create("WexJiangsu.dll", "HouseClient.Collect.Website.HualongxiangImport", new Type[] { typeof(string) }, new object[] { key });
-                    break;
                 case "0577home":
                     webInfoImport = Create("WexZhejiang.dll", "HouseClient.Collect.Website._0577homeImport", new Type[] { typeof(string) }, new object[] { key });                
                     break;
                 case "cnyw":
                     webInfoImport = Create("WexZhejiang.dll", "HouseClient.Collect.Website.CnywImport", new Type[] { typeof(string) }, new object[] { key });
-                    break;
-                case "jiaodong":                 
-                    webInfoImport = Create("WexShandong.dll", "HouseClient.Collect.Website.JiaodongImport", new Type[] { typeof(string) }, new object[] { key });
-                    break;
-                case "jnhouse":
-                    webInfoImport = Create("WexShandong.dll", "HouseClient.Collect.Website.JnhouseImport", new Type[] { typeof(string) }, new object[] { key });
-                    break;
-                case "baixin":
-                    // This type's namespace has no HouseClient prefix, unlike the others.
-                    webInfoImport = Create("WebInfoImport.exe", "WebInfoImport.Website.BaixingImport", new Type[] { typeof(string) }, new object[] { key });
                     break;
             }
 
@@ -105,9 +86,7 @@ namespace HouseClient.Collect.Import
         {
             try
             {
-                // A relative name is resolved against the current working directory, so it depends
-                // on where the process was started.
-                Assembly assembly = Assembly.LoadFrom(assemblyName);
+                Assembly assembly = Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, assemblyName));
                 Type t = assembly.GetType(assemblyType);
 
                 // GetConstructor returns null when no constructor matches; the failed call is then

@@ -1,12 +1,7 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using wex;
 
-using wex.Controls;
-using HouseCommon.DataEntity;
-using wex.LibraryExtensions;
-using AutoPostBase;
 using HouseClient.WebInfoExtracter;
 using System.Text;
 using System.Threading;

@@ -5,7 +5,6 @@ using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
 using HouseClient;
 using System.Collections;
-using Jallera.Common;
 
 namespace HouseClient.Collect.Website
 {
@@ -63,7 +62,7 @@ namespace HouseClient.Collect.Website
             if (string.IsNullOrEmpty(data.AreaName))
             {
                 HtmlElement divInput = null;
-                if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "community58", out divInput))
+                if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "community58", out divInput))
                 {
                     data.AreaName = divInput.GetAttributeString("value", "").Trim();
                 }
@@ -85,7 +84,7 @@ namespace HouseClient.Collect.Website
             }
 
             HtmlElement divTilte = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "title", out divTilte))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "title", out divTilte))
             {
                 data.Title = divTilte.GetAttributeString("value", "").Trim();
             }
@@ -105,20 +104,20 @@ namespace HouseClient.Collect.Website
             // missing count drops its part, so only rooms and baths give "3室1卫".
             string buildType = string.Empty;
 
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "shi", out divDetail)
-                || TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "room", out divDetail))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "shi", out divDetail)
+                || ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "room", out divDetail))
             {
                 buildType = divDetail.GetAttributeString("value", "").Trim() + "室";
             }
 
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "ting", out divDetail)
-                || TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "hall", out divDetail))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "ting", out divDetail)
+                || ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "hall", out divDetail))
             {
                 buildType +=  divDetail.GetAttributeString("value", "").Trim() + "厅";
             }
 
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "wei", out divDetail)
-                || TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "bathroom", out divDetail))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "wei", out divDetail)
+                || ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "bathroom", out divDetail))
             {
                 buildType += divDetail.GetAttributeString("value", "").Trim() + "卫";
             }
@@ -149,8 +148,8 @@ namespace HouseClient.Collect.Website
             }
 
             divSelect = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "select", "zhuangXiuQingKuang", out divSelect)
-                || TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "select", "housefit", out divSelect))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "select", "zhuangXiuQingKuang", out divSelect)
+                || ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "select", "housefit", out divSelect))
             {
                 foreach (HtmlElement option in divSelect.GetElementsByTagName("option"))
                 {
@@ -162,8 +161,8 @@ namespace HouseClient.Collect.Website
                 }
             }
 
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "select", "chaoXiang", out divSelect)
-                || TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "select", "houseorient", out divSelect))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "select", "chaoXiang", out divSelect)
+                || ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "select", "houseorient", out divSelect))
             {
                 foreach (HtmlElement option in divSelect.GetElementsByTagName("option"))
                 {
@@ -177,8 +176,8 @@ namespace HouseClient.Collect.Website
             }
 
             divDetail = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "mianJi", out divDetail)
-                || TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "allArea", out divDetail))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "mianJi", out divDetail)
+                || ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "allArea", out divDetail))
             {
                 string temp = divDetail.GetAttributeString("value", "").Trim();
                 PerDataExtracter.TryParseBuildArea(temp, ref data);
@@ -187,14 +186,14 @@ namespace HouseClient.Collect.Website
             // The floor and the total floors are joined as "5/" + "18" = "5/18". If only the total
             // is found the result is "18", and if only the floor is found it is "5/".
             string floor = string.Empty;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "suoZaiLouCeng", out divDetail)
-                || TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "floor", out divDetail))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "suoZaiLouCeng", out divDetail)
+                || ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "floor", out divDetail))
             {
                 floor = divDetail.GetAttributeString("value", "").Trim() + "/";
             }
 
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "zongLouCeng", out divDetail)
-                || TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "allFloor", out divDetail))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "zongLouCeng", out divDetail)
+                || ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "allFloor", out divDetail))
             {
                 floor += divDetail.GetAttributeString("value", "").Trim();
             }
@@ -203,7 +202,7 @@ namespace HouseClient.Collect.Website
             divDetail = null;
             // If the first lookup fails, the input named age is used instead.
             if (context.HtmlDocument.TryGetHtmlElement(TryGetHEByTagEnum.NAME_EQUALS, "input", "checkname=\"age\"", ref divDetail)
-                || TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "age", out divDetail))
+                || ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "age", out divDetail))
             {
                 string temp = divDetail.GetAttributeString("value", "").Trim();
                 data.HouseAge = PerDataExtracter.ParseHouseYear(temp);

@@ -1,5 +1,3 @@
-using HouseClient.Plugin.AnjukeComm.Single.Browser;
-using HouseClient.HousePost.Single.Browser;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
 using System;
@@ -19,7 +17,7 @@ namespace HouseClient.Collect.Website
             List<HtmlElement> HeInputInfo = null;
             // A checked option with value "1" means 整租, and any other checked value means 合租. With
             // no checked option RentType is unchanged. If several are checked, the last one wins.
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "rentType", out HeInputInfo))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "rentType", out HeInputInfo))
             {
                 foreach (var item in HeInputInfo)
                 {
@@ -72,7 +70,7 @@ namespace HouseClient.Collect.Website
             if (string.IsNullOrEmpty(data.AreaName))
             {
                 HtmlElement Comm = null;
-                if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "community58", out Comm))
+                if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "community58", out Comm))
                 {
                     data.AreaName = Comm.GetAttributeString("value", "").Trim();
                 }
@@ -100,18 +98,18 @@ namespace HouseClient.Collect.Website
             //房屋布局
             string HouseType = string.Empty;
             HtmlElement ROOMS = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "room", out ROOMS))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "room", out ROOMS))
             {
                 // Built in the listing-text form the layout parser reads, e.g. room 3, hall 2 and
                 // bathroom 1 give "3室2厅1卫". A missing input leaves its part out, and the parser is
                 // called even when the string is empty.
                 HouseType = ROOMS.GetAttributeString("value", "").Trim() + "室";
             }
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "hall", out ROOMS))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "hall", out ROOMS))
             {
                 HouseType += ROOMS.GetAttributeString("value", "").Trim() + "厅";
             }
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "bathroom", out ROOMS))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "bathroom", out ROOMS))
             {
                 HouseType += ROOMS.GetAttributeString("value", "").Trim() + "卫";
             }
@@ -120,12 +118,12 @@ namespace HouseClient.Collect.Website
 
             //楼层
             string Floor = string.Empty;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "floor", out ROOMS))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "floor", out ROOMS))
             {
                 // floor 7 and allFloor 20 give "7/20". Without allFloor the string ends in "/".
                 Floor = ROOMS.GetAttributeString("value", "").Trim() + "/";
             }
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "allFloor", out ROOMS))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "allFloor", out ROOMS))
             {
                 Floor += ROOMS.GetAttributeString("value", "").Trim();
             }
@@ -160,7 +158,7 @@ namespace HouseClient.Collect.Website
 
             //装修
             HtmlElement Fitment = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "select", "housefit", out Fitment))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "select", "housefit", out Fitment))
             {
                 List<HtmlElement> xOPTIONList = Fitment.GetElementsByTagName("option");
                 foreach (HtmlElement item in xOPTIONList)
@@ -176,7 +174,7 @@ namespace HouseClient.Collect.Website
 
             //朝向
             HtmlElement Exposure = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "select", "exposure", out Exposure))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "select", "exposure", out Exposure))
             {
                 List<HtmlElement> xOPTIONList = Exposure.GetElementsByTagName("option");
                 foreach (HtmlElement item in xOPTIONList)
@@ -208,7 +206,7 @@ namespace HouseClient.Collect.Website
 
             //租住面积
             HtmlElement RentArea = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "roomarea", out RentArea))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "roomarea", out RentArea))
             {
                 string Area = RentArea.GetAttributeString("value", "").Trim();
                 PerDataExtracter.TryParseBuildArea(Area, ref data);
@@ -216,7 +214,7 @@ namespace HouseClient.Collect.Website
 
             //租金
             HtmlElement RentPrice = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "rentprice", out RentPrice))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "rentprice", out RentPrice))
             {
                 string Rent = RentPrice.GetAttributeString("value", "").Trim();
                 PerDataExtracter.TryParsePrice(Rent, ref data);
@@ -224,7 +222,7 @@ namespace HouseClient.Collect.Website
 
             //押金/付款方式
             HtmlElement HousePay = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "select", "paymode", out HousePay))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "select", "paymode", out HousePay))
             {
                 List<HtmlElement> xOPTIONList = HousePay.GetElementsByTagName("option");
                 foreach (HtmlElement item in xOPTIONList)
@@ -242,7 +240,7 @@ namespace HouseClient.Collect.Website
 
             //标题
             HtmlElement Title = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "title", out Title))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "title", out Title))
             {
                 // Replaces any title already in data.
                 data.Title = Title.GetAttributeString("value", "").Trim();

@@ -2,7 +2,6 @@ using System;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
 using System.Collections;
-using HouseClient.Core;
 
 namespace HouseClient.Collect.Website
 {
@@ -46,7 +45,7 @@ namespace HouseClient.Collect.Website
                 }
             }
             HtmlElement sel = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "select", "industrytype", out sel))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "select", "industrytype", out sel))
             {
                 foreach (HtmlElement item in sel.GetElementsByTagName("option"))
                 {
@@ -61,7 +60,7 @@ namespace HouseClient.Collect.Website
                 }
             }
             HtmlElement sel2 = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "select", "industry", out sel2))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "select", "industry", out sel2))
             {
                 foreach (HtmlElement item in sel2.GetElementsByTagName("option"))
                 {
@@ -76,17 +75,17 @@ namespace HouseClient.Collect.Website
             //楼层
             string floor = string.Empty;
             HtmlElement startFloor = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "startFloor", out startFloor))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "startFloor", out startFloor))
             {
                 // The floor text is built from the start, end and total inputs and then given to
                 // the same parser as detail pages.
                 floor = startFloor.GetAttributeString("value", "").Trim() + "/";
             }
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "endFloor", out startFloor))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "endFloor", out startFloor))
             {
                 floor += startFloor.GetAttributeString("value", "").Trim();
             }
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "totalFloor", out startFloor))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "totalFloor", out startFloor))
             {
                 floor += startFloor.GetAttributeString("value", "").Trim();
             }
@@ -96,14 +95,14 @@ namespace HouseClient.Collect.Website
 
             //面积
             HtmlElement roomarea = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "roomarea", out roomarea))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "roomarea", out roomarea))
             {
                 string area = roomarea.GetAttributeString("value", "").Trim();
                 PerDataExtracter.TryParseBuildArea(area, ref data);
             }
             //门面宽度、层高、进深
             HtmlElement faceWidth = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "faceWidth", out faceWidth))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "faceWidth", out faceWidth))
             {
                 string area = faceWidth.GetAttributeString("value", "").Trim();
                 // float.TryParse writes 0 on failure, so an empty or non-numeric value resets the
@@ -111,13 +110,13 @@ namespace HouseClient.Collect.Website
                 float.TryParse(area, out data.ShopData.Width);
             }
             HtmlElement floorHigh = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "floorHigh", out floorHigh))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "floorHigh", out floorHigh))
             {
                 string area = floorHigh.GetAttributeString("value", "").Trim();
                 float.TryParse(area, out data.ShopData.Height);
             }
             HtmlElement spatialDepth = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "spatialDepth", out spatialDepth))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "spatialDepth", out spatialDepth))
             {
                 string area = spatialDepth.GetAttributeString("value", "").Trim();
                 float.TryParse(area, out data.ShopData.Deep);
@@ -144,14 +143,14 @@ namespace HouseClient.Collect.Website
             }
             //价格
             HtmlElement price = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "salePrice_group_c", out price))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "salePrice_group_c", out price))
             {
                 string priceString = price.GetAttributeString("value", "").Trim();
                 PerDataExtracter.TryParsePrice(priceString, ref data);
             }
             //标题
             HtmlElement title = null;
-            if (TC58Utility.TryGetHtmlElementByName(context.HtmlDocument, "input", "title", out title))
+            if (ThreewebUtility.TryGetHtmlElementByName(context.HtmlDocument, "input", "title", out title))
             {
                 data.Title = title.GetAttributeString("value", "").Trim();
             }

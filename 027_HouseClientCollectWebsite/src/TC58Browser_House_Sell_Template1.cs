@@ -1,6 +1,4 @@
 using HouseClient;
-using HouseClient.HousePost.Single.Browser;
-using HouseClient.Plugin.AnjukeComm.Single.Browser;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
 using System;

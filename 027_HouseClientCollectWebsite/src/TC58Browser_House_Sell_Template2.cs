@@ -2,7 +2,6 @@ using System;
 using HouseClient.WebInfoExtracter;
 using System.Collections.Generic;
 using Openlab.Utils.Html;
-using HouseClient.Core;
 namespace HouseClient.Collect.Website
 {
     public class TC58Browser_House_Sell_Template2

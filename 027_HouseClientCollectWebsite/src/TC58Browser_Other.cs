@@ -206,7 +206,7 @@ namespace HouseClient.Collect.Website
                 descriptionImgElement = null;//图片描述节点
                 if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ByClassName, "ul", "general-pic-list", ref descriptionImgElement))
                 {
-                    List<HtmlElement> imgEles = descriptionImgElement.GetElementsByTagName(ElementName.Img);
+                    List<HtmlElement> imgEles = descriptionImgElement.GetElementsByTagName(TagConst.imgTag);
                     foreach (HtmlElement ele in imgEles)
                     {
                         HouseImage image = new HouseImage();

@@ -4,7 +4,6 @@ using HouseClient.WebInfoExtracter;
 using HouseClient.Collect.Website;
 using Openlab.Utils.Html;
 using HouseClient;
-using Jallera.Common;
 
 namespace HouseClient.Collect.Website
 {

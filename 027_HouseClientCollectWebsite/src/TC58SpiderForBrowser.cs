@@ -214,7 +214,7 @@ namespace HouseClient.Collect.Website
                         housedata.CustomerData.CustomerTel = string.Empty;
                     }
                 }
-                TC58Utility.ReSetImageUrl(housedata);
+                Threeweb_EditHouse.ReSetImageUrl(ref housedata);
                 ThreewebUtility.ReSetVideoUrl(housedata);
                 housedata.DownloadImageHandler = new DownloadImageDelegate(this.DownloadImageData);
             }
@@ -636,6 +636,33 @@ namespace HouseClient.Collect.Website
                 }
             }
             return image;
+        }
+        /// <summary>
+        /// 下载VR全景页（url），解析出全景图放到 data.DownloadVrList。
+        /// </summary>
+        public static void DownPano(string url, HouseData data, Func<string, string> download)
+        {
+            string html = download(url);
+            if (!string.IsNullOrEmpty(html))
+            {
+                data.DownloadVrList = Threeweb_EditHouse_Template5.CreatePano(html);
+            }
+        }
+
+        /// <summary>
+        /// 房源页上有VR全景页（iframe 或链接的地址含 pano 或 vr）时，下载并解析它。
+        /// </summary>
+        public static void CreatePano(HouseData data, Openlab.Utils.Html.HtmlDocument doc, Func<string, string> download)
+        {
+            foreach (Openlab.Utils.Html.HtmlElement el in doc.AllElements)
+            {
+                string src = el.Name == "iframe" ? el.GetAttributeString("src", "") : (el.Name == "a" ? el.GetAttributeString("href", "") : "");
+                if (src.StartsWith("http") && FFHelper.ContainsString(src.ToLower(), "pano", "/vr"))
+                {
+                    DownPano(src, data, download);
+                    return;
+                }
+            }
         }
     }
 }

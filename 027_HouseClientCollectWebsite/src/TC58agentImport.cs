@@ -1,5 +1,4 @@
 using HouseClient.Collect.Import;
-using HouseClient.Collect.WebInfoImport.HousePost;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using HouseClient.Collect.Import;
-using HouseClient.Collect.Website.DataAccess;
 using HouseClient.WebInfoExtracter;
 using System.Windows.Forms;
 using Openlab.Utils.Html;

@@ -1,4 +1,3 @@
-using HouseClient.WexThirdBrowser.ThirdCollect;
 
 namespace HouseClient.Collect.Website
 {

@@ -2,7 +2,6 @@ namespace HouseClient.Collect.Website
 {
     using HouseClient.WebInfoExtracter;
     using HouseClient;
-    using HouseClient.Main;
     using Openlab.Utils.Html;
     using System;
     using System.Collections.Generic;
@@ -515,7 +514,7 @@ using System.Linq;
             // Cuts the JSON between "viewData:" and ",sojParams:". If either marker is missing,
             // hJson stays null and nothing below the null check runs except the map coordinates.
             CrawlHelper.TrySubString(html, "viewData:", ",sojParams:", ref strJson);
-            Hashtable hJson = JsManager.GetRootNode(strJson) as Hashtable;
+            Hashtable hJson = JSON.JsonDecode(strJson) as Hashtable;
             // Map info is taken as raw text after "coord=" up to the next quote, in
             // latitude,longitude order. It is read even when the JSON is missing.
             CrawlHelper.TrySubString(html, "coord=", "\"", ref data.MapInfo);//纬度,经度

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using HouseClient.WebInfoExtracter;
-using HouseClient.WexThirdBrowser.ThirdCollect;
 
 namespace  HouseClient.Collect.Website
 {

@@ -2,7 +2,6 @@ using Openlab.Utils.Html;
 using System;
 using System.Collections;
 using HouseClient.WebInfoExtracter;
-using HouseClient.WexThirdBrowser.ThirdCollect;
 
 namespace HouseClient.Collect.Website
 {

@@ -179,15 +179,15 @@ namespace HouseClient.Collect.Website
                     // separate from the 40 test: a 40-year term without 50 also gets 非50年或40年产权.
                     if (WebInfoExtracter.FFHelper.ContainsString(tmpStr, "40"))
                     {
-                        data.HouseExtType |= HouseDataExtType.别墅40年产权;
+                        data.HouseExtType |= HouseExtType.别墅40年产权;
                     }
                     if (WebInfoExtracter.FFHelper.ContainsString(tmpStr, "50"))
                     {
-                        data.HouseExtType |= HouseDataExtType.公寓50年产权;
+                        data.HouseExtType |= HouseExtType.公寓50年产权;
                     }
                     else
                     {
-                        data.HouseExtType |= HouseDataExtType.非50年或40年产权;
+                        data.HouseExtType |= HouseExtType.非50年或40年产权;
                     }
                 }
                 //房本年限
@@ -202,7 +202,7 @@ namespace HouseClient.Collect.Website
                         // value sets it to false.
                         if (WebInfoExtracter.FFHelper.ContainsString(tmpStr, "满五"))
                         {
-                            data.HouseExtType |= HouseDataExtType.满五;
+                            data.HouseExtType |= HouseExtType.满五;
                         }
                         else if (WebInfoExtracter.FFHelper.ContainsString(tmpStr, "满二"))
                         {
@@ -219,7 +219,7 @@ namespace HouseClient.Collect.Website
                     tmpStr = WebInfoExtracter.FFHelper.ClearHTML(tmpStr);
                     if (WebInfoExtracter.FFHelper.ContainsString(tmpStr, "是"))
                     {
-                        data.HouseExtType |= HouseDataExtType.唯一;
+                        data.HouseExtType |= HouseExtType.唯一;
                     }
                 }
             }

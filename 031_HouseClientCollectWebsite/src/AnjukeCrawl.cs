@@ -1,5 +1,4 @@
 using HouseClient.WebInfoExtracter;
-using House.Jallera.Common;
 
 namespace HouseClient.Collect.Website
 {

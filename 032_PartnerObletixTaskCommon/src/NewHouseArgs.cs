@@ -19,7 +19,7 @@ namespace Partner.Obletix.Task.Common
         /// 最新的存储着的网站抓取的最新一条租房，二手房，商铺出租数据的主键数据
         /// </summary>
         [ProtoMember(2)]
-        public SpiderTypeNewestHouse SpiderTypeNewestHouse;
+        public NewestIdBySpiderType SpiderTypeNewestHouse;
     }
 
     /// <summary>
@@ -32,6 +32,6 @@ namespace Partner.Obletix.Task.Common
         /// 最新的存储着的网站抓取的最新一条租房，二手房，商铺出租数据的主键数据
         /// </summary>
         [ProtoMember(1)]
-        public SpiderTypeNewestHouse SpiderTypeNewestHouse;
+        public NewestIdBySpiderType SpiderTypeNewestHouse;
     }
 }

@@ -17,7 +17,7 @@ namespace Partner.Obletix.Task.Common
         /// <summary>
         /// 监听与网站中最新数据对比
         /// </summary>
-        public static Action<SpiderTypeNewestHouse> NewHouseHandler;
+        public static Action<NewestIdBySpiderType> NewHouseHandler;
 
         public static void Start()
         {

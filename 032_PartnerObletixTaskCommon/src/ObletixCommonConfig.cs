@@ -32,6 +32,11 @@ namespace Partner.Obletix.Task.Common
         /// 允许被认领的次数，超出次数认为此任务出现问题
         /// </summary>
         public static int TheNumberOfClaimedOverrun = 10;
+
+        /// <summary>
+        /// 列表页上取到了发布时间时，房源摘要（Summary）记的标记
+        /// </summary>
+        public static string AnalyzeTimeOKMark = "AnalyzeTimeOK";
 	
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using HouseClient;
-using HouseClient.Updater;
+using HouseClient.UpdaterV2;
 using HouseClient.WebInfoExtracter;
 using HouseCommon;
 namespace Partner.Obletix.Task.Common

@@ -9,6 +9,13 @@ namespace Partner.Obletix.Task.Common {
 
         private static Dictionary<string, string> _SubType_SpiderType_Url;
 
+        /// <summary>
+        /// 下载58的网页（UTF-8）。
+        /// </summary>
+        public static string DownloadHtml(string url) {
+            return new HousePostData(System.Text.Encoding.UTF8, new HttpClient()).DownloadString(url);
+        }
+
 
         public static bool TryGetPageNOOneUrl(string cityText, HouseDataSubType subType, SpiderType spiderType, ref string url) {
             // Whatever the caller passed in through ref is discarded, so a failed lookup never

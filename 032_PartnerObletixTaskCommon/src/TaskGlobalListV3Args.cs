@@ -29,7 +29,7 @@ namespace Partner.Obletix.Task.Common
         [ProtoMember(4)]
         public HouseDataSubType SubType;
         [ProtoMember(5)]
-        public WebInfoExtracter.SpiderType SpiderType;
+        public HouseClient.WebInfoExtracter.SpiderType SpiderType;
         [ProtoMember(6)]
         public string WebsiteKey;
         [ProtoMember(7)]

@@ -78,7 +78,7 @@ namespace Partner.Obletix.Task.Common
                     ObletixRoutingClient.Routing.TaskGlobal.Host.ServerHost,
                      HouseClientHelper.CredentialV2.Encode(HouseClient.HouseGlobal.CurrentUser),
                     "claimlisttaskv3",
-                    HouseClient.Updater.SystemSettingManager.Setting.ClientVersion);
+                    HouseClient.UpdaterV2.SystemSettingManager.Setting.ClientVersion);
 
                 PSVManager.___Log(string.Format("Claim list task from url:{0}", url.Split('?')[0]));
                 // Long timeout of 300, as claiming several list tasks can be slow.

@@ -61,7 +61,7 @@ namespace Partner.Obletix.Task.Common
                 // rest of Work does nothing.
                 if (TryGetPerHost(out _obletixHost))
                 {
-                    var url = string.Format("{0}handler/servicehandler.ashx?c={1}&o={2}&v={3}", _obletixHost.ServerHost, HouseClientHelper.Credential.Encode(), "claiminfo", HouseClient.Updater.SystemSettingManager.Setting.ClientVersion);
+                    var url = string.Format("{0}handler/servicehandler.ashx?c={1}&o={2}&v={3}", _obletixHost.ServerHost, HouseClientHelper.Credential.Encode(), "claiminfo", HouseClient.UpdaterV2.SystemSettingManager.Setting.ClientVersion);
 
                     // Only the part before '?' is logged, keeping the encoded credential out of
                     // the log.

@@ -28,7 +28,7 @@ namespace Partner.Obletix.Task.Common
         /// A URL is built only for the SecondHand subType with a known city and a Rent or
         /// SecondHand spider. Every other case returns false with url left empty.
         /// </summary>
-        public static bool TryGetPageNOOneUrl(string cityText, HouseDataSubType subType, WebInfoExtracter.SpiderType spiderType, ref string url)
+        public static bool TryGetPageNOOneUrl(string cityText, HouseDataSubType subType, HouseClient.WebInfoExtracter.SpiderType spiderType, ref string url)
         {
             url = string.Empty;
             if (subType == HouseDataSubType.SecondHand)

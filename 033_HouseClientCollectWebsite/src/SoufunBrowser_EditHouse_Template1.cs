@@ -171,7 +171,7 @@ namespace HouseClient.Collect.Website
                 // bit and leaves IsOverFiveYear as it was.
                 if (FFHelper.ContainsString(value_ProType, "满五"))
                 {
-                    data.HouseExtType |= (ushort)HouseExtTypeEnum.满五唯一;
+                    data.HouseExtType |= (ushort)HouseExtType.满五唯一;
                 }
                 else if (FFHelper.EqualsString(value_ProType, "满二"))
                 {

@@ -1,9 +1,5 @@
 using Openlab.Utils.Html;
 
-using HouseClient.Collect.Core;
-using HouseClient.Collect.Extend;
-using HouseClient.Collect.Extend.Website;
-using HouseClient.Common;
 using HouseClient.WebInfoExtracter;
 
 namespace HouseClient.Collect.Website

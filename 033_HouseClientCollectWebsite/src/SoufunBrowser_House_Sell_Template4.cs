@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WHC.WebInfoImportCommon;
-using WHC.OrderWater.Commons.Entity;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
 

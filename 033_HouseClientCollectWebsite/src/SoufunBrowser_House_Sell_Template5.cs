@@ -8,8 +8,6 @@ using System.Security.Cryptography;
 
 
 using HouseClient.WebInfoExtracter;
-using HouseClient.Collect.Controls;
-using HouseClient.Collect.ServiceProcess;
 
 
 using Openlab.Utils.Html;

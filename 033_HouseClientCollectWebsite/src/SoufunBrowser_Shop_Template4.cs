@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WHC.WebInfoImportCommon;
-using WHC.OrderWater.Commons.Entity;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
 

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Web;
-using HouseClient.Collect.Task;
 using HouseClient.WebInfoExtracter;
-using HouseClient.WebInfoImport.DB;
-using HouseClient.WebInfoImport.Common;
-using HouseClient.DB;
 using System.Windows.Forms;
 
 namespace HouseClient.Collect.Website {

@@ -6,7 +6,6 @@ using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
 using System.IO;
 using HouseClient.Collect.Import;
-using HouseClient.Import;
 
 namespace HouseClient.Collect.Website {
     /// <summary>

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Web;
 using HouseClient.WebInfoExtracter;
 using HouseClient.Collect.Website;
-using HouseClient.Import;
 
 namespace HouseClient.Collect.Website
 {

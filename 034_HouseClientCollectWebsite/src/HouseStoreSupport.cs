@@ -15,21 +15,6 @@ namespace HouseClient.Collect.Website
         {
             HouseStoreSupport support = new HouseStoreSupport();
 
-            if (importBase.HousePost is JikejiaPost)
-            {
-                JikejiaPost post = (JikejiaPost)importBase.HousePost;
-                support.SellIsCombineOnly = post.SellIsCombineOnly;
-                support.RentIsCombineOnly = post.RentIsCombineOnly;
-                support.ShopIsCombineOnly = post.ShopIsCombineOnly;
-            }
-            else if (importBase.HousePost is PostAnjuke)
-            {
-                PostAnjuke post = (PostAnjuke)importBase.HousePost;
-                support.SellIsCombineOnly = post.SellIsCombineOnly;
-                support.RentIsCombineOnly = post.RentIsCombineOnly;
-                support.ShopIsCombineOnly = post.ShopIsCombineOnly;
-            }
-
             return support;
         }
 

@@ -46,7 +46,7 @@ namespace HouseClient.Collect.Website
                 {
                     paramsInfo = HttpsProxyHelper.GetHttpResult(importBase.HousePost.PostHelper, create, "utf-8", null, context.PageUrl);
                 }
-                Hashtable root2 = JsManager.GetRootNode(paramsInfo) as Hashtable;
+                Hashtable root2 = JSON.JsonDecode(paramsInfo) as Hashtable;
                 Hashtable hash2 = root2["data"] as Hashtable;
                 ArrayList paralist = hash2["params"] as ArrayList;
                 foreach (object item in paralist)
@@ -79,7 +79,7 @@ namespace HouseClient.Collect.Website
             }
 
 
-            Hashtable root = JsManager.GetRootNode(result) as Hashtable;
+            Hashtable root = JSON.JsonDecode(result) as Hashtable;
 
 
             Hashtable hash1 = root["data"] as Hashtable;
@@ -264,7 +264,7 @@ namespace HouseClient.Collect.Website
             {
                 resultVideo = HttpsProxyHelper.GetHttpResult(importBase.HousePost.PostHelper, postUrl, "utf-8", null, context.PageUrl);
             }
-            Hashtable rootVideo = JsManager.GetRootNode(resultVideo) as Hashtable;
+            Hashtable rootVideo = JSON.JsonDecode(resultVideo) as Hashtable;
 
 
             Hashtable dataVideo = rootVideo["data"] as Hashtable;

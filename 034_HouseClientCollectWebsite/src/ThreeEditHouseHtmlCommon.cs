@@ -9,22 +9,10 @@ using Object = System.Object;
 
 using Openlab.Utils.Html;
 
-using beltero.Collect.Extracter;
-using beltero.Collect.Import;
 
-using HouseClient.Common;
-using HouseClient.Common.Collect;
-using HouseClient.Common.Collect.WebImport.CollectPageObj;
-using HouseClient.Common.CityBusines;
-using HouseClient.Script.HousePost;
-using HouseClient.Common.Utils;
-using HouseClient.Common.WebInfo;
-using HouseClient.Script.Extracter;
 using HouseClient.WebInfoExtracter;
 using HouseClient.Collect.Import;
 
-using beltero.Collect.Utils;
-using beltero.Collect.Import.Common;
 
 namespace HouseClient.Collect.Website
 {

@@ -1,5 +1,4 @@
 using Openlab.Utils.Html;
-using ALRUtility;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,7 +56,7 @@ namespace HouseClient.Collect.Website
                     {
                         res = HttpsProxyHelper.GetHttpResult(importBase.HousePost.PostHelper, url, "utf-8");
                     }
-                    Hashtable rootItem = JsManager.GetRootNode(res) as Hashtable;
+                    Hashtable rootItem = JSON.JsonDecode(res) as Hashtable;
                     Hashtable dataItem = (Hashtable)rootItem["data"];
                     int recordCount = int.Parse(dataItem["recordCount"].ToString());
                     List<ImportDataItem> viewList = new List<ImportDataItem>();

@@ -306,15 +306,15 @@ namespace HouseClient.Collect.Website
                         // ones.
                         if (value == "3")
                         {
-                            data.HouseExtType |= EnumHouseExtType.中介个人;
+                            data.HouseExtType |= HouseExtType.中介个人;
                         }
                         else if (value == "2")
                         {
-                            data.HouseExtType |= EnumHouseExtType.中介公司;
+                            data.HouseExtType |= HouseExtType.中介公司;
                         }
                         else
                         {
-                            data.HouseExtType |= EnumHouseExtType.个人;
+                            data.HouseExtType |= HouseExtType.个人;
                         }
                         break;
                     }
@@ -358,7 +358,7 @@ namespace HouseClient.Collect.Website
                         // checked radio nothing changes.
                         if (value.EqualsString("1"))
                         {
-                            data.HouseExtType |= EnumHouseExtType.两年唯一;
+                            data.HouseExtType |= HouseExtType.两年唯一;
                         }
 
                         else if (value.EqualsString("2"))
@@ -389,7 +389,7 @@ namespace HouseClient.Collect.Website
                         // other values leave the flags untouched.
                         if (value.EqualsString("1"))
                         {
-                            data.HouseExtType |= EnumHouseExtType.五年唯一;
+                            data.HouseExtType |= HouseExtType.五年唯一;
                         }
                         break;
                     }

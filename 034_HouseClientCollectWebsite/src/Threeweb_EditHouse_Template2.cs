@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using HouseClient.WebInfoExtracter;
-using AnjukeSearch;
 
 namespace HouseClient.Collect.Website
 {

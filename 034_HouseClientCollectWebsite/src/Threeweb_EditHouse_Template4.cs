@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Openlab.Utils.Html;
-using HouseCommon.Domain;
 using HouseClient.WebInfoExtracter;
 using System.Web;
 using System.Collections;

@@ -4,13 +4,10 @@ using HouseClient.WebInfoExtracter;
 using System.Collections;
 using System.Web;
 using HouseClient.Collect.Import;
-using HouseCommon.Net;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Text.RegularExpressions;
-using Ganji_58;
 using System.Security.Cryptography;
-using Soufun_Anjuke;
 
 namespace HouseClient.Collect.Website
 {

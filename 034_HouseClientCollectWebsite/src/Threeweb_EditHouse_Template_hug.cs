@@ -37,11 +37,11 @@ namespace HouseClient.Collect.Website
                 // as it was.
                 if (WebInfoExtracter.FFHelper.ContainsString(he.HTML, "合租"))
                 {
-                    data.RentData.RentType = HouseProperty.RentType.合租;
+                    data.RentData.RentType = RentType.合租;
                 }
                 else
                 {
-                    data.RentData.RentType = HouseProperty.RentType.整租;
+                    data.RentData.RentType = RentType.整租;
                 }
             }
 
@@ -259,7 +259,7 @@ namespace HouseClient.Collect.Website
             
             if (data.DataType == HouseDataType.群租)
             {
-                if (data.RentData.RentType == HouseProperty.RentType.合租)
+                if (data.RentData.RentType == RentType.合租)
                 {
                     //使用面积
                     he = null;

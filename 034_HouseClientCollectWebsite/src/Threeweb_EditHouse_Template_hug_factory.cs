@@ -3,11 +3,8 @@ using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
 using System.Web;
 using System.Collections;
-using HouseCommon.Domain;
 using belteRo;
 using HouseCommon;
-using Ganji_58;
-using Soufun_Anjuke;
 
 namespace HouseClient.Collect.Website
 {

@@ -3,9 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using HouseClient.CollectCommon;
 using HouseClient.WebInfoExtracter;
-using HouseClient.Collect.Common;
 
 using Openlab.Utils.Html;
 

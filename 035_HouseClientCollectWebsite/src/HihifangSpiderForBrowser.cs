@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using HouseClient.WebInfoExtracter;
-using OpenLab.Common;
 using Openlab.Utils.Html;
 
 namespace HouseClient.Collect.Website

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using HouseClient.WebInfoExtracter;
-using OpenLab.Common;
 using Openlab.Utils.Html;
 
 namespace HouseClient.Collect.Website

@@ -19,7 +19,7 @@ namespace HouseClient
     /// 采集类重写 GetData/GetSellData/GetRentData/GetDataByUrl，从页面填充自身的字段。
     /// </summary>
     [ProtoContract]
-    public class HouseData
+    public partial class HouseData
     {
         /// <summary>新建房源时税费信息的默认内容</summary>
         public static string TaxInfoDef = "税费各自承担";

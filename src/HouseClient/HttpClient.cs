@@ -214,7 +214,7 @@ namespace HouseClient
                     return data;
                 }
                 Uri next;
-                if (!Uri.TryCreate(uri, location, out next))
+                if (!Uri.TryCreate(uri, location, out next) || !next.Scheme.StartsWith(Uri.UriSchemeHttp))
                 {
                     return data;
                 }

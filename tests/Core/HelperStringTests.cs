@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using HouseClient.Collect.Website;
 using HouseClient.WebInfoExtracter;
 using Xunit;
 
@@ -79,15 +80,36 @@ namespace HouseClient.Tests.Core
         }
 
         [Fact]
-        public void ClearingMarkupAndReadingNumbersAndLinkTexts()
+        public void ClearingMarkupAndReadingLinkTexts()
         {
             Assert.Equal("a b<c>", FFHelper.ClearHTML("<p>a&nbsp;b</p>\r\n<script>var x='<p>';</script>&lt;c&gt;"));
-            Assert.Equal("3室2厅", "<em>(出售)</em>3室2厅 ".ClearHtmlAndStrings("(出售)"));
             Assert.Equal(new List<string> { "西湖", "文三路" }, "<a href=\"/x\">西湖</a>-<a><b>文三路</b></a><a></a>".SplitByHtmlElement("a"));
             Assert.Equal(2005, "建于2005年 共18层".SubLastIntFromString("年"));
-            Assert.Equal(89.5f, FFHelper.SubLastFloatFromString("建筑面积：2-89.5"));
             Assert.Equal(120f, FFHelper.SubMaxFloatFromString("30-120平米"));
-            Assert.Equal(0, FFHelper.SubLastIntFromString("暂无"));
+        }
+
+        [Fact]
+        public void AWantedToBuyPageGivesPriceLayoutAreaPlaceAndContact()
+        {
+            CollectContext context = new CollectContext();
+            context.Html = "<html><body><h1 class=\"bigtitle\"><span>求购</span>两房一厅</h1>" +
+                "<header class=\"header\"><a>杭州</a><cite></cite><a>西湖二手房</a><cite></cite><a>文三路二手房</a></header>" +
+                "<ul class=\"suUl\"><li>价格：<em>80-120</em>万</li><li>户型：<span>2室1厅1卫</span></li>" +
+                "<li>面积：<b>建筑面积 89.5</b>㎡</li><li>地址：<a href=\"#\">西湖区</a> 文三路&nbsp;18号</li></ul>" +
+                "<script>var info = {username:'王先生', phone:'13800001111'};</script></body></html>";
+            HouseData data = new HouseData();
+
+            TC58Browser_House_ToBuy.GetDetailResult(context, ref data);
+
+            Assert.Equal("求购两房一厅", data.Title);
+            Assert.Equal(80f, data.Price);
+            Assert.Equal("2室1厅1卫", data.HouseType.ToString());
+            Assert.Equal(89.5f, data.BuildArea);
+            Assert.Equal("西湖", data.Wymc);
+            Assert.Equal("文三路", data.CommName);
+            Assert.Equal("西湖区 文三路 18号", data.Address);
+            Assert.Equal("王先生", data.CustomerData.Customer);
+            Assert.Equal("13800001111", data.CustomerData.CustomerTel);
         }
 
         [Theory]

@@ -12,7 +12,8 @@ namespace HouseClient.Tests.Core
     /// A stand-in site on 127.0.0.1 that the host setting (HostMap.txt in the program folder)
     /// names as www.house-standin.test and *.standin58.test. /login sets two cookies and
     /// redirects to /home; /home echoes the cookies and the original host it was asked for;
-    /// /gbk answers a gb2312 page that declares its charset only in a meta tag.
+    /// /echo echoes a posted body; /gbk answers a gb2312 page that declares its charset only in a
+    /// meta tag.
     /// </summary>
     public sealed class StandInSite : IDisposable
     {
@@ -61,6 +62,12 @@ namespace HouseClient.Tests.Core
                         response.StatusCode = 302;
                         response.RedirectLocation = "/home";
                         body = new byte[0];
+                        break;
+                    case "/echo":
+                        MemoryStream posted = new MemoryStream();
+                        context.Request.InputStream.CopyTo(posted);
+                        response.ContentType = "text/plain; charset=utf-8";
+                        body = Encoding.UTF8.GetBytes(context.Request.HttpMethod + " " + context.Request.ContentType + "|" + Encoding.UTF8.GetString(posted.ToArray()));
                         break;
                     case "/gbk":
                         response.ContentType = "text/html";
@@ -153,6 +160,30 @@ namespace HouseClient.Tests.Core
 
             Assert.Equal(served, body.StartsWith("cookie="));
             Assert.True(!served || (ok && msg == "OK"));
+        }
+
+        [Fact]
+        public void AFormIsPostedInTheSitesEncodingWithItsFilesAsMultipartAndJsonAsItStands()
+        {
+            string photo = Path.Combine(Path.GetTempPath(), "hc-post-photo.jpg");
+            File.WriteAllText(photo, "JPEGDATA");
+            HousePostWebPage page = HousePostWebPage.Create("<form><input name=\"title\" value=\"三室 两厅\"/><input type=\"checkbox\" name=\"tag\" value=\"1\"/><input type=\"checkbox\" name=\"lift\" value=\"1\" checked/></form>");
+            string body = null;
+
+            Assert.True(NewSession(Encoding.GetEncoding("gbk")).PostForm("http://www.house-standin.test/echo", page, ref body));
+            Assert.Equal("POST application/x-www-form-urlencoded|title=%c8%fd%ca%d2+%c1%bd%cc%fc&lift=1", body);
+
+            page.AddField(new FileTextField(null, new HouseImage { LocalImage = photo }, "pic", "image/jpeg"));
+            Assert.True(NewSession(Encoding.UTF8).UploadImages("http://www.house-standin.test/echo", null, page, null, out body));
+            Assert.StartsWith("POST multipart/form-data; boundary=", body);
+            Assert.Contains("name=\"title\"\r\n\r\n三室 两厅\r\n", body);
+            Assert.Contains("name=\"pic\"; filename=\"hc-post-photo.jpg\"\r\nContent-Type: image/jpeg\r\n\r\nJPEGDATA\r\n", body);
+            Assert.DoesNotContain("name=\"tag\"", body);
+
+            HousePostWebPage json = new HousePostWebPage();
+            json.AddField(new TextField("aa", "{\"id\":7}", TextFieldType.ApplicationJson));
+            NewSession(Encoding.UTF8).PostForm("http://www.house-standin.test/echo", null, json, null, out body);
+            Assert.Equal("POST application/json; charset=utf-8|{\"id\":7}", body);
         }
 
         [Fact]

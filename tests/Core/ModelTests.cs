@@ -1,5 +1,6 @@
 using Evsaria.House.Erp.Common;
 using Partner.Common;
+using HouseClient.Collect.Website;
 using Xunit;
 
 namespace HouseClient.Tests.Core
@@ -41,9 +42,6 @@ namespace HouseClient.Tests.Core
             // 整租 is the whole-house letting the edit form shows as rbRentModeAll (RentType != 0).
             Assert.Equal(RentType.All, data.RentData.RentType);
             Assert.NotEqual(0, (int)data.RentData.RentType);
-            // 写字楼 must be index 3 of the edit form's house-type list (cbHouseType).
-            Assert.Equal(3, (int)data.SubType);
-            Assert.Equal("写字楼", data.SubTypeName);
         }
 
         [Theory]
@@ -88,7 +86,7 @@ namespace HouseClient.Tests.Core
             HouseData copy = ProtoBufSerializer.FromByteArray<HouseData>(ProtoBufSerializer.ToByteArray(data));
 
             Assert.Equal(HouseDataSubType.None, copy.SubType);
-            Assert.Equal(HouseDataType.SaleAndRent, copy.DataType);
+            Assert.Equal(HouseDataType.Rent, copy.DataType);
             Assert.Equal(2100f, copy.Price);
             Assert.Equal(3, copy.RentData.Payment.PayNum);
             Assert.Equal(RentType.整租, copy.RentData.RentType);

@@ -9,6 +9,7 @@ using System.Runtime.CompilerServices;
 
 namespace HouseClient.Properties
 {
+    using ResourceManager = System.Resources.ResourceManager;
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0"),
     DebuggerNonUserCode]
     internal class Resources

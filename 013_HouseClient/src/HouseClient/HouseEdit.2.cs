@@ -402,7 +402,7 @@ namespace HouseClient
             cids["位置"] = "4";
             cids["装修"] = "5";
             cids["附加"] = "6";
-            var data = JsManager.GetRootNode(json) as System.Collections.ArrayList;
+            var data = JSON.JsonDecode(json) as System.Collections.ArrayList;
             var specList = new Dictionary<string, List<string>>();
             // Groups tag texts by cid. Texts that appear twice, such as "南北通透" and "景观房", are
             // added twice and so get two check boxes.

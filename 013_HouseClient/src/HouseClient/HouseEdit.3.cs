@@ -5,12 +5,9 @@ using System.Text;
 using System.Windows.Forms;
 using Gipmis.Client.Controls;
 using HouseClient.DravoRa;
-using HouseClient.ServiceReference;
 using HouseCommon;
-using NReco.VideoConverter;
 using System.IO;
 using HouseClient.UI.Controls;
-using HousePost;
 
 namespace HouseClient
 {

@@ -1,14 +1,6 @@
-using HouseClient.Common;
 using HouseClient.DravoRa;
-using HouseClient.UI;
 using HouseClientHelper.Common;
 using HouseCommon;
-using HouseCommon.Model;
-using HouseCommon.Net;
-using HousePost;
-using HousePost.Dialog;
-using NReco.VideoConverter;
-using ProtoBuf;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -17,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using HouseClient.UI.Controls;
 using System.Runtime.InteropServices;
-using Melrovik.Client.Utils;
 using System.Data.SqlClient;
 
 namespace HouseClient

@@ -11,13 +11,9 @@ using System.Web;
 
 using HouseClientHelper.Ui;
 using HouseClient.DravoRa;
-using HouseResource;
 using System.Security.Cryptography;
-using HouseClient.Service;
 using HouseClient.FormTemplate;
 using Gipmis.Client.Controls;
-using HouseUpgrade;
-using NReco.VideoConverter;
 using System.Linq;
 
 

@@ -6,13 +6,10 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Text;
 using HouseCommon;
-using HouseCommon.Model;
 using System.Web;
 using Gipmis.Client.Controls;
 using System.Collections.Concurrent;
 using System.Media;
-using ThoughtWorks.QRCode.Codec;
-using NReco.VideoConverter;
 namespace HouseClient
 {
     public partial class HouseEdit : BaseForm

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using NReco.VideoConverter;
 using System.Drawing;
-using HouseResource;
-using Ganji_58.model;
 using System.Drawing.Imaging;
-using ThoughtWorks.QRCode.Codec;
 
 namespace HouseClient
 {

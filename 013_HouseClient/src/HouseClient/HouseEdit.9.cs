@@ -4,17 +4,9 @@ using Gipmis.Client.Controls;
 using System.Web;
 using HouseCommon;
 using HouseClient;
-using HouseClient.AmiSpeak;
 using System.Drawing.Drawing2D;
-using HouseClientHelper.Bll;
-using HouseClientHelper.ComboBoxExtends;
 using HouseClientHelper.Common;
-using HouseClientHelper.Entity;
-using HouseClientHelper.Extend;
 using HouseClientHelper.Ui;
-using HouseClientHelper.Services.MapLocation.Property;
-using NReco.VideoConverter;
-using HouseClientHelper.Properties;
 using HouseClientHelper;
 namespace HouseClient
 {

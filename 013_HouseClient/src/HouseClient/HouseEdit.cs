@@ -1,12 +1,8 @@
 using Gipmis.Client.Controls;
 using HouseClient.UI.Controls;
-using helper;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using helper.CreateVideo;
-using NReco.VideoConverter;
-using HouseClient.Helper;
 
 namespace HouseClient
 {

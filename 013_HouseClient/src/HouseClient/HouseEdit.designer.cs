@@ -1,7 +1,3 @@
-using HouseClient.Common;
-using HouseClient.Common.Biz;
-using HouseClient.UI.CustomControl;
-using Melrovik.Client.Controls;
 namespace HouseClient
 {
     partial class HouseEdit

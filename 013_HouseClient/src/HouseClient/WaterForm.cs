@@ -32,7 +32,7 @@ namespace HouseClient
         public WaterForm()
         {
             InitializeComponent();
-            pnlDesk.BackgroundImage = Properties.Resources.model;
+            pnlDesk.BackgroundImage = HouseClientHelper.Properties.Resources.model;
             // These hooks are static, so events from every BarcodeControl go to the most recently
             // constructed WaterForm.
             BarcodeControl.OnSelectChange = SelectedChange;
@@ -237,7 +237,7 @@ namespace HouseClient
                     pic.Image = img.CurImage;
                     if (pic.Image == null)
                     {
-                        pic.Image = Properties.Resources.head;
+                        pic.Image = HouseClientHelper.Properties.Resources.head;
                     }
                     ctl = pic;
                     ctl.Width = img.GetRedictWidth(pnlDesk.Size);
@@ -569,7 +569,7 @@ namespace HouseClient
         private void btnReview_Click(object sender, EventArgs e)
         {
             // The preview draws the current, unsaved list onto the built-in sample picture.
-            Image img = WaterSetting.Instance.DrawImage(Properties.Resources.model, _curList);
+            Image img = WaterSetting.Instance.DrawImage(HouseClientHelper.Properties.Resources.model, _curList);
             Form previewForm = new BaseForm();
             previewForm.Text = "单多多-图片预览";
             PictureBox picBox = new PictureBox();

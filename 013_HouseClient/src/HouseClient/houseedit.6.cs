@@ -15,17 +15,11 @@ using System.Windows.Forms;
 using Gipmis.Client.Controls;
 using HouseClient;
 using HouseClient.UI.Controls;
-using HouseClient.UI.Controls.EsayComboBox;
 using HouseClientHelper;
 using HouseClientHelper.Common;
-using HouseClientHelper.UI;
 using HouseCommon;
-using HouseCommon.Helpers;
-using HousePostCommon;
-using HouseResource;
-using HouseUpgrade;
 using Microsoft.Win32;
-using ThoughtWorks.QRCode.Codec;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 namespace HouseClient
 {
@@ -322,7 +316,7 @@ namespace HouseClient
                                 act = delegate()
                                     {
                                         btnAddHouseDb.Enabled = true;
-                                        ShowMsg(text);
+                                        ShowInfo(text);
                                         BenefitGetHandler.StartThreads();
                                     };
                                 this.Invoke(act);

@@ -9,7 +9,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using ThoughtWorks.QRCode.Codec;
 
 namespace HouseClientHelper
 {
@@ -334,12 +333,12 @@ namespace HouseClientHelper
             }
             if (codeImage == null)
             {
-                QRCodeEncoder qrcode = new QRCodeEncoder();
+                QRCoder.QRCodeGenerator qrcode = new QRCoder.QRCodeGenerator();
                 // The generated code is a MECARD contact holding the display name, the phone
                 // number and a note with the WeChat ID, encoded as UTF-8 so the Chinese text
                 // survives.
-                Bitmap image = qrcode.Encode(("MECARD:N:" + s.DispalyName + ";TEL:" + s.MobileNo + ";TEL:" + s.MobileNo
-                    + ";NOTE:微信号" + s.Weixin + ";EMAIL;ORG;TIL;URL:;ADR;T:WPA;"), Encoding.UTF8);
+                Bitmap image = new QRCoder.QRCode(qrcode.CreateQrCode(("MECARD:N:" + s.DispalyName + ";TEL:" + s.MobileNo + ";TEL:" + s.MobileNo
+                    + ";NOTE:微信号" + s.Weixin + ";EMAIL;ORG;TIL;URL:;ADR;T:WPA;"), QRCoder.QRCodeGenerator.ECCLevel.M, true)).GetGraphic(4);
                 codeImage = image.Scale(new Size(mapSize, mapSize));
             }
             return codeImage;

@@ -177,7 +177,7 @@ namespace HouseClient
                     // are still read.
                     try
                     {
-                        foreach (var cookie in this.PostHelper.GetCookiesFromReponseHead(cookieStr, "."))
+                        foreach (Cookie cookie in this.PostHelper.GetCookiesFromReponseHead(cookieStr, "."))
                         {
                             cookieCollection.Add(cookie);
                         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using WExtract.DDD.Common;
 
 
 namespace HouseClient.WebInfoExtracter.UI

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Common;
 using HouseClient;
-using HouseClient.UI;
 using HouseCommon;
 using HouseClient.WebInfoExtracter.UI;
 

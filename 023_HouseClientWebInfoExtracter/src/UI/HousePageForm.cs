@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using HouseClient.Lib;
 
 namespace HouseClient.WebInfoExtracter.UI
 {

@@ -1,22 +1,13 @@
-using HouseClient.Collect.Cache;
-using HouseClient.Constants;
-using HouseClient.Helpers;
-using HouseClient.Service.DomainModel;
-using HouseClient.UI.Controls;
-using Houseclient.WebInfoCollect.Base;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Text.RegularExpressions;
-using HouseClient.HousePostCommon;
 using HouseClient.WebInfoExtracter;
-using HouseClient.WebInfoExtracter.Web;
 using HouseClientHelper;
 using HouseClient.Collect.Website;
 using Partner.Common;
-using HouseClient.UI.NewUI;
 using HouseClient.WebInfoExtracter.UI;
 
 namespace HouseClient.WebInfoExtracter.UI
@@ -826,7 +817,7 @@ namespace HouseClient.WebInfoExtracter.UI
                  string.Format("handler/operhandler.ashx?c={0}&o={1}&v={2}",
                  HouseClientHelper.CredentialV2.Encode(HouseClient.HouseGlobal.CurrentUser),
                  "del",
-                 HouseClient.Updater.SystemSettingManager.Setting.ClientVersion)
+                 HouseClient.UpdaterV2.SystemSettingManager.Setting.ClientVersion)
                  );
 
             Partner.Obletix.Task.Common.ObletixDeleteArgs args = new Partner.Obletix.Task.Common.ObletixDeleteArgs();

@@ -1,4 +1,3 @@
-using HouseClient.UI.Controls;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,13 +8,8 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Wex58.PSV.CallServer;
-using belteRo.LVB.PBArgs;
 using belteRo.PSV2.PBArgs;
-using belteRo.Req;
 using HouseClientHelper;
-using PartnerCase.Propertys;
-using HouseClient.UI;
 using System.Diagnostics;
 
 namespace HouseClient.WebInfoExtracter.UI

@@ -2,8 +2,6 @@ using System.Linq;
 using Openlab.Utils.Html;
 using HouseClient.WebInfoExtracter;
 using HouseClient.WebInfoExtracter.Website;
-using HousePost;
-using HouseClient.News;
 
 namespace HouseClient.WebInfoImport.Website
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using WxCommon;
 using HouseClient.Collect.Import;
 using HouseClient.WebInfoExtracter;
 
@@ -181,7 +180,7 @@ namespace HouseClient.WebInfoImport.Website
         }
 
         #region IWebInfoParse 成员
-        protected override WebInfo.HouseData GetCurrentHouseData(string url, string html)
+        protected override HouseData GetCurrentHouseData(string url, string html)
         {
             SimpleThread.SleepBySeconds(10);
             WebInfoExtracter.Website.WuhanSpiderForBrowser houseData = new WebInfoExtracter.Website.WuhanSpiderForBrowser();

@@ -2,7 +2,6 @@ using HouseClient.Collect.Import;
 using HouseClient.WebInfoExtracter;
 using System;
 using System.Text;
-using WxCommon;
 
 namespace HouseClient.WebInfoImport.Website
 {
@@ -126,7 +125,7 @@ namespace HouseClient.WebInfoImport.Website
         }
 
         #region IWebInfoParse 成员
-        protected override WebInfo.HouseData GetCurrentHouseData(string url, string html)
+        protected override HouseData GetCurrentHouseData(string url, string html)
         {
             // Each detail parse waits ten seconds first.
             SimpleThread.SleepBySeconds(10);

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using WxCommon;
 
 namespace HouseClient.WebInfoImport.Website
 {
@@ -189,7 +188,7 @@ namespace HouseClient.WebInfoImport.Website
         }
 
         #region IWebInfoParse 成员
-        protected override WebInfo.HouseData GetCurrentHouseData(string url, string html)
+        protected override HouseData GetCurrentHouseData(string url, string html)
         {
             SimpleThread.SleepBySeconds(10);
             WebInfoExtracter.Website.GanjiSpiderForBrowser houseData = new WebInfoExtracter.Website.GanjiSpiderForBrowser();

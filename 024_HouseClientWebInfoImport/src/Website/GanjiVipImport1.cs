@@ -2,7 +2,6 @@ using HouseClient.Collect.Import;
 using HouseClient.WebInfoExtracter;
 using System;
 using System.Text;
-using WxCommon;
 
 namespace HouseClient.WebInfoImport.Website
 {
@@ -127,7 +126,7 @@ namespace HouseClient.WebInfoImport.Website
         }
 
         #region IWebInfoParse 成员
-        protected override WebInfo.HouseData GetCurrentHouseData(string url, string html)
+        protected override HouseData GetCurrentHouseData(string url, string html)
         {
             SimpleThread.SleepBySeconds(10);
             WebInfoExtracter.Website.GanjiSpiderForBrowser houseData = new WebInfoExtracter.Website.GanjiSpiderForBrowser();

@@ -7,8 +7,6 @@ using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
 using HouseClient.Collect.Import;
 using HouseClient.WebInfoExtracter;
 using HouseClient.WebInfoExtracter.Website;
-using HousePost;
-using HouseClient.News;
 
 namespace HouseClient.WebInfoImport.Website
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using WxCommon;
 using HouseClient.Collect.Import;
 using HouseClient.WebInfoExtracter;
 
@@ -115,7 +114,7 @@ namespace HouseClient.WebInfoImport.Website
         }
 
         #region IWebInfoParse 成员
-        protected override WebInfo.HouseData GetCurrentHouseData(string url, string html)
+        protected override HouseData GetCurrentHouseData(string url, string html)
         {
             SimpleThread.SleepBySeconds(10);
             WebInfoExtracter.Website.LianhefangchanSpiderForBrowser houseData = new WebInfoExtracter.Website.LianhefangchanSpiderForBrowser();

@@ -7,12 +7,8 @@ using System.Windows.Forms;
 using System.IO;
 
 
-using House.Entity.MainData;
-using House.Framework.SunFlower.Common;
 using HouseClient.WebInfoExtracter;
 using HouseClient.WebInfoExtracter.Website;
-using HouseClient.Common;
-using HouseClient.Common.BaseData;
 using Openlab.Utils.Html;
 using HtmlElement = Openlab.Utils.Html.HtmlElement;
 using HtmlDocument = Openlab.Utils.Html.HtmlDocument;

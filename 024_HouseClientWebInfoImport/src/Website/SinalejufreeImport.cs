@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using WxCommon;
 using HouseClient.Collect.Import;
 using HouseClient.WebInfoExtracter;
 
@@ -151,7 +150,7 @@ namespace HouseClient.WebInfoImport.Website
         }
 
         #region IWebInfoParse 成员
-        protected override WebInfo.HouseData GetCurrentHouseData(string url, string html)
+        protected override HouseData GetCurrentHouseData(string url, string html)
         {
             SimpleThread.SleepBySeconds(10);
             // A SinalejuSpiderForBrowser instance is filled by the static GetData of

@@ -7,7 +7,6 @@ using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
 using HouseClient.Collect.Import;
 using HouseClient.WebInfoExtracter;
 using HouseClient.WebInfoExtracter.Website;
-using HouseClient.News;
 
 namespace HouseClient.WebInfoImport.Website
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using Lanvavik.WebInfo.AutoSending;
 using System.Web;
 
 using Cookie = System.Net.Cookie;
@@ -12,20 +11,17 @@ using System.Windows.Forms;
 using System.IO;
 
 
-using House.Entity.MainData;
 
 using System.Dynamic;
 
 
 using HouseClient.WebInfoExtracter.Website;
-using House.Framework.SunFlower.Common;
 using HouseClient.Collect.Website;
 using HouseClient.WebInfoExtracter;
 using Openlab.Utils.Html;
 using HtmlElement = Openlab.Utils.Html.HtmlElement;
 using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
 using HouseClient.Collect.Import;
-using HouseClient.Common.BaseData;
 
 
 namespace HouseClient.WebInfoImport.Website

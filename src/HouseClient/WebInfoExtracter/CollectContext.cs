@@ -1,6 +1,6 @@
 using System.IO;
 using System.Text;
-using System.Windows.Forms;
+using WebBrowser = System.Windows.Forms.WebBrowser;
 using Openlab.Utils.Html;
 
 namespace HouseClient.WebInfoExtracter

@@ -148,6 +148,76 @@ namespace HouseClient.WebInfoExtracter
             return image;
         }
 
+        /// <summary>
+        /// 解析列表页上的发布/更新时间写入 info.PublishTime（以服务器时间为准）：认 "刚刚"、
+        /// "5分钟前"、"2小时前"、"3天前"、"今天 12:30"、"昨天"、"前天"、"12-05"、"12月5日"、
+        /// "2016-12-05 10:20" 等。解析不出，或比服务器时间早 3 天以上的，返回 false（提醒只要新房源）。
+        /// </summary>
+        public static bool TryParseTime(string text, ref RemindHouseInfo info)
+        {
+            string s = FFHelper.ClearHTML(text);
+            DateTime now = HouseGlobal.SrvDateTime;
+            DateTime time;
+            Match m;
+            if (s.Length == 0)
+            {
+                return false;
+            }
+            if (s.Contains("刚刚"))
+            {
+                time = now;
+            }
+            else if ((m = Regex.Match(s, @"(\d+)\s*(秒|分钟|小时|天)前")).Success)
+            {
+                int n = int.Parse(m.Groups[1].Value);
+                switch (m.Groups[2].Value)
+                {
+                    case "秒": time = now.AddSeconds(-n); break;
+                    case "分钟": time = now.AddMinutes(-n); break;
+                    case "小时": time = now.AddHours(-n); break;
+                    default: time = now.AddDays(-n); break;
+                }
+            }
+            else if (s.StartsWith("今天") || s.StartsWith("昨天") || s.StartsWith("前天"))
+            {
+                time = now.Date.AddDays(s.StartsWith("今天") ? 0 : s.StartsWith("昨天") ? -1 : -2);
+                m = Regex.Match(s, @"(\d{1,2}):(\d{2})");
+                if (m.Success)
+                {
+                    time = time.AddHours(int.Parse(m.Groups[1].Value)).AddMinutes(int.Parse(m.Groups[2].Value));
+                }
+            }
+            else if ((m = Regex.Match(s, @"^(?:(\d{4})[-/年.])?(\d{1,2})[-/月.](\d{1,2})日?\s*(?:(\d{1,2}):(\d{2}))?")).Success)
+            {
+                int year = m.Groups[1].Success ? int.Parse(m.Groups[1].Value) : now.Year;
+                int month = int.Parse(m.Groups[2].Value);
+                int day = int.Parse(m.Groups[3].Value);
+                if (month < 1 || month > 12 || day < 1 || day > DateTime.DaysInMonth(year, month))
+                {
+                    return false;
+                }
+                time = new DateTime(year, month, day);
+                if (m.Groups[4].Success)
+                {
+                    time = time.AddHours(int.Parse(m.Groups[4].Value)).AddMinutes(int.Parse(m.Groups[5].Value));
+                }
+                if (!m.Groups[1].Success && time > now.AddDays(1))
+                {
+                    time = time.AddYears(-1);
+                }
+            }
+            else if (!DateTime.TryParse(text.Trim(), out time))
+            {
+                return false;
+            }
+            if (time < now.AddDays(-3))
+            {
+                return false;
+            }
+            info.PublishTime = time;
+            return true;
+        }
+
         private static float FirstNumber(string text)
         {
             Match m = Number.Match(Normalize(text).Replace(",", string.Empty));

@@ -1,13 +1,11 @@
 using HouseCommon;
 using HouseClient;
-using HouseClient.UI;
 using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using HouseClient.WebInfoExtracter;
-using HouseClient.UI.Controls;
 using System.Threading;
 using System.IO;
 using System.Web;
@@ -592,7 +590,7 @@ namespace HouseClient.WebInfoExtracter.UI.Collection
                         HtmlElement keyword1 = webBrowser.Document.GetElementById("keyword1");
                         //由于58的搜索按钮，是js添加的，所以得延迟添加js事件
                         element = null;
-                        if (DotNetHtmlHelper.TryGetTopElementByClass(webBrowser.Document, "a", "searchbtn", out element))
+                        if (DotNetHtmlHelper.TryGetTopElementByClass(webBrowser.Document, "a", "searchbtn", ref element))
                         {
                             // The dd attribute marks a button that already has a handler. Without
                             // it, every DocumentCompleted would add one more click handler.
@@ -645,7 +643,7 @@ namespace HouseClient.WebInfoExtracter.UI.Collection
                     {
                         webBrowser = (WebBrowser)browser.Kernel;
                         HtmlElement element = null;
-                        if (DotNetHtmlHelper.TryGetTopElementByClass(webBrowser.Document, "div", "blistbox", out element))
+                        if (DotNetHtmlHelper.TryGetTopElementByClass(webBrowser.Document, "div", "blistbox", ref element))
                         {
                             foreach (HtmlElement el in element.GetElementsByTagName("h2"))
                             {
@@ -699,7 +697,7 @@ namespace HouseClient.WebInfoExtracter.UI.Collection
                     {
                         webBrowser = (WebBrowser)browser.Kernel;
                         element = null;
-                        if (DotNetHtmlHelper.TryGetTopElementByClass(webBrowser.Document, "button", "searchButton", out element))
+                        if (DotNetHtmlHelper.TryGetTopElementByClass(webBrowser.Document, "button", "searchButton", ref element))
                         {
                             string ddclick = element.GetAttribute("ddclick");
                             // ddclick=1 stops the handler from being added twice across document

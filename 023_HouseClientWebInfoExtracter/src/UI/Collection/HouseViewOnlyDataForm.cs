@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using HouseClient.Common;
 
 namespace HouseClient.WebInfoExtracter.UI.Collection
 {

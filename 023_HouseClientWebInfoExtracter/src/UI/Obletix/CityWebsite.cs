@@ -4,6 +4,7 @@ using HouseClient.WebInfoExtracter.A;
 
 namespace HouseClient.WebInfoExtracter.UI.Obletix
 {
+    using Website = HouseClient.WebInfoExtracter.A.Website;
     public class CityWebsite
     {
         public List<Website> WebsiteList = new List<Website>();

@@ -5,8 +5,6 @@ using System.Net;
 using System.Windows.Forms;
 
 using Partner.Common.Protobuf.Json;
-using HouseClient.DravoRa;
-using Wex58.Crawl;
 using System.Web;
 
 namespace HouseClient.WebInfoExtracter.UI.ObleTix

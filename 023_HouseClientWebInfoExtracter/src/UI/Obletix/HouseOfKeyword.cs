@@ -1,9 +1,7 @@
-using zw.Common;
 using System;
 using System.Linq;
 using System.Text;
 using System.Web;
-using Infrastructure.Logging;
 
 namespace HouseClient.WebInfoExtracter.UI.Obletix
 {

@@ -1,4 +1,3 @@
-using HouseClient.Hook;
 using System.Drawing;
 using System.Windows.Forms;
 namespace HouseClient.WebInfoExtracter.UI.ObleTix

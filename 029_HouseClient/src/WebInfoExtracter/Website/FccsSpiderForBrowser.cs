@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using Openlab.Utils.Html;
-using HouseClient.WebInfoExtracter.Website.C58;
 using System.Drawing.Drawing2D;
 using HtmlDocument = Openlab.Utils.Html.HtmlDocument;
 using HtmlElement = Openlab.Utils.Html.HtmlElement;

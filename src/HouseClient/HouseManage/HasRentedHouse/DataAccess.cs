@@ -3,18 +3,15 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
-using System.IO;
 using HouseClient.HouseManage.Rented;
-using HouseCommon;
-using HouseRemind;
 
 namespace HouseClient.HouseManage.HasRentedHouse
 {
     /// <summary>
-    /// The rented records, kept in the user's house database beside the houses they belong to
-    /// (RentedHouseTable, one row per RentedGuid; HasRentedHouseTable is the first version's table,
-    /// uploaded once and dropped). Every read joins the house row, so a record whose house is gone
-    /// is not listed. One lock serializes every call.
+    /// The rented records, kept in the user's house database (DbHelper) beside the houses they
+    /// belong to (RentedHouseTable, one row per RentedGuid; HasRentedHouseTable is the first
+    /// version's table, uploaded once and dropped). Every read joins the house row, so a record
+    /// whose house is gone is not listed.
     /// </summary>
     public class DataAccess
     {
@@ -23,42 +20,40 @@ namespace HouseClient.HouseManage.HasRentedHouse
         private const string RentedColumns = "[RentedGuid], [UserId], [HouseId], [RentTime], [MaturityTime], [PayCycleOfMonth], [Advance], [AdvanceType], [Remarks], [LastRemindTime], [AddTime]";
         private const string JoinSql = "select r.*, h.* from {0} r inner join [HouseTable] h on h.[Id] = r.[HouseId]";
 
-        private static object _lock = new object();
-        private static DBOperator _dbOperator;
+        private static string _tablePath;
 
-        private static DBOperator Db
+        /// <summary>
+        /// Makes the table in the current user's database on its first use there.
+        /// </summary>
+        private static void EnsureTable()
         {
-            get
+            if (_tablePath != DbHelper.DbPath)
             {
-                if (_dbOperator == null)
-                {
-                    DBOperator db = new DBOperator(Path.Combine(CityManager.UserPath, "nethousedb.s3db"), false);
-                    db.ExecuteNonQuery("create table if not exists [RentedHouseTable] ([RentedGuid] TEXT PRIMARY KEY, [UserId] INTEGER, [HouseId] INTEGER, [RentTime] DATETIME, [MaturityTime] DATETIME, [PayCycleOfMonth] INTEGER, [Advance] INTEGER, [AdvanceType] INTEGER, [Remarks] TEXT, [LastRemindTime] DATETIME, [AddTime] DATETIME)");
-                    _dbOperator = db;
-                }
-                return _dbOperator;
+                DbHelper.ExecuteNonQuery("create table if not exists [RentedHouseTable] ([RentedGuid] TEXT PRIMARY KEY, [UserId] INTEGER, [HouseId] INTEGER, [RentTime] DATETIME, [MaturityTime] DATETIME, [PayCycleOfMonth] INTEGER, [Advance] INTEGER, [AdvanceType] INTEGER, [Remarks] TEXT, [LastRemindTime] DATETIME, [AddTime] DATETIME)");
+                _tablePath = DbHelper.DbPath;
             }
+        }
+
+        private static DataSet ExecuteQuery(string sql, params DbParameter[] parameters)
+        {
+            EnsureTable();
+            return DbHelper.ExecuteQueryDataSet(sql, parameters);
         }
 
         private static List<RentedHouseInfo> Query(string sql, params DbParameter[] parameters)
         {
             List<RentedHouseInfo> list = new List<RentedHouseInfo>();
-            lock (_lock)
+            foreach (DataRow row in ExecuteQuery(sql, parameters).Tables[0].Rows)
             {
-                foreach (DataRow row in Db.ExecuteQuery(sql, parameters).Tables[0].Rows)
-                {
-                    list.Add(RentedHouseInfo.Create(row));
-                }
+                list.Add(RentedHouseInfo.Create(row));
             }
             return list;
         }
 
         private static void Execute(string sql, params DbParameter[] parameters)
         {
-            lock (_lock)
-            {
-                Db.ExecuteNonQuery(sql, parameters);
-            }
+            EnsureTable();
+            DbHelper.ExecuteNonQuery(sql, parameters);
         }
 
         public static List<RentedHouseInfo> GetRentHouseInfoList()
@@ -74,10 +69,7 @@ namespace HouseClient.HouseManage.HasRentedHouse
         {
             string where = " where r.[RentTime] >= @rs and r.[RentTime] <= @re and r.[MaturityTime] >= @ms and r.[MaturityTime] <= @me"
                 + " and (@key = '' or h.[Title] like @like or h.[CommName] like @like or h.[Address] like @like or r.[Remarks] like @like)";
-            lock (_lock)
-            {
-                args.TotalCount = Convert.ToInt32(Db.ExecuteQuery("select count(*) from [RentedHouseTable] r inner join [HouseTable] h on h.[Id] = r.[HouseId]" + where, SearchParameters(args)).Tables[0].Rows[0][0]);
-            }
+            args.TotalCount = Convert.ToInt32(ExecuteQuery("select count(*) from [RentedHouseTable] r inner join [HouseTable] h on h.[Id] = r.[HouseId]" + where, SearchParameters(args)).Tables[0].Rows[0][0]);
             args.TotalPage = (args.TotalCount + PageSize - 1) / PageSize;
             int pageIndex = Math.Max(1, Math.Min(args.PageIndex, args.TotalPage));
 
@@ -131,10 +123,7 @@ namespace HouseClient.HouseManage.HasRentedHouse
 
         public static bool HasV1Table()
         {
-            lock (_lock)
-            {
-                return Db.ExecuteQuery("select count(*) from sqlite_master where type = 'table' and name = 'HasRentedHouseTable'").Tables[0].Rows[0][0].ToString() != "0";
-            }
+            return ExecuteQuery("select count(*) from sqlite_master where type = 'table' and name = 'HasRentedHouseTable'").Tables[0].Rows[0][0].ToString() != "0";
         }
 
         /// <summary>
@@ -143,14 +132,11 @@ namespace HouseClient.HouseManage.HasRentedHouse
         public static List<RentedHouseInfo> GetV1List()
         {
             List<RentedHouseInfo> list = new List<RentedHouseInfo>();
-            lock (_lock)
+            foreach (DataRow row in ExecuteQuery(string.Format(JoinSql, "[HasRentedHouseTable]")).Tables[0].Rows)
             {
-                foreach (DataRow row in Db.ExecuteQuery(string.Format(JoinSql, "[HasRentedHouseTable]")).Tables[0].Rows)
-                {
-                    RentedHouseInfo info = RentedHouseInfo.Create(row);
-                    info.RentedId = Convert.ToInt32(row["RentedId"]);
-                    list.Add(info);
-                }
+                RentedHouseInfo info = RentedHouseInfo.Create(row);
+                info.RentedId = Convert.ToInt32(row["RentedId"]);
+                list.Add(info);
             }
             return list;
         }
@@ -164,19 +150,6 @@ namespace HouseClient.HouseManage.HasRentedHouse
         {
             List<RentedHouseInfo> list = Query(string.Format(JoinSql, "[RentedHouseTable]") + " where r.[RentedGuid] = @guid", new SQLiteParameter("@guid", rentedGuid));
             return list.Count > 0 ? list[0] : null;
-        }
-
-        /// <summary>
-        /// The houses for rent whose title, compound or address holds the key: Id, Title, CommName,
-        /// Address.
-        /// </summary>
-        public static DataTable GetRentHouseTable(string key)
-        {
-            lock (_lock)
-            {
-                return Db.ExecuteQuery("select [Id], [Title], [CommName], [Address] from [HouseTable] where [DataType] = @type and ([Title] like @like or [CommName] like @like or [Address] like @like) order by [Id] desc",
-                    new SQLiteParameter("@type", (int)HouseDataType.Rent), new SQLiteParameter("@like", "%" + key.Trim() + "%")).Tables[0];
-            }
         }
     }
 }

@@ -1,13 +1,12 @@
 using System;
-using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace HouseClient.HouseManage.HasRentedHouse.UI
 {
     /// <summary>
-    /// Picks one of the user's houses for rent (searchable by title, compound or address); OK
-    /// leaves it in SelectHouseData with its id, title, compound and address.
+    /// Picks one of the user's houses for rent (searchable as the house lists are); OK leaves it in
+    /// SelectHouseData.
     /// </summary>
     public class SelectRentHouseFrom : Form
     {
@@ -27,11 +26,12 @@ namespace HouseClient.HouseManage.HasRentedHouse.UI
         {
             try
             {
-                dgv.DataSource = DataAccess.GetRentHouseTable(tb_Key.Text);
-                dgv.Columns["Id"].Visible = false;
-                dgv.Columns["Title"].HeaderText = "标题";
-                dgv.Columns["CommName"].HeaderText = "小区";
-                dgv.Columns["Address"].HeaderText = "地址";
+                dgv.Rows.Clear();
+                foreach (HouseData house in HouseDbHelper.GetHouseList(HouseDataType.Rent, tb_Key.Text))
+                {
+                    DataGridViewRow row = dgv.Rows[dgv.Rows.Add(house.Title, house.CommName, house.Address)];
+                    row.Tag = house;
+                }
             }
             catch (Exception ex)
             {
@@ -46,12 +46,7 @@ namespace HouseClient.HouseManage.HasRentedHouse.UI
                 MessageBox.Show("请选择房源。");
                 return;
             }
-            DataRowView row = (DataRowView)dgv.CurrentRow.DataBoundItem;
-            SelectHouseData = new HouseData();
-            SelectHouseData.DbId = Convert.ToInt32(row["Id"]);
-            SelectHouseData.Title = row["Title"].ToString();
-            SelectHouseData.CommName = row["CommName"].ToString();
-            SelectHouseData.Address = row["Address"].ToString();
+            SelectHouseData = (HouseData)dgv.CurrentRow.Tag;
             DialogResult = DialogResult.OK;
         }
 
@@ -68,6 +63,9 @@ namespace HouseClient.HouseManage.HasRentedHouse.UI
             this.tb_Key.Location = new Point(70, 12);
             this.tb_Key.Width = 200;
             this.tb_Key.TextChanged += (sender, e) => LoadData();
+            this.dgv.Columns.Add("Title", "标题");
+            this.dgv.Columns.Add("CommName", "小区");
+            this.dgv.Columns.Add("Address", "地址");
             this.dgv.Location = new Point(12, 40);
             this.dgv.Size = new Size(560, 300);
             this.dgv.AllowUserToAddRows = false;

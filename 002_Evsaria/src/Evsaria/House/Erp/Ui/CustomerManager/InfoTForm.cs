@@ -108,7 +108,7 @@ namespace Evsaria.House.Erp.Ui.CustomerManager
         /// </summary>
         public void BindInfo()
         {
-            lab_SpiderType.Text = _parent._customerInfo.SpiderType == SpiderType.Buy ? "求购" : "求租";
+            lab_SpiderType.Text = _parent._customerInfo.SpiderType == SpiderType.Sales ? "求购" : "求租";
             lab_Id.Text = _parent._customerInfo.GetSysNO();
             lab_AddTime.Text = _parent._customerInfo.AddTime.ToString("yyyy.MM.dd");
             lab_User.Text = CompanyClientGlobal.Root.GetCompanyUserDiaplayName(_parent._customerInfo.UserId);
