@@ -166,6 +166,7 @@ namespace Partner.Obletix.Task.Common
                 TaskPool = gTaskPool,
                 ObletixPool = gObletixPool,
             };
+            ObletixHostSetting.Apply(gRouting);
 
             return gRouting;
         }

@@ -10,14 +10,14 @@ namespace HouseClientUIControls
 
         Font _font = null;
         /// <summary>
-        /// Font, ForeColor and Text are kept in local fields, not in the base control's. Font stays
-        /// null until assigned.
+        /// Font, ForeColor and Text are kept in local fields, not in the base control's. Until a font
+        /// is assigned, reading Font gives the control's default font; nothing is drawn with it.
         /// </summary>
         public override Font Font
         {
             get
             {
-                return _font;
+                return _font ?? base.Font;
             }
             set
             {

@@ -663,6 +663,20 @@ namespace HouseClient.WebInfoExtracter.UI
 
         #region wb
 
+        private void WebBrowserInit()
+        {
+            this.webBrowser.ScriptErrorsSuppressed = true;
+            this.webBrowser.DocumentCompleted += this.webbrowser_DocumentCompleted;
+            this.webBrowser.PreviewKeyDown += this.webBrowser_PreviewKeyDown;
+            this.webBrowser.NewWindow += delegate(object sender, CancelEventArgs e)
+            {
+                object ppDisp = null;
+                bool cancel = false;
+                this.webbrowser_NewWindow3Handler(ref ppDisp, ref cancel, 0, string.Empty, this.webBrowser.StatusText);
+                e.Cancel = cancel;
+            };
+        }
+
         private void webbrowser_SetHtml(string html)
         {
             webBrowser.DocumentText = html;

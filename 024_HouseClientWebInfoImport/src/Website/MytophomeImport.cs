@@ -116,7 +116,7 @@ namespace HouseClient.WebInfoImport.Website
 
             // The context gets the same gb2312 encoding as the constructor, so detail parsing
             // matches the list pages.
-            CollectContext context = new CollectContext(null,Encoding.GetEncoding("gb2312"));
+            CollectContext context = new CollectContext((IDddWebBrowser)null,Encoding.GetEncoding("gb2312"));
             context.IsBrowser = true;
             context.PageUrl = url;
             context.Html = html;

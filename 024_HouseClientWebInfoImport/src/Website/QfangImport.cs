@@ -151,7 +151,7 @@ namespace HouseClient.WebInfoImport.Website
 
                 QfangSpiderForBrowser data = new QfangSpiderForBrowser();
                 data.Id = Guid.NewGuid().ToString();
-                QfangSpiderForBrowser.GetData(new CollectContext(null, Encoding.UTF8) 
+                QfangSpiderForBrowser.GetData(new CollectContext((IDddWebBrowser)null, Encoding.UTF8) 
                 { IsBrowser = true, PageUrl = url, Html = html
                     , HtmlDocument = HtmlDocument.Create(html) }, data);
                 return data;

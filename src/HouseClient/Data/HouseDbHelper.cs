@@ -26,11 +26,19 @@ namespace HouseClient
         public static int SaveHouseData(HouseData data)
         {
             DateTime now = DateTime.Now;
+            data.UpdateTime = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
+            return SaveCache(data);
+        }
+
+        /// <summary>
+        /// 存入本地库而不改更新时间（云端取回的房源的本地副本，用更新时间判断是否过期）。
+        /// </summary>
+        internal static int SaveCache(HouseData data)
+        {
             if (data.CreateTime == DateTime.MinValue)
             {
-                data.CreateTime = now;
+                data.CreateTime = data.UpdateTime == DateTime.MinValue ? DateTime.Now : data.UpdateTime;
             }
-            data.UpdateTime = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
             if (HouseGlobal.CurrentUser != null)
             {
                 data.UserId = HouseGlobal.CurrentUser.UserId;

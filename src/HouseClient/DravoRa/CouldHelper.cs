@@ -56,7 +56,7 @@ namespace HouseClient.DravoRa
             if (data != null)
             {
                 data.DbId = id;
-                HouseDbHelper.SaveHouseData(data);
+                HouseDbHelper.SaveCache(data);
             }
             callback(data);
         }
@@ -75,7 +75,7 @@ namespace HouseClient.DravoRa
             if (resp.Id > 0)
             {
                 data.DbId = resp.Id;
-                HouseDbHelper.SaveHouseData(data);
+                HouseDbHelper.SaveCache(data);
             }
             callback(true, resp);
         }
@@ -111,7 +111,7 @@ namespace HouseClient.DravoRa
             HouseData data = Post<HouseIdList, HouseData>("downtome", req);
             if (data != null)
             {
-                HouseDbHelper.SaveHouseData(data);
+                HouseDbHelper.SaveCache(data);
             }
             return data;
         }

@@ -21,6 +21,7 @@ namespace HouseClient
         {
             this.Text = "回收站";
             lvHouse = new ListView();
+            lvHouse.Name = "lvHouse";
             lvHouse.View = View.Details;
             lvHouse.FullRowSelect = true;
             lvHouse.CheckBoxes = true;
@@ -32,6 +33,7 @@ namespace HouseClient
             lvHouse.Location = new Point(10, 10);
             lvHouse.Size = new Size(640, 360);
             btnRestore = NewButton("还原", 10, btnRestore_Click);
+            btnRestore.Name = "btnRestore";
             btnRemove = NewButton("彻底删除", 100, btnRemove_Click);
             btnClear = NewButton("清空回收站", 190, btnClear_Click);
             this.ClientSize = new Size(660, 410);

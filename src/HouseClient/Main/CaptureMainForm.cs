@@ -12,6 +12,11 @@ namespace HouseClient
         private readonly TextBox txtUrl = new TextBox();
         private readonly WebBrowser web = new WebBrowser();
 
+        /// <summary>
+        /// 支持抓取的网站：网址中的关键字
+        /// </summary>
+        public static readonly string[] Sites = new string[] { "czcjfdc", "rongyizhaofang", "guodafdc", "lzhsfc", "55555558" };
+
         public Control InvokeControl = null;
         public Action<string> ShowTipHandler = null;
         public Action<HouseData> AddHouseDataHandler = null;

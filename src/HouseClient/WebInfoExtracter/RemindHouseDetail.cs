@@ -54,6 +54,10 @@ namespace HouseClient.WebInfoExtracter
         [ProtoMember(13)]
         public string ContacterTelImgUrl;
 
+        /// <summary>区域，如 鹿城</summary>
+        [ProtoMember(14)]
+        public string Wymc;
+
         public static RemindHouseDetail Create(HouseData data)
         {
             RemindHouseDetail detail = new RemindHouseDetail();
@@ -62,6 +66,7 @@ namespace HouseClient.WebInfoExtracter
             detail.OtherHouseType = data.HouseType != null ? data.HouseType.ToString() : string.Empty;
             detail.Area = data.BuildArea > 0 ? data.BuildArea.ToString() : string.Empty;
             detail.Floor = data.HouseFloor != null ? data.HouseFloor.ToString() : string.Empty;
+            detail.Wymc = data.Wymc;
             detail.CommName = data.CommName;
             detail.AreaName = data.AreaName;
             detail.Address = data.Address;

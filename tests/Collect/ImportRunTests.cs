@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using HouseClient.Collect.Import;
+using HouseClient.WebInfoExtracter;
+using Xunit;
+
+namespace HouseClient.Tests.Collect
+{
+    /// <summary>
+    /// 025 import path: ImportCreateManager loads the 58 agent importer from Wex58.dll by file name,
+    /// reads the account's listing page from a stand-in of mypost.58.com on 127.0.0.1 (named in
+    /// HostMap.txt) and imports the selected listings through the save handler the import screen
+    /// sets. The agent import keeps at most 100 items, and the day's 300 imports end the run.
+    /// </summary>
+    public class ImportRunTests
+    {
+        /// <summary>A posting session that is already logged in: the importer only reads pages through it.</summary>
+        internal sealed class AccountSession : HousePostBase
+        {
+            public AccountSession() : base(Encoding.UTF8)
+            {
+            }
+
+            protected override void LoginProc()
+            {
+            }
+
+            protected override void PostHouseData()
+            {
+            }
+        }
+
+        [Fact]
+        public void AgentImportStopsAt100ItemsAndAtTheDailyLimit()
+        {
+            StringBuilder list = new StringBuilder("<html><body><table class=\"basetb\"><tr><td>");
+            for (int i = 1; i <= 120; i++)
+            {
+                list.Append("<div class=\"divpos\">当前：个人&gt;住宅&gt;租房 <a href=\"http://wz.58.com/zufang/" + i + "x.shtml\">鹿城 两室 " + i + "</a></div>");
+            }
+            list.Append("</td></tr></table><a href=\"/xinxiguanli/?page=2\">下一页</a></body></html>");
+
+            LoginUser oldUser = HouseGlobal.CurrentUser;
+            int oldCount = UserWebInfoImportConfig.TodayImportCount;
+            using (AccountSite site = new AccountSite(list.ToString(), TC58SiteTests.RentPage))
+            using (Control ui = new Control())
+            {
+                HouseGlobal.CurrentUser = new LoginUser() { UserId = 1001, UserName = "agent01", City = "温州" };
+                try
+                {
+                    WebInfoImportBase import = ImportCreateManager.Create("58agent", new List<SpiderType>(), new List<HouseDataSubType>(), new List<SpreadInventoryEnum>());
+                    Assert.NotNull(import);
+                    Assert.Equal("HouseClient.Collect.Website.TC58agentImport", import.GetType().FullName);
+
+                    import.HousePost = new AccountSession();
+                    import.CurrentSiteUser = new SiteUserInfo() { UserName = "agent01" };
+                    List<ImportDataItem> found = new List<ImportDataItem>();
+                    import.GetNewViewDataHandler = item => found.Add(item);
+                    import.LoadViewDataOverHandler = () => { };
+                    import.LoadViewList();
+
+                    Assert.Equal(100, found.Count);
+                    Assert.Equal(100, import.ImportData.RentList.Count);
+                    Assert.Equal("http://wz.58.com/zufang/1x.shtml", found[0].ViewData.Url);
+                    Assert.Equal(1, site.ListRequests);
+
+                    // The screen imports what the user selected: two items, one import left today.
+                    import.ImportData.SelectList.AddRange(import.ImportData.RentList.GetRange(0, 2));
+                    UserWebInfoImportConfig.TodayImportCount = UserWebInfoImportConfig.EveryDayImportCount - 1;
+                    List<HouseData> saved = new List<HouseData>();
+                    Exception error = null;
+                    bool over = false;
+                    IntPtr handle = ui.Handle;
+                    WebInfoImportBase.DownloadImgAndSaveDBHandlerControl = ui;
+                    WebInfoImportBase.DownloadImgAndSaveDBHandler = (house, key, done) => { saved.Add(house); done(house); };
+                    import.ImportItemDataBeginHandler = item => { };
+                    import.ImportItemDataEndHandler = (ok, item) => { };
+                    import.ErrorHandler = ex => error = ex;
+                    import.ImportOverHandler = () => over = true;
+                    import.Import();
+
+                    Assert.Single(saved);
+                    Assert.Equal("整租鹿城 两室一厅 拎包入住", saved[0].Title);
+                    Assert.Equal("13812345678", saved[0].CustomerData.CustomerTel);
+                    Assert.Equal(1001, saved[0].UserId);
+                    Assert.Equal("http://wz.58.com/zufang/1x.shtml", saved[0].CurrentUrl);
+                    Assert.NotNull(error);
+                    Assert.Contains("每天只能导入300条房源", error.Message);
+                    Assert.False(over);
+                }
+                finally
+                {
+                    HouseGlobal.CurrentUser = oldUser;
+                    UserWebInfoImportConfig.TodayImportCount = oldCount;
+                    WebInfoImportBase.DownloadImgAndSaveDBHandler = null;
+                    WebInfoImportBase.DownloadImgAndSaveDBHandlerControl = null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The account's pages on a free 127.0.0.1 port: /xinxiguanli/ is the listing page, any
+        /// other path a listing. HostMap.txt sends mypost.58.com and wz.58.com here while it lives.
+        /// </summary>
+        private sealed class AccountSite : IDisposable
+        {
+            private readonly HttpListener _listener = new HttpListener();
+            private readonly string _mapPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, HttpClient.HostMapFileName);
+            private readonly string _oldMap;
+            private readonly string _list;
+            private readonly string _detail;
+            private int _listRequests;
+
+            public AccountSite(string list, string detail)
+            {
+                _list = list;
+                _detail = detail;
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                _listener.Start();
+                new Thread(Serve) { IsBackground = true }.Start();
+                _oldMap = File.Exists(_mapPath) ? File.ReadAllText(_mapPath) : null;
+                File.WriteAllText(_mapPath, "mypost.58.com=127.0.0.1:" + port + "\nwz.58.com=127.0.0.1:" + port + "\n");
+            }
+
+            public int ListRequests
+            {
+                get { return _listRequests; }
+            }
+
+            private void Serve()
+            {
+                while (_listener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try
+                    {
+                        context = _listener.GetContext();
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
+                    string page = _detail;
+                    if (context.Request.Url.AbsolutePath.StartsWith("/xinxiguanli/"))
+                    {
+                        Interlocked.Increment(ref _listRequests);
+                        page = _list;
+                    }
+                    byte[] body = Encoding.UTF8.GetBytes(page);
+                    context.Response.ContentType = "text/html; charset=utf-8";
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            }
+
+            public void Dispose()
+            {
+                _listener.Close();
+                if (_oldMap == null)
+                {
+                    File.Delete(_mapPath);
+                }
+                else
+                {
+                    File.WriteAllText(_mapPath, _oldMap);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using HouseClientHelper;
+using Xunit;
+
+namespace HouseClient.Tests.Main
+{
+    /// <summary>
+    /// The watermark: the user's items are drawn on photos of 400*300 and more; a locked item (the
+    /// contact phone) stays locked until 16 days after registration.
+    /// </summary>
+    public class WaterSettingTests
+    {
+        private const string WaterXml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><water>"
+            + "<item type=\"background\" color=\"000000\" dock=\"bottom\" alpha=\"100\" left=\"0\" top=\"260\" width=\"-1\" height=\"40\" />"
+            + "<item type=\"text\" text=\"[电话]\" color=\"FFFFFF\" fontsize=\"14\" left=\"10\" top=\"268\" readonly=\"1\" />"
+            + "</water>";
+
+        private static void WriteWater()
+        {
+            File.WriteAllText(WaterSetting.Instance.WaterPath, WaterXml);
+            WaterSetting.Instance.Reload();
+        }
+
+        [Theory]
+        [InlineData(3, true)]
+        [InlineData(20, false)]
+        public void ThePhoneItemIsLockedUntilSixteenDaysAfterRegistration(int registeredDaysAgo, bool locked)
+        {
+            using (DbTestUser user = new DbTestUser(DateTime.Now.AddDays(-registeredDaysAgo)))
+            {
+                HouseGlobal.En = 0;
+                HouseGlobal.Et = string.Empty;
+                WriteWater();
+                using (WaterForm form = new WaterForm())
+                {
+                    List<WaterItem> items = WaterSetting.Instance.MySetting;
+                    WaterTextItem phone = items[1] as WaterTextItem;
+                    Assert.Equal("13800001111", phone.Text);
+                    Assert.Equal(locked, phone.IsReadOnly);
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData(500, 400, true)]
+        [InlineData(300, 200, false)]
+        public void OnlyPhotosOfAtLeast400By300AreMarked(int width, int height, bool marked)
+        {
+            using (DbTestUser user = new DbTestUser())
+            {
+                WriteWater();
+                using (Bitmap photo = new Bitmap(width, height))
+                {
+                    using (Graphics g = Graphics.FromImage(photo))
+                    {
+                        g.Clear(Color.White);
+                    }
+                    Bitmap result = (Bitmap)WaterSetting.Instance.DrawImage(photo);
+                    Color bottomLeft = result.GetPixel(2, height - 2);
+                    Assert.Equal(marked, bottomLeft.R < 50);
+                    Assert.Equal(Color.White.ToArgb(), result.GetPixel(2, 2).ToArgb());
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using HouseClient.WorkerRemind;
+using HouseClient.WorkerRemind.UI;
+using HouseClient.Tests.Main;
+using Xunit;
+
+namespace HouseClient.Tests.Small
+{
+    /// <summary>
+    /// A test user's reminder database, written from the template on first use. The database's
+    /// path is fixed when DataAccess is first used, so the tests share one user.
+    /// </summary>
+    public class WorkerRemindDbFixture : IDisposable
+    {
+        private DbTestUser _user = new DbTestUser();
+
+        public WorkerRemindDbFixture()
+        {
+            DataAccess.InitDB();
+        }
+
+        public void Dispose()
+        {
+            _user.Dispose();
+        }
+    }
+
+    public class WorkerRemindDbTests : IClassFixture<WorkerRemindDbFixture>
+    {
+        private static WorkerRemindItem Find(string text)
+        {
+            return DataAccess.GetWorkerRemindItemAll(text).Single();
+        }
+
+        private static void SaveForm(WorkerRemindItem item, string text, bool daily)
+        {
+            using (UpdateRemindItemFrom form = new UpdateRemindItemFrom(item))
+            {
+                MessageBoxCatcher.Field<TextBox>(form, "txtbox_Text").Text = text;
+                MessageBoxCatcher.Field<RadioButton>(form, daily ? "radioBut_Reremind" : "radioBut_SelectRemind").Checked = true;
+                MessageBoxCatcher.Field<DateTimePicker>(form, "timePicker_SelectRemind").Value = DateTime.Today.AddDays(1);
+                Assert.Equal(string.Empty, MessageBoxCatcher.Run(() => MessageBoxCatcher.Call(form, "but_Save_Click", null, EventArgs.Empty)));
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+        }
+
+        private static void ClickGrid(WorkerRemindConfigFrom form, string text, string column)
+        {
+            DataGridView dgv = MessageBoxCatcher.Field<DataGridView>(form, "dgv_All");
+            DataGridViewRow row = dgv.Rows.Cast<DataGridViewRow>().Single(r => ((WorkerRemindItem)r.Tag).Text == text);
+            MessageBoxCatcher.Run(() => MessageBoxCatcher.Call(typeof(DGVAllViewProxy), "Dgv_Website_CellClick", dgv, new DataGridViewCellEventArgs(dgv.Columns[column].Index, row.Index)));
+        }
+
+        [Fact]
+        public void RemindersAreAddedEditedToggledAndDeleted()
+        {
+            SaveForm(null, "签合同 dated", false);
+            SaveForm(null, "看房 daily", true);
+            Assert.Equal(WorkerRemindType.SelectTime, Find("签合同").RemindType);
+            Assert.Equal(DateTime.Today.AddDays(1), Find("签合同").RemindTimeOfShotDate);
+            Assert.Equal(WorkerRemindType.RepeatEveryDay, Find("看房").RemindType);
+
+            SaveForm(Find("签合同"), "签合同 moved", false);
+            Assert.Equal("签合同 moved", Find("签合同").Text);
+
+            using (WorkerRemindConfigFrom form = new WorkerRemindConfigFrom())
+            {
+                ClickGrid(form, "看房 daily", "dgv_All_C_Stop");
+                Assert.False(Find("看房").IsActive);
+                ClickGrid(form, "看房 daily", "dgv_All_C_Stop");
+                Assert.True(Find("看房").IsActive);
+                ClickGrid(form, "看房 daily", "dgv_All_C_Delete");
+                Assert.Empty(DataAccess.GetWorkerRemindItemAll("看房"));
+            }
+        }
+
+        [Fact]
+        public void SettingsAreSavedAndReadBack()
+        {
+            DataAccess.SaveConfig(false, true, 30);
+            WorkerRemindConfig.Init();
+            Assert.False(WorkerRemindConfig.IsOpenRemind);
+            Assert.True(WorkerRemindConfig.IsOpenVoiceRemind);
+            Assert.Equal(30, WorkerRemindConfig.ReremindMinute);
+        }
+
+        [Fact]
+        public void DueReminderIsShownUntilTheUserSubmitsIt()
+        {
+            WorkerRemindItem item = new WorkerRemindItem();
+            DateTime due = DateTime.Now.AddMinutes(-1);
+            item.Text = "交房租 due";
+            item.RemindTimeOfShotDate = due;
+            item.RemindTimeOfHour = due.Hour;
+            item.RemindTimeOfMinute = due.Minute;
+            DataAccess.AddWorkerRemindItem(item);
+            DataAccess.SaveConfig(true, false, 0);
+
+            List<WorkerRemindItem> shown = new List<WorkerRemindItem>();
+            WorkerRemindManager.WorkerRemindHandler = remind => { lock (shown) shown.Add(remind); };
+            WorkerRemindManager.Init();
+            for (int i = 0; i < 100 && !shown.Any(s => s.WorkerId == item.WorkerId); i++) Thread.Sleep(100);
+
+            WorkerRemindItem remindItem = shown.Single(s => s.WorkerId == item.WorkerId);
+            WorkerRemindManager.UserSubmit(remindItem);
+            Assert.DoesNotContain(DataAccess.GetWorkerRemindItemListByIsActive(), i => i.WorkerId == item.WorkerId);
+        }
+    }
+}
