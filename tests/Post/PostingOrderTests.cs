@@ -48,7 +48,7 @@ namespace HouseClient.Tests.Post
                 DoNext();
             }
 
-            public void AskCode(System.Action<bool, string> dialog)
+            public void AskCode(Action<bool, string> dialog)
             {
                 InputImageCodeCallbackHandler = dialog;
             }

@@ -17,7 +17,7 @@ namespace HouseClient.WebInfoExtracter.UI
     /// <summary>
     /// 小区查询 个人房屋
     /// </summary>
-    public class ObletixSVHouseListForm3 : BaseForm
+    public partial class ObletixSVHouseListForm3 : BaseForm
     {
         #region 控件
 

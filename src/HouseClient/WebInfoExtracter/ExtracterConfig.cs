@@ -37,6 +37,10 @@ namespace HouseClient.WebInfoExtracter
                 }
                 return list;
             }
+            set
+            {
+                File.WriteAllLines(RemindSitesFile, value.ToArray());
+            }
         }
     }
 }
