@@ -37,6 +37,7 @@ namespace HouseClient
             ShopData = new ShopData();
             VillaData = new VillaData();
             OfficeData = new OfficeData();
+            UintInfo = new HouseUint();
             Images = new List<HouseImage>();
             HouseTypeImages = new List<HouseImage>();
             AreaImages = new List<HouseImage>();
@@ -365,6 +366,34 @@ namespace HouseClient
                 if (f.Contains("中")) return "中装";
                 if (f.Contains("简") || f.Contains("普通")) return "普通装修";
                 return f;
+            }
+        }
+
+        /// <summary>装修的一个字：毛、简、中、精、豪（发布时对照各站点的选项）；没有装修时为空</summary>
+        public string ShortGanjiFitmentType
+        {
+            get
+            {
+                string f = ShortFitmentType;
+                if (f.Length == 0) return f;
+                return f == "普通装修" ? "简" : f.Substring(0, 1);
+            }
+        }
+
+        /// <summary>房源描述的纯文本</summary>
+        public string ContentText
+        {
+            get { return HouseHelper.Instance.GetInnerText(Content ?? string.Empty); }
+        }
+
+        /// <summary>产权年限（编辑界面的选择，记在 HouseExtType 中）："70"、"50" 或 "40"</summary>
+        public string PrivilegeYear
+        {
+            get
+            {
+                if ((HouseExtType & 4) == 4) return "50";
+                if ((HouseExtType & 16) == 16) return "40";
+                return "70";
             }
         }
 

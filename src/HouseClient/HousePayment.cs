@@ -62,6 +62,32 @@ namespace HouseClient
             return payment;
         }
 
+        /// <summary>付款方式的文字，如 "押一付三"、"半年付"、"年付"、"面议"（多数站点的选项）</summary>
+        public string To58String()
+        {
+            if (PayType == PaymentType.Negotiable) return "面议";
+            if (PayNum >= 12) return "年付";
+            if (PayNum >= 6) return "半年付";
+            return ToUpperString();
+        }
+
+        public string ToSoufunString()
+        {
+            return To58String();
+        }
+
+        public string ToBaixingString()
+        {
+            return To58String();
+        }
+
+        /// <summary>押几付几，数字用中文，如 "押一付三"；面议时为 "面议"</summary>
+        public string ToUpperString()
+        {
+            if (PayType == PaymentType.Negotiable) return "面议";
+            return "押" + CrawlHelper.CovertIntToToUpper(DepositNum) + "付" + CrawlHelper.CovertIntToToUpper(PayNum);
+        }
+
         private static int ToNumber(string s)
         {
             int n;

@@ -32,5 +32,28 @@ namespace HouseClient
         /// <summary>合租房间</summary>
         [ProtoMember(7)]
         public string Room;
+
+        /// <summary>出租方式的文字：整租、合租、求租</summary>
+        public string RentTypeString
+        {
+            get
+            {
+                switch (RentType)
+                {
+                    case RentType.All:
+                        return "整租";
+                    case RentType.Seeking:
+                        return "求租";
+                    default:
+                        return "合租";
+                }
+            }
+        }
+
+        /// <summary>配套设施，以逗号隔开</summary>
+        public string HouseHaveString
+        {
+            get { return HouseHave == null ? string.Empty : string.Join(",", HouseHave); }
+        }
     }
 }

@@ -106,7 +106,7 @@ namespace TaskServer
             }
             else if (path == "/default.aspx")
             {
-                Write(context, "text/html", PoolPages.ListPage(_store, request.QueryString["city"], request.QueryString["page"], request.QueryString["args"]));
+                Write(context, "text/html", PoolPages.ListPage(_store, request.QueryString["city"], request.QueryString["page"], RawQueryValue(request.Url.Query, "args")));
             }
             else if (path.StartsWith("/house/"))
             {
@@ -136,6 +136,21 @@ namespace TaskServer
             routing.ObletixPool = new ObletixPoolRouting();
             routing.ObletixPool.HostDic.Add("*", new ObletixHost() { HostId = "obletixpool1", ServerHost = _host });
             return routing;
+        }
+
+        /// <summary>
+        /// A query value as sent (still URL-encoded), so separators inside encoded parts stay apart.
+        /// </summary>
+        private static string RawQueryValue(string query, string name)
+        {
+            foreach (string pair in query.TrimStart('?').Split('&'))
+            {
+                if (pair.StartsWith(name + "="))
+                {
+                    return pair.Substring(name.Length + 1);
+                }
+            }
+            return string.Empty;
         }
 
         private static void WriteProto<T>(HttpListenerContext context, T message)

@@ -1,9 +1,5 @@
-using System;
-using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using HouseClient.Collect.Website;
 using HouseClient.WebInfoExtracter;
 using Xunit;
@@ -62,12 +58,31 @@ namespace HouseClient.Tests.Collect
             Assert.Contains("/c968/", data.Images[0].Image);
         }
 
+        /// <summary>/fangyuan/1001 is a listing; any other listing is sent on to the captcha page.</summary>
+        private static void AnswerOrCaptcha(HttpListenerContext context)
+        {
+            string path = context.Request.Url.AbsolutePath;
+            if (path == "/fangyuan/1001")
+            {
+                SiteStandIn.Write(context, RentPage, Encoding.UTF8);
+            }
+            else if (path.StartsWith("/captcha-verify/"))
+            {
+                SiteStandIn.Write(context, "<html><body>请输入验证码</body></html>", Encoding.UTF8);
+            }
+            else
+            {
+                context.Response.StatusCode = 302;
+                context.Response.RedirectLocation = "/captcha-verify/?callback=shield";
+            }
+        }
+
         [Theory]
         [InlineData("/fangyuan/1001", true)]
         [InlineData("/fangyuan/1002", false)]
         public void CrawlGivesUpOnCaptchaPage(string path, bool downloaded)
         {
-            using (CaptchaSite site = new CaptchaSite())
+            using (SiteStandIn site = new SiteStandIn(AnswerOrCaptcha, "wz.zu.anjuke.com"))
             {
                 CrawlHouseContext context = new CrawlHouseContext();
                 context.Url = "https://wz.zu.anjuke.com" + path;
@@ -76,76 +91,6 @@ namespace HouseClient.Tests.Collect
 
                 Assert.Equal(downloaded, crawl.TryDownloadPage());
                 Assert.Equal(downloaded, context.Html != null);
-            }
-        }
-
-        /// <summary>
-        /// wz.zu.anjuke.com on a free 127.0.0.1 port: /fangyuan/1001 is a listing, any other
-        /// listing is sent on to the captcha page.
-        /// </summary>
-        private sealed class CaptchaSite : IDisposable
-        {
-            private readonly HttpListener _listener = new HttpListener();
-            private readonly string _mapPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, HttpClient.HostMapFileName);
-            private readonly string _oldMap;
-
-            public CaptchaSite()
-            {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-                _listener.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
-                _oldMap = File.Exists(_mapPath) ? File.ReadAllText(_mapPath) : null;
-                File.WriteAllText(_mapPath, "wz.zu.anjuke.com=127.0.0.1:" + port + "\n");
-            }
-
-            private void Serve()
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext context;
-                    try
-                    {
-                        context = _listener.GetContext();
-                    }
-                    catch (Exception)
-                    {
-                        return;
-                    }
-                    string path = context.Request.Url.AbsolutePath;
-                    string page = "<html><body>请输入验证码</body></html>";
-                    if (path == "/fangyuan/1001")
-                    {
-                        page = RentPage;
-                    }
-                    else if (!path.StartsWith("/captcha-verify/"))
-                    {
-                        context.Response.StatusCode = 302;
-                        context.Response.RedirectLocation = "/captcha-verify/?callback=shield";
-                        context.Response.Close();
-                        continue;
-                    }
-                    byte[] body = Encoding.UTF8.GetBytes(page);
-                    context.Response.ContentType = "text/html; charset=utf-8";
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            }
-
-            public void Dispose()
-            {
-                _listener.Close();
-                if (_oldMap == null)
-                {
-                    File.Delete(_mapPath);
-                }
-                else
-                {
-                    File.WriteAllText(_mapPath, _oldMap);
-                }
             }
         }
     }

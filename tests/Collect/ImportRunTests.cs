@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -48,7 +46,18 @@ namespace HouseClient.Tests.Collect
 
             LoginUser oldUser = HouseGlobal.CurrentUser;
             int oldCount = UserWebInfoImportConfig.TodayImportCount;
-            using (AccountSite site = new AccountSite(list.ToString(), TC58SiteTests.RentPage))
+            int listRequests = 0;
+            string listPage = list.ToString();
+            Action<HttpListenerContext> account = context =>
+            {
+                bool isList = context.Request.Url.AbsolutePath.StartsWith("/xinxiguanli/");
+                if (isList)
+                {
+                    Interlocked.Increment(ref listRequests);
+                }
+                SiteStandIn.Write(context, isList ? listPage : TC58SiteTests.RentPage, Encoding.UTF8);
+            };
+            using (SiteStandIn site = new SiteStandIn(account, "mypost.58.com", "wz.58.com"))
             using (Control ui = new Control())
             {
                 HouseGlobal.CurrentUser = new LoginUser() { UserId = 1001, UserName = "agent01", City = "温州" };
@@ -68,7 +77,7 @@ namespace HouseClient.Tests.Collect
                     Assert.Equal(100, found.Count);
                     Assert.Equal(100, import.ImportData.RentList.Count);
                     Assert.Equal("http://wz.58.com/zufang/1x.shtml", found[0].ViewData.Url);
-                    Assert.Equal(1, site.ListRequests);
+                    Assert.Equal(1, listRequests);
 
                     // The screen imports what the user selected: two items, one import left today.
                     import.ImportData.SelectList.AddRange(import.ImportData.RentList.GetRange(0, 2));
@@ -100,79 +109,6 @@ namespace HouseClient.Tests.Collect
                     UserWebInfoImportConfig.TodayImportCount = oldCount;
                     WebInfoImportBase.DownloadImgAndSaveDBHandler = null;
                     WebInfoImportBase.DownloadImgAndSaveDBHandlerControl = null;
-                }
-            }
-        }
-
-        /// <summary>
-        /// The account's pages on a free 127.0.0.1 port: /xinxiguanli/ is the listing page, any
-        /// other path a listing. HostMap.txt sends mypost.58.com and wz.58.com here while it lives.
-        /// </summary>
-        private sealed class AccountSite : IDisposable
-        {
-            private readonly HttpListener _listener = new HttpListener();
-            private readonly string _mapPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, HttpClient.HostMapFileName);
-            private readonly string _oldMap;
-            private readonly string _list;
-            private readonly string _detail;
-            private int _listRequests;
-
-            public AccountSite(string list, string detail)
-            {
-                _list = list;
-                _detail = detail;
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-                _listener.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
-                _oldMap = File.Exists(_mapPath) ? File.ReadAllText(_mapPath) : null;
-                File.WriteAllText(_mapPath, "mypost.58.com=127.0.0.1:" + port + "\nwz.58.com=127.0.0.1:" + port + "\n");
-            }
-
-            public int ListRequests
-            {
-                get { return _listRequests; }
-            }
-
-            private void Serve()
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext context;
-                    try
-                    {
-                        context = _listener.GetContext();
-                    }
-                    catch (Exception)
-                    {
-                        return;
-                    }
-                    string page = _detail;
-                    if (context.Request.Url.AbsolutePath.StartsWith("/xinxiguanli/"))
-                    {
-                        Interlocked.Increment(ref _listRequests);
-                        page = _list;
-                    }
-                    byte[] body = Encoding.UTF8.GetBytes(page);
-                    context.Response.ContentType = "text/html; charset=utf-8";
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            }
-
-            public void Dispose()
-            {
-                _listener.Close();
-                if (_oldMap == null)
-                {
-                    File.Delete(_mapPath);
-                }
-                else
-                {
-                    File.WriteAllText(_mapPath, _oldMap);
                 }
             }
         }

@@ -1,11 +1,16 @@
+using System;
+using System.Text;
 using HouseClient.Collect.Website;
+using HouseClient.WebInfoExtracter;
+using HouseClient.WebInfoExtracter.A;
 using Xunit;
 
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
     /// 033 (soufun): made-up detail pages in the site's markup go through the reader
-    /// SouFunSpiderForBrowser.SetData, the call the importers and the list spider make.
+    /// SouFunSpiderForBrowser.SetData, the call the importers make; a detail task of the task pool
+    /// goes through the spider the site list names, fetching the page from a stand-in of the site.
     /// </summary>
     public class SoufunSiteTests
     {
@@ -84,6 +89,24 @@ namespace HouseClient.Tests.Collect
             Assert.Equal("锦江花园", data.AreaName);
             Assert.Equal("解放路88号", data.Address);
             Assert.Equal("房东直租", data.Content);
+        }
+
+        [Fact]
+        public void DetailTaskReadsListingThroughTheSpider()
+        {
+            using (SiteStandIn site = new SiteStandIn(context => SiteStandIn.Write(context, RentPage, Encoding.GetEncoding("gb2312")), "zu.wz.fang.com"))
+            {
+                Website website;
+                Assert.True(WebsiteConfig.TryGetWebsiteFromAll("soufun", out website));
+                Spider spider = Spider.CreateSpider(website.SpiderAssembly, website.SpiderClassName, new SpiderKey("soufun", "温州"));
+
+                RemindHouseInfo info = spider.PerSV_GetHouseInfo("http://zu.wz.fang.com/chuzu/3_1234_1.htm", "鹿城 两室", DateTime.Now, "soufun", "温州", HouseDataSubType.House, SpiderType.Rent);
+
+                Assert.Equal("鹿城 两室", info.Title);
+                Assert.Equal("鹿城区 精装两室 拎包入住", info.HouseInfo.Title);
+                Assert.Equal("锦江花园", info.HouseInfo.AreaName);
+                Assert.Equal("13812345678", info.HouseInfo.ContacterTel);
+            }
         }
     }
 }

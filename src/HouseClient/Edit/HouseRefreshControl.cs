@@ -16,8 +16,7 @@ namespace HouseClient
 
         public RefreshControlCheckCount RefreshControlCheckCountHandler;
 
-        /// <summary>这一行的小时</summary>
-        public int CurHour;
+        private int _curHour;
 
         /// <summary>最近点的分钟框</summary>
         public Control CurClickControl;
@@ -46,10 +45,15 @@ namespace HouseClient
             get { return _selectMinutes; }
         }
 
-        protected override void OnLayout(LayoutEventArgs e)
+        /// <summary>这一行的小时</summary>
+        public int CurHour
         {
-            this.Controls[0].Text = CurHour.ToString().PadLeft(2, '0') + "点";
-            base.OnLayout(e);
+            get { return _curHour; }
+            set
+            {
+                _curHour = value;
+                this.Controls[0].Text = value.ToString().PadLeft(2, '0') + "点";
+            }
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using System;
 using System.Text;
 using HouseClient.WebInfoExtracter;
 
@@ -12,14 +11,13 @@ namespace HouseClient.Collect.Website
     public class SouFunSpiderForBrowser : HouseData
     {
         /// <summary>
-        /// 抓取时用浏览器中已打开的页面（否则按网址重新下载），所以页面载入完成前不能抓取。
+        /// 抓取时用浏览器中已打开的页面（GetData），所以页面载入完成前不能抓取。
         /// </summary>
         public static bool GetHtmlFromBrowser = true;
 
         public override void GetData(IDddWebBrowser browser)
         {
-            string html = GetHtmlFromBrowser ? browser.Html : new HousePostData(Encoding.GetEncoding("gb2312"), new HttpClient()).DownloadString(browser.Url);
-            SetData(browser.Url, html);
+            SetData(browser.Url, browser.Html);
         }
 
         public void SetData(string url, string html)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Web;
-using HouseClient;
 using Openlab.Utils.Html;
 
 namespace Partner.Obletix.Entity
