@@ -242,7 +242,7 @@ namespace HouseClient
             user.PostVipDate = ht.GetDateTime("PostVipDate");
             user.ServiceEndDate = ht.GetDateTime("ServiceEndDate");
             user.ServerId = ht.GetInt("ServerId");
-            user.RentedVersion = ht.GetInt("RentedVersion");
+            user.RentedVersion = ht.GetDateTime("RentedVersion");
             return user;
         }
 

@@ -29,6 +29,6 @@ namespace HouseClient
         /// </summary>
         public DateTime ServiceEndDate;
         public int ServerId;
-        public int RentedVersion;
+        public DateTime RentedVersion;
     }
 }

@@ -27,6 +27,9 @@ namespace PostSites
 
         public string Host { get; private set; }
 
+        /// <summary>The domain of the session cookie, for a site whose hosts share it; null for this host only.</summary>
+        public string CookieDomain { get; set; }
+
         public string Method
         {
             get { return _context.Request.HttpMethod; }
@@ -117,7 +120,7 @@ namespace PostSites
                         {
                             _session = new Session(Guid.NewGuid().ToString("N"));
                             Sessions[_session.Id] = _session;
-                            _context.Response.AppendHeader("Set-Cookie", "SID=" + _session.Id + "; path=/");
+                            _context.Response.AppendHeader("Set-Cookie", "SID=" + _session.Id + "; path=/" + (CookieDomain == null ? string.Empty : "; domain=" + CookieDomain));
                         }
                     }
                 }

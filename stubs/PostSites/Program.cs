@@ -1,10 +1,11 @@
 // Stands for the listing web sites the posters (HouseClient …Post classes) publish to, which can't
 // be reached here: one small HTTP server on 127.0.0.1 that answers as agent.zbfdc.com.cn /
-// www.zbfdc.com.cn (JSON flow, ZbfdcPost) and www.dzfang.com (HTML form flow, DzFangPost). The
+// www.zbfdc.com.cn (JSON flow, ZbfdcPost), www.dzfang.com (HTML form flow, DzFangPost) and
+// www.yes515.com with its city sites (HTML forms without captcha, refresh; Yes115Post). The
 // program reaches it through HostMap.txt (HttpClient), which keeps the real host in
-// X-Forwarded-Host. It knows the accounts in its settings file (PostSites.config beside it), asks a
-// captcha at every login (the code is printed on its console, as a person would read the picture),
-// keeps what is posted in memory and answers lists, detail pages, refresh and delete from it.
+// X-Forwarded-Host. It knows the accounts in its settings file (PostSites.config beside it), asks
+// a captcha at every zbfdc and dzfang login (the code is printed on its console, as a person would
+// read the picture), keeps what is posted in memory and answers lists, detail pages, refresh and delete from it.
 using System;
 using System.IO;
 using System.Net;
@@ -30,6 +31,7 @@ namespace PostSites
             string prefix = "http://127.0.0.1:" + port + "/";
             ZbfdcSite zbfdc = new ZbfdcSite();
             DzFangSite dzfang = new DzFangSite();
+            Yes515Site yes515 = new Yes515Site();
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(prefix);
             listener.Start();
@@ -48,6 +50,11 @@ namespace PostSites
                     else if (exchange.Host == "www.dzfang.com")
                     {
                         dzfang.Answer(exchange);
+                    }
+                    else if (exchange.Host.EndsWith("yes515.com"))
+                    {
+                        exchange.CookieDomain = ".yes515.com";
+                        yes515.Answer(exchange);
                     }
                     else
                     {
@@ -71,14 +78,27 @@ namespace PostSites
         /// </summary>
         public static bool CheckAccount(string site, string userName, string password)
         {
-            foreach (XmlElement account in Settings.SelectNodes("Account"))
+            Account account = GetAccount(site, userName);
+            return account != null && account.Password == password;
+        }
+
+        /// <summary>
+        /// The site's account of that name in the settings, or null.
+        /// </summary>
+        public static Account GetAccount(string site, string userName)
+        {
+            foreach (XmlElement node in Settings.SelectNodes("Account"))
             {
-                if (account.GetAttribute("Site") == site && account.GetAttribute("UserName") == userName)
+                if (node.GetAttribute("Site") == site && node.GetAttribute("UserName") == userName)
                 {
-                    return account.GetAttribute("Password") == password;
+                    Account account = new Account();
+                    account.UserName = userName;
+                    account.Password = node.GetAttribute("Password");
+                    account.IsBroker = node.GetAttribute("Broker") != "false";
+                    return account;
                 }
             }
-            return false;
+            return null;
         }
     }
 }

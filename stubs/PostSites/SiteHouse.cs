@@ -16,5 +16,6 @@ namespace PostSites
         public List<string> Images = new List<string>();
         public DateTime PostTime;
         public DateTime RefreshTime;
+        public int RefreshCount;
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
+using System.Drawing;
 using System.Threading;
 using HousePostBaseManager;
 
@@ -92,6 +93,30 @@ namespace HouseClient
         }
 
         /// <summary>
+        /// 刷新的时间：刷新设置（预约刷新）中今天还没有到的时刻；没有设置时为 DateTime.MinValue（马上刷新）。
+        /// </summary>
+        public List<DateTime> GetRefreshTimes()
+        {
+            List<DateTime> times = new List<DateTime>();
+            DateTime now = HouseGlobal.SrvDateTime;
+            List<Size> setting = PostEnableSiteManage.Instance.RefreshTimes;
+            foreach (Size time in setting)
+            {
+                DateTime at = now.Date.AddHours(time.Width).AddMinutes(time.Height);
+                if (at > now)
+                {
+                    times.Add(at);
+                }
+            }
+            times.Sort();
+            if (setting.Count == 0)
+            {
+                times.Add(DateTime.MinValue);
+            }
+            return times;
+        }
+
+        /// <summary>
         /// 把 houses 排进每个账号的删除队列，编号的取法同刷新。
         /// </summary>
         public void AddDeleteInfo(List<SiteUserInfo> users, List<HouseData> houses)
@@ -180,6 +205,14 @@ namespace HouseClient
         /// </summary>
         public bool Login(SiteUserInfo user, out string message)
         {
+            return Login(user, null, out message);
+        }
+
+        /// <summary>
+        /// 同 Login，这次登录中网站要的验证码交给 inputImageCode（为 null 时交给 UserInputImageCode）。
+        /// </summary>
+        public bool Login(SiteUserInfo user, Action<InputImageCodeArgs> inputImageCode, out string message)
+        {
             message = string.Empty;
             HousePostBase poster = GetPoster(user);
             if (poster == null)
@@ -195,13 +228,21 @@ namespace HouseClient
             string msg = "登录超时";
             using (ManualResetEvent done = new ManualResetEvent(false))
             {
-                poster.Login(user.UserName, user.Password, delegate(bool isLogin, string text)
+                poster.UserInputImageCode = inputImageCode ?? OnInputImageCode;
+                try
                 {
-                    result = isLogin;
-                    msg = text;
-                    done.Set();
-                });
-                done.WaitOne(ItemTimeout);
+                    poster.Login(user.UserName, user.Password, delegate(bool isLogin, string text)
+                    {
+                        result = isLogin;
+                        msg = text;
+                        done.Set();
+                    });
+                    done.WaitOne(ItemTimeout);
+                }
+                finally
+                {
+                    poster.UserInputImageCode = OnInputImageCode;
+                }
             }
             message = msg ?? string.Empty;
             Action<SiteUserInfo, bool, string> handler = LoginCompleted;
