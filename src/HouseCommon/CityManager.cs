@@ -42,6 +42,12 @@ namespace HouseCommon
                 {
                     Directory.CreateDirectory(path);
                 }
+                // 数据目录里的城市配置(HouseEdit读它)由程序目录的那份带来
+                string config = Path.Combine(path, "CityConfig.xml");
+                if (!File.Exists(config) && File.Exists(Path.Combine(CurrentPath, "CityConfig.xml")))
+                {
+                    File.Copy(Path.Combine(CurrentPath, "CityConfig.xml"), config);
+                }
                 return path;
             }
         }

@@ -1,6 +1,7 @@
-// Stands for the company's own server (its sign-in service and its update server), which can't be
-// had: a small HTTP server on 127.0.0.1 that knows the accounts and the client version listed in its
-// settings file (HouseServer.config beside it). The users it returns are not paying (VIP) users.
+// Stands for the company's own server (its sign-in service, its update server and its rented-houses
+// service, RentedService), which can't be had: a small HTTP server on 127.0.0.1 that knows the
+// accounts and the client version listed in its settings file (HouseServer.config beside it). The
+// users it returns are not paying (VIP) users.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,6 +30,7 @@ namespace HouseServer
             _settings = doc.DocumentElement;
             string port = args.Length > 1 ? args[1] : _settings.GetAttribute("Port");
             _host = "http://127.0.0.1:" + port + "/";
+            RentedService.Init(config, _settings, _host);
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(_host);
             listener.Start();
@@ -110,7 +112,7 @@ namespace HouseServer
                 }
                 Write(context, "application/json", new JavaScriptSerializer().Serialize(result));
             }
-            else
+            else if (!RentedService.Answer(context, path))
             {
                 context.Response.StatusCode = 404;
             }
@@ -133,6 +135,7 @@ namespace HouseServer
             DateTime registered = DateTime.Parse(account.GetAttribute("RegisterTime"));
             user["PostVipDate"] = registered.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss");
             user["ServiceEndDate"] = registered.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss");
+            user["RentedVersion"] = RentedService.Version(int.Parse(account.GetAttribute("UserId")));
             return user;
         }
 

@@ -11,7 +11,8 @@ namespace HouseClient.Tests.Post
 {
     /// <summary>
     /// Starts the site stand-in (out/PostSites.exe) on a free 127.0.0.1 port, with the account
-    /// 13800000000/123456 on zbfdc and dzfang, and points the sites' hosts at it through the host
+    /// 13800000000/123456 on zbfdc and yes515 (and a private member's account on yes515), and points
+    /// the sites' hosts at it through the host
     /// setting (HostMap.txt in the program folder). The captcha codes the stand-in prints are kept,
     /// as a person would read them off the picture. Stops it and restores the setting at the end.
     /// </summary>
@@ -19,6 +20,8 @@ namespace HouseClient.Tests.Post
     {
         public const string Account = "13800000000";
         public const string Password = "123456";
+        /// <summary>A yes515 account of a private member, not a broker.</summary>
+        public const string Member = "13900000000";
 
         private readonly Process _server;
         private readonly string _settings;
@@ -35,7 +38,8 @@ namespace HouseClient.Tests.Post
             probe.Stop();
             _settings = Path.GetTempFileName();
             File.WriteAllText(_settings, "<PostSites Port=\"0\"><Account Site=\"zbfdc\" UserName=\"" + Account + "\" Password=\"" + Password + "\" />"
-                + "<Account Site=\"dzfang\" UserName=\"" + Account + "\" Password=\"" + Password + "\" /></PostSites>");
+                + "<Account Site=\"yes515\" UserName=\"" + Account + "\" Password=\"" + Password + "\" />"
+                + "<Account Site=\"yes515\" UserName=\"" + Member + "\" Password=\"" + Password + "\" Broker=\"false\" /></PostSites>");
             ProcessStartInfo psi = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName,
                 string.Format("\"{0}\" \"{1}\" {2}", Path.Combine(CityManager.CurrentPath, "PostSites.exe"), _settings, port));
             psi.UseShellExecute = false;
@@ -70,7 +74,7 @@ namespace HouseClient.Tests.Post
             }
             _oldMap = File.Exists(_mapPath) ? File.ReadAllText(_mapPath) : null;
             string target = "=127.0.0.1:" + port + "\n";
-            File.WriteAllText(_mapPath, "*.zbfdc.com.cn" + target + "www.dzfang.com" + target);
+            File.WriteAllText(_mapPath, "*.zbfdc.com.cn" + target + "*.yes515.com" + target);
             File.SetLastWriteTimeUtc(_mapPath, DateTime.UtcNow.AddSeconds(1));
         }
 

@@ -4,27 +4,31 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace HouseClient.Tests.Post
 {
     /// <summary>
-    /// Posting through the program's own classes (PostHouseDataManager → CreateManager → the site's
-    /// poster → HousePostData) to the site stand-in: log in with the captcha typed into the prompt,
-    /// post, find the result in HousePostTable as the history window reads it, delete on the site.
+    /// The posting jobs of the main window through the program's own classes (AutoLoginForm,
+    /// ImageCodeForm, PostHouseDataManager → CreateManager → the site's poster → HousePostData) against
+    /// the site stand-in: the captcha is typed into the program's own prompt, results land in
+    /// HousePostTable as the history window reads them.
     /// </summary>
     public class SitePostingTests : IClassFixture<PostSitesFixture>, IDisposable
     {
+        private const int ZbfdcId = 28;
+        private const int Yes515Id = 8;
         private readonly PostSitesFixture _sites;
         private readonly LoginUser _oldUser;
-        private readonly List<string> _prompts = new List<string>();
 
         public SitePostingTests(PostSitesFixture sites)
         {
             _sites = sites;
             _oldUser = HouseGlobal.CurrentUser;
-            HouseGlobal.CurrentUser = new LoginUser { UserId = 7, UserName = "posttest", DisplayName = "张经理", MobileNO = PostSitesFixture.Account, City = "德州", PostVipDate = DateTime.Now.AddYears(1) };
+            HouseGlobal.CurrentUser = new LoginUser { UserId = 7, UserName = "posttest", DisplayName = "张经理", MobileNO = PostSitesFixture.Account, City = "广州", PostVipDate = DateTime.Now.AddYears(1) };
         }
 
         public void Dispose()
@@ -32,44 +36,26 @@ namespace HouseClient.Tests.Post
             HouseGlobal.CurrentUser = _oldUser;
         }
 
-        /// <summary>
-        /// The captcha prompt as the user works it: a mistyped code first when asked, then the code
-        /// on a fresh picture. Answers arrive on another thread, as from the window.
-        /// </summary>
-        private void Prompt(InputImageCodeArgs args, bool mistypeFirst)
+        /// <summary>Runs the window's messages until done() holds.</summary>
+        private static void Pump(Func<bool> done, string what)
         {
-            ThreadPool.QueueUserWorkItem(delegate
+            DateTime until = DateTime.Now.AddSeconds(60);
+            while (!done() && DateTime.Now < until)
             {
-                string code = _sites.ReadCaptcha();
-                lock (_prompts)
-                {
-                    _prompts.Add(args.Hint);
-                }
-                if (mistypeFirst)
-                {
-                    args.Sender.InputImageCodeCallback("0000", delegate(bool close, string msg)
-                    {
-                        lock (_prompts)
-                        {
-                            _prompts.Add(close + ":" + msg);
-                        }
-                        if (!close)
-                        {
-                            args.Sender.ReGetImageCode(delegate(Image image)
-                            {
-                                args.Sender.InputImageCodeCallback(_sites.ReadCaptcha(), delegate(bool close2, string msg2) { });
-                            });
-                        }
-                    });
-                }
-                else
-                {
-                    args.Sender.InputImageCodeCallback(code, delegate(bool close, string msg) { });
-                }
-            });
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done(), what);
         }
 
-        private static SiteUserInfo User(string site, int siteId, string userName)
+        /// <summary>Types the code into the captcha panel and presses its button, as the user does.</summary>
+        private static void Type(ImageCodePanel panel, string code)
+        {
+            panel.Controls.OfType<TextBox>().First().Text = code;
+            panel.Submit();
+        }
+
+        private static SiteUserInfo User(int siteId, string site, string userName)
         {
             PostWebSite webSite = new PostWebSite { SiteId = siteId, SiteKeyName = site, SiteName = site };
             SiteUserInfo user = new SiteUserInfo { SiteName = site, UserName = userName, Password = PostSitesFixture.Password, WebSite = webSite };
@@ -77,7 +63,7 @@ namespace HouseClient.Tests.Post
             return user;
         }
 
-        private static HouseData House(int dbId, string title, string image)
+        private static HouseData House(int dbId, string title, bool picture)
         {
             HouseData house = new HouseData();
             house.DbId = dbId;
@@ -85,7 +71,8 @@ namespace HouseClient.Tests.Post
             house.Title = title;
             house.Content = "<p>" + title + "，业主诚心出售。</p>";
             house.AreaName = "阳光花园";
-            house.CommName = "陵城区";
+            house.Wymc = "陵城区";
+            house.CommName = "新区";
             house.Address = "阳光路1号";
             house.Price = 85;
             house.BuildArea = 96;
@@ -97,43 +84,45 @@ namespace HouseClient.Tests.Post
             house.HouseType.ToiletCount = 1;
             house.HouseFloor.ProFloor = 5;
             house.HouseFloor.FloorNum = 11;
-            house.UintInfo = new HouseUint();
-            if (image != null)
+            if (picture)
             {
-                house.Images.Add(new HouseImage { LocalImage = image, ImageType = HouseImageEnum.Show });
+                string path = Path.Combine(Path.GetTempPath(), "posttest-" + Guid.NewGuid().ToString("N") + ".jpg");
+                using (Bitmap bitmap = new Bitmap(40, 30))
+                {
+                    bitmap.Save(path, ImageFormat.Jpeg);
+                }
+                house.Images.Add(new HouseImage { LocalImage = path, ImageType = HouseImageEnum.Show });
             }
             return house;
         }
 
-        private static string Picture()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "posttest-" + Guid.NewGuid().ToString("N") + ".jpg");
-            using (Bitmap bitmap = new Bitmap(40, 30))
-            {
-                bitmap.Save(path, ImageFormat.Jpeg);
-            }
-            return path;
-        }
-
-        /// <summary>
-        /// Runs the queued jobs and waits for count results.
-        /// </summary>
-        private static List<HousePostStatus> Run(PostHouseDataManager manager, int count)
+        /// <summary>Runs the queued jobs and waits for count results, answering captcha prompts with the code on the picture.</summary>
+        private List<HousePostStatus> Run(PostHouseDataManager manager, int count)
         {
             List<HousePostStatus> results = new List<HousePostStatus>();
-            using (CountdownEvent done = new CountdownEvent(count))
+            manager.ItemCompleted = delegate(SiteUserInfo user, HouseData house, HousePostStatus status)
             {
-                manager.ItemCompleted = delegate(SiteUserInfo user, HouseData house, HousePostStatus status)
+                lock (results)
                 {
-                    lock (results)
+                    results.Add(status);
+                }
+            };
+            manager.DoPost();
+            Pump(delegate
+            {
+                foreach (ImageCodeForm prompt in Application.OpenForms.OfType<ImageCodeForm>().ToList())
+                {
+                    ImageCodePanel panel = prompt.Controls.OfType<ImageCodePanel>().First();
+                    if (panel.Controls.OfType<TextBox>().First().Text.Length == 0)
                     {
-                        results.Add(status);
+                        Type(panel, _sites.ReadCaptcha());
                     }
-                    done.Signal();
-                };
-                manager.DoPost();
-                Assert.True(done.Wait(TimeSpan.FromSeconds(60)), "posting did not finish");
-            }
+                }
+                lock (results)
+                {
+                    return results.Count >= count;
+                }
+            }, "the jobs did not finish");
             return results;
         }
 
@@ -143,70 +132,111 @@ namespace HouseClient.Tests.Post
         }
 
         [Fact]
-        public void ZbfdcLogsInWithTheTypedCaptchaPostsTwoHousesAndDeletesOne()
+        public void LoginWebSiteLogsInTheAccountWithTheCaptchaTypedInItsRow()
+        {
+            PostWebSite zbfdc = PostWebSiteManager.Instance.GetPostWebSite("zbfdc");
+            SiteUserInfo user = PostWebSiteManager.Instance.AddUser(zbfdc, PostSitesFixture.Account, PostSitesFixture.Password, 0);
+            try
+            {
+                using (AutoLoginForm form = new AutoLoginForm())
+                {
+                    form.Show();
+                    form.Initial();
+                    ListViewItem row = form.Controls.Find("pnlMain", false)[0].Controls.OfType<ListView>().First().Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == user.UserName);
+                    Func<ImageCodePanel> prompt = () => form.Controls.Find("pnlMain", false)[0].Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<ImageCodePanel>().FirstOrDefault();
+                    Pump(() => prompt() != null, "no captcha row");
+                    Assert.Equal("请在下方输入验证码", row.SubItems[2].Text);
+                    _sites.ReadCaptcha();
+
+                    Type(prompt(), "0000");
+                    Pump(() => prompt().Controls.OfType<Label>().Any(l => l.Text == "验证码错误"), "a wrong code was not refused");
+                    Type(prompt(), _sites.ReadCaptcha());
+                    Pump(() => row.SubItems[2].Text != "请在下方输入验证码", "the login did not end");
+
+                    Assert.Equal("登录成功", row.SubItems[2].Text);
+                    Assert.Null(prompt());
+                    Assert.True(PostHouseDataManager.Instance.GetPoster(user).CheckLogin());
+                }
+            }
+            finally
+            {
+                PostWebSiteManager.Instance.RemoveUser(user);
+            }
+        }
+
+        [Fact]
+        public void PostHouseSendsTwoHousesAndTheHistoryShowsBothWithTheSitesIds()
         {
             PostHouseDataManager manager = new PostHouseDataManager();
-            manager.UserInputImageCode = args => Prompt(args, true);
-            SiteUserInfo user = User("zbfdc", 9101, PostSitesFixture.Account);
+            Form main = new Form();
+            main.Show();
+            manager.UserInputImageCode = args => ImageCodeForm.Ask(main, args);
+            SiteUserInfo user = User(ZbfdcId, "zbfdc", PostSitesFixture.Account);
             int id = new Random().Next(100000, 900000);
-            HouseData first = House(id, "阳光花园三室两厅" + id, Picture());
-            HouseData second = House(id + 1, "阳光花园南北通透" + id, null);
+            HouseData first = House(id, "阳光花园三室两厅" + id, true);
+            HouseData second = House(id + 1, "阳光花园南北通透" + id, false);
 
             manager.AddPostInfo(new List<SiteUserInfo> { user }, new List<HouseData> { first, second }, null);
             List<HousePostStatus> posted = Run(manager, 2);
+            main.Dispose();
 
-            Assert.Equal(new List<string> { "请输入登录验证码", "False:验证码错误" }, _prompts);
             Assert.All(posted, s => Assert.True(s.IsSuccess, s.Message));
-            Assert.Equal("http://www.zbfdc.com.cn/web/house/details/" + posted[0].RefId, posted[0].Url);
-            Assert.NotEqual(posted[0].RefId, posted[1].RefId);
-            DataTable history = DbHelper.ExecuteQueryDataSet("SELECT [SiteId],[PostTime],[Title],[Url],[AccountName],SuccType FROM [HousePostTable] WHERE [HouseId]=" + id).Tables[0];
-            Assert.Equal(1, history.Rows.Count);
-            Assert.Equal(9101, Convert.ToInt32(history.Rows[0][0]));
-            Assert.Equal(posted[0].Url, history.Rows[0][3].ToString());
-            Assert.Equal(PostSitesFixture.Account, history.Rows[0][4].ToString());
-            Assert.Equal("1", history.Rows[0]["SuccType"].ToString());
-            Assert.Contains(first.Title, Page(posted[0].Url));
+            foreach (HouseData house in new HouseData[] { first, second })
+            {
+                DataTable history = DbHelper.ExecuteQueryDataSet("SELECT [SiteId],[PostTime],[Title],[Url],[AccountName],SuccType,[DataId] FROM [HousePostTable] WHERE [HouseId]=" + house.DbId).Tables[0];
+                DataRow row = Assert.Single(history.Rows.Cast<DataRow>());
+                string refId = row["DataId"].ToString();
+                Assert.Equal(ZbfdcId, Convert.ToInt32(row["SiteId"]));
+                Assert.Equal("http://www.zbfdc.com.cn/web/house/details/" + refId, row["Url"].ToString());
+                Assert.Equal(PostSitesFixture.Account, row["AccountName"].ToString());
+                Assert.Equal("1", row["SuccType"].ToString());
+                Assert.Contains(house.Title, Page(row["Url"].ToString()));
+            }
+        }
 
-            manager.AddDeleteInfo(new List<SiteUserInfo> { user }, new List<HouseData> { first });
-            Assert.True(Run(manager, 1)[0].IsSuccess);
-            Assert.DoesNotContain(first.Title, Page(posted[0].Url));
-            Assert.Contains(second.Title, Page(posted[1].Url));
+        [Fact]
+        public void RefreshAndDeleteWorkOnTheSiteThroughTheSitesOwnIds()
+        {
+            PostHouseDataManager manager = new PostHouseDataManager();
+            SiteUserInfo user = User(Yes515Id, "yes515", PostSitesFixture.Account);
+            int id = new Random().Next(100000, 900000);
+            HouseData house = House(id, "城南三室" + id, true);
+            manager.AddPostInfo(new List<SiteUserInfo> { user }, new List<HouseData> { house }, null);
+            HousePostStatus posted = Run(manager, 1)[0];
+            Assert.True(posted.IsSuccess, posted.Message);
+            Assert.Equal("http://www.yes515.com/esf/sale_" + posted.RefId + ".html", posted.Url);
+            Assert.Contains("刷新0次", Page(posted.Url));
+
+            manager.AddRefreshInfo(new List<SiteUserInfo> { user }, new List<HouseData> { house }, DateTime.MinValue);
+            HousePostStatus refreshed = Run(manager, 1)[0];
+            Assert.True(refreshed.IsSuccess, refreshed.Message);
+            Assert.Contains("刷新1次", Page(posted.Url));
+
+            manager.AddDeleteInfo(new List<SiteUserInfo> { user }, new List<HouseData> { house });
+            HousePostStatus deleted = Run(manager, 1)[0];
+            Assert.True(deleted.IsSuccess, deleted.Message);
+            Assert.DoesNotContain(house.Title, Page(posted.Url));
         }
 
         [Theory]
-        [InlineData("wrong", "账号或密码错误")]
-        [InlineData(PostSitesFixture.Password, "试用期内电话必须一致")]
-        public void ZbfdcRefusesAWrongPasswordAndAFreeUserWithAnotherPhone(string password, string message)
+        [InlineData("zbfdc", PostSitesFixture.Account, "wrong", "账号或密码错误")]
+        [InlineData("zbfdc", PostSitesFixture.Account, PostSitesFixture.Password, "试用期内电话必须一致")]
+        [InlineData("yes515", PostSitesFixture.Member, PostSitesFixture.Password, "登录成功，但您不是经纪人")]
+        public void TheSitesRefuseWithThePostersOwnMessages(string site, string account, string password, string message)
         {
             HouseGlobal.CurrentUser.PostVipDate = DateTime.Now.AddDays(-1);
             HouseGlobal.CurrentUser.MobileNO = "13700000000";
             PostHouseDataManager manager = new PostHouseDataManager();
-            manager.UserInputImageCode = args => Prompt(args, false);
-            SiteUserInfo user = User("zbfdc", 9101, PostSitesFixture.Account);
+            manager.UserInputImageCode = args => ThreadPool.QueueUserWorkItem(delegate
+            {
+                args.Sender.InputImageCodeCallback(_sites.ReadCaptcha(), delegate(bool close, string msg) { });
+            });
+            SiteUserInfo user = User(site == "zbfdc" ? ZbfdcId : Yes515Id, site, account);
             user.Password = password;
 
             string text;
             Assert.False(manager.Login(user, out text));
             Assert.Contains(message, text);
-        }
-
-        [Fact]
-        public void DzFangPostsThroughItsHtmlFormAndFindsTheNewListingsId()
-        {
-            PostHouseDataManager manager = new PostHouseDataManager();
-            manager.UserInputImageCode = args => Prompt(args, false);
-            SiteUserInfo user = User("dzfang", 9102, PostSitesFixture.Account);
-            int id = new Random().Next(100000, 900000);
-            HouseData house = House(id, "德城区精装三室" + id, Picture());
-
-            manager.AddPostInfo(new List<SiteUserInfo> { user }, new List<HouseData> { house }, null);
-            HousePostStatus status = Run(manager, 1)[0];
-
-            Assert.True(status.IsSuccess, status.Message);
-            Assert.Equal("http://www.dzfang.com/OldHouse/TradeHouse_" + status.RefId + ".html", status.Url);
-            string page = Page(status.Url);
-            Assert.Contains(house.Title, page);
-            Assert.Contains("/uploads/", page);
         }
     }
 }

@@ -17,6 +17,11 @@ namespace Evsaria.House.Erp
         public static CompanyPageForm Root;
 
         /// <summary>
+        /// 当前公司的数据(插件版客户端的门店页面填写)
+        /// </summary>
+        public static PridaRel.Client.Common.CompanyData CompanyData;
+
+        /// <summary>
         /// 设计器中运行(调试显示)时为true
         /// </summary>
         public static bool RuntimeDevenv = false;

@@ -20,6 +20,7 @@ namespace HouseClientHelper.Ui.Controls
             this.textBox1 = new TextBox();
             this.SuspendLayout();
             this.checkBox1.AutoSize = true;
+            this.checkBox1.Checked = true;
             this.checkBox1.Location = new System.Drawing.Point(4, 5);
             this.checkBox1.CheckedChanged += new EventHandler(this.Changed);
             this.textBox1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;

@@ -152,7 +152,7 @@ namespace Evsaria.House.Erp
         private void ImportToPersonalEdition(HouseData houseData)
         {
             CrawlHouseContext context = new CrawlHouseContext();
-            context.WebSiteUrl = CrawlHouseManager.GetSiteUrl("58agent", WebSiteType.House);
+            context.WebSiteUrl = HouseClient.WebInfoExtracter.UI.HouseViewForm.GetSiteUrl("58agent", WebSiteType.House);
             context.HouseData = houseData;
 
             CrawlWebsite crawlWebsite = new CrawlWebsite(context);

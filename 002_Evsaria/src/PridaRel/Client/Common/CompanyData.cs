@@ -10,6 +10,8 @@ using Evsaria.House.Erp.Common.Entity.Task;
 using PridaRel.Client.Remoting;
 using PridaRel.Entity.Attend;
 using PridaRel.Entity.Jump;
+using Evsaria.House.Erp.Ui.Todo;
+using Evsaria.House.Erp;
 
 namespace PridaRel.Client.Common
 {
@@ -80,7 +82,7 @@ namespace PridaRel.Client.Common
             // be in CompanyUserDic, because GetCompanyUserRelation returns null for unknown ids
             // and cur.RoleId is read without a check.
             PermissionRole prole = null;
-            PridaRel.Entity.User.CompanyUserRelation cur = GetCompanyUserRelation(userId);
+            CompanyUserRelation cur = GetCompanyUserRelation(userId);
             // PermissionRoleList is filled by LoadPermissionRole, so that must have run before
             // this is called.
             foreach (PermissionRole p in PermissionRoleList)
@@ -154,7 +156,7 @@ namespace PridaRel.Client.Common
             }
             else
             {
-                var p = PridaRel.Entity.Permission.SystemPermission.GetSystemPermission(systemPermissionEnum);
+                var p = SystemPermission.GetSystemPermission(systemPermissionEnum);
                 // Throws when the current user's role is not in PermissionRoleList, because
                 // CurrentUserRole is then null.
                 ret = CurrentUserRole.ContainsPermissions(p.SystemPermissionEnum);
@@ -245,12 +247,12 @@ namespace PridaRel.Client.Common
 
         public void LoadStoreUnSafe()
         {
-            StoreList = PridaRel.Client.Remoting.StoreRemoting.Store_GetList(JoinCompanyInfo, true);
+            StoreList = ErpService.Store_GetList(JoinCompanyInfo, true);
         }
 
         public void LoadCompanyUserUnSafe()
         {
-            var list = PridaRel.Client.Remoting.UserRemoting.User_GetList(JoinCompanyInfo, true);
+            var list = ErpService.User_GetList(JoinCompanyInfo, true);
             // The dictionary is built fresh and then assigned, so readers see either the old set
             // or the new one. A duplicate UserId from the server overwrites the earlier entry
             // instead of throwing.
@@ -273,7 +275,7 @@ namespace PridaRel.Client.Common
         {
             PermissionRoleList = PridaRel.Client.Remoting.PermissionRemoting.Permission_Get(JoinCompanyInfo);
             // The system permission list is static, so only the role list comes from the server.
-            SystemPermissionList = PridaRel.Entity.Permission.SystemPermission.List;
+            SystemPermissionList = SystemPermission.List;
         }
 
         public void LoadSystemConfig()
@@ -312,7 +314,7 @@ namespace PridaRel.Client.Common
         /// </summary>
         public void LoadUserColumnList()
         {
-            CompanyUserConfig = PridaRel.Client.Remoting.UserRemoting.UserConfig_Get(JoinCompanyInfo);
+            CompanyUserConfig = ErpService.UserConfig_Get(JoinCompanyInfo);
         }
 
         /// <summary>

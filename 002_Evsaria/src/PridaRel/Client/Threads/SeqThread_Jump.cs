@@ -41,9 +41,9 @@ namespace PridaRel.Client.Threads
             // 考勤模塊
             DoAttend(jumpInfo);
 
-            // Runs on every poll, even when no version changed, so the display always shows the
-            // totals held in CountCollection.
-            CompanyClientGlobal.Root.ShowTodo(CompanyClientGlobal.CompanyData.CountCollection.GetAllCount());
+            // Runs on every poll, even when no version changed, so the to-do mark always follows
+            // the counts held in CountCollection.
+            CompanyClientGlobal.Root.Menu_ShowTodo(CompanyClientGlobal.CompanyData.CountCollection.Have);
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace PridaRel.Client.Threads
             {
                 int _Task_TodoCount = 0;
                 int _Task_EndCount = 0;
-                var code = TaskRemoting.Task_GetTodoCount(CompanyClientGlobal.CompanyData.JoinCompanyInfo, out _Task_TodoCount, out _Task_EndCount);
+                var code = ErpService.Task_GetTodoCount(CompanyClientGlobal.CompanyData.JoinCompanyInfo, out _Task_TodoCount, out _Task_EndCount);
                 if (code == ErpCodeEnum.OK)
                 {
                     CompanyClientGlobal.CompanyData.CountCollection.Task_TodoCount = _Task_TodoCount;

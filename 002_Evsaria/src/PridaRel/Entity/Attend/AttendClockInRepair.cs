@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Partner.Common;
 using HouseClient.WebInfoExtracter;
 using PridaRel.Common.Utility;
+using Evsaria.House.Erp.Common;
 
 namespace PridaRel.Entity.Attend
 {

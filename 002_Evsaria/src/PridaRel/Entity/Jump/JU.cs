@@ -18,5 +18,9 @@ namespace PridaRel.Entity.Jump
         /// 考勤提示--签到了不显示，只显示异常--比如加班
         /// </summary>
         public string AttendV;
+
+        public bool IsDiffRemindV(string v) { return RemindV != v; }
+        public bool IsDiffTaskV(string v) { return TaskV != v; }
+        public bool IsDiffAttendV(string v) { return AttendV != v; }
     }
 }
