@@ -191,6 +191,15 @@ namespace HousePostBaseManager
                 case "haozu":
                     houseData = new AnjukeSpiderForBrowser();
                     break;
+                case "soufun":   //搜房
+                    houseData = new SouFunSpiderForBrowser();
+                    break;
+                case "ganjiagent":
+                    houseData = new GanjiSpiderForBrowser();
+                    break;
+                case "qfang":
+                    houseData = new QfangSpiderForBrowser();
+                    break;
                 case "58agent":   //TC58
                     houseData = new TC58SpiderForBrowser();
                     break;

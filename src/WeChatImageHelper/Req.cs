@@ -1,22 +1,38 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Net;
 using System.Text;
+using HouseClient;
 
 namespace WeChatImageHelper
 {
     /// <summary>
-    /// A browser-like HTTP client: one cookie jar and user agent across requests, optional
-    /// redirects (the Location of the last reply is kept), replies read in AcceptEncoding.
+    /// A browser-like HTTP client over the program's HTTP layer (HousePostData, so HostMap.txt
+    /// applies): one cookie jar and user agent across requests, optional redirects (the Location of
+    /// the last reply is kept), replies read in AcceptEncoding. A request that gets no reply throws;
+    /// an image that can't be had is null.
     /// </summary>
     public class Req
     {
+        private readonly HousePostData _post = new HousePostData(new HttpClient());
+
         public string UserAgent;
-        public bool AllowAutoRedirect = true;
         public string Location;
         public Encoding AcceptEncoding = Encoding.UTF8;
-        public ReqCookies Cookies = new ReqCookies();
+        public ReqCookies Cookies;
+
+        public Req()
+        {
+            _post.IsSleep = false;
+            Cookies = new ReqCookies(_post.BrowseModel);
+        }
+
+        public bool AllowAutoRedirect
+        {
+            get { return _post.BrowseModel.Redirect; }
+            set { _post.BrowseModel.Redirect = value; }
+        }
 
         public string DownloadString(string url)
         {
@@ -25,12 +41,19 @@ namespace WeChatImageHelper
 
         public virtual string DownloadString(string url, string referer)
         {
-            return AcceptEncoding.GetString(GetData(url, referer, null, null));
+            _post.HtmEncoding = AcceptEncoding;
+            string body = null;
+            string msg = null;
+            return Done(_post.DownloadString(url, referer, Header(null), ref body, ref msg), msg) ? body : null;
         }
 
         public string PostString(string url, string contentType, string postData, string referer)
         {
-            return AcceptEncoding.GetString(GetData(url, referer, contentType ?? "application/x-www-form-urlencoded", Encoding.UTF8.GetBytes(postData)));
+            _post.HtmEncoding = AcceptEncoding;
+            HousePostWebPage page = new HousePostWebPage();
+            page.Fields.Add(new TextField(string.Empty, postData, TextFieldType.PlainText));
+            string body = null;
+            return Done(_post.PostForm(url, referer, page, Header(contentType), ref body), url) ? body : null;
         }
 
         public Image DownloadImage(string url)
@@ -40,7 +63,9 @@ namespace WeChatImageHelper
 
         public Image DownloadImage(string url, string referer)
         {
-            return Image.FromStream(new MemoryStream(GetData(url, referer, null, null)));
+            Image image = _post.GetImage(url, referer, Header(null));
+            Done(true, url);
+            return image;
         }
 
         /// <summary>
@@ -56,33 +81,23 @@ namespace WeChatImageHelper
             return (byte[])http.ResponseBody;
         }
 
-        private byte[] GetData(string url, string referer, string contentType, byte[] body)
+        private Dictionary<string, string> Header(string contentType)
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
-            request.UserAgent = UserAgent;
-            request.Referer = referer;
-            request.AllowAutoRedirect = AllowAutoRedirect;
-            request.CookieContainer = Cookies.Container;
-            request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
-            if (body != null)
+            Dictionary<string, string> header = new Dictionary<string, string>();
+            if (UserAgent != null) header["User-Agent"] = UserAgent;
+            if (contentType != null) header["Content-Type"] = contentType;
+            return header;
+        }
+
+        private bool Done(bool replied, string msg)
+        {
+            WebResponse response = _post.BrowseModel.Response;
+            Location = response == null ? null : response.Headers["Location"];
+            if (!replied)
             {
-                request.Method = "POST";
-                request.ContentType = contentType;
-                request.ContentLength = body.Length;
-                using (Stream stream = request.GetRequestStream())
-                {
-                    stream.Write(body, 0, body.Length);
-                }
+                throw new WebException(msg);
             }
-            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-            using (Stream stream = response.GetResponseStream())
-            using (MemoryStream data = new MemoryStream())
-            {
-                Location = response.Headers["Location"];
-                Cookies.Received(response.Cookies);
-                stream.CopyTo(data);
-                return data.ToArray();
-            }
+            return true;
         }
     }
 }

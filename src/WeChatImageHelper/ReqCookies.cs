@@ -1,25 +1,29 @@
-using System.Collections.Generic;
+using System;
 using System.Net;
+using HouseClient;
 
 namespace WeChatImageHelper
 {
     /// <summary>
-    /// The cookie jar of a Req: what the sites set, and what the caller adds by hand.
+    /// The cookie jar of a Req (its HttpClient's): what the sites set, and what the caller adds by hand.
     /// </summary>
     public class ReqCookies
     {
-        internal CookieContainer Container = new CookieContainer();
-        private List<Cookie> _list = new List<Cookie>();
+        private readonly HttpClient _client;
+
+        internal ReqCookies(HttpClient client)
+        {
+            _client = client;
+        }
 
         public int Count
         {
-            get { return _list.Count; }
+            get { return _client.Cookies.Count; }
         }
 
         public void Clear()
         {
-            Container = new CookieContainer();
-            _list.Clear();
+            _client.Cookies = new CookieContainer();
         }
 
         /// <summary>
@@ -32,34 +36,21 @@ namespace WeChatImageHelper
                 int eq = part.IndexOf('=');
                 if (eq > 0)
                 {
-                    Cookie cookie = new Cookie(part.Substring(0, eq).Trim(), part.Substring(eq + 1).Trim(), path, "." + domain.TrimStart('.'));
-                    Container.Add(cookie);
-                    _list.Add(cookie);
+                    _client.Cookies.Add(new Cookie(part.Substring(0, eq).Trim(), part.Substring(eq + 1).Trim(), path, "." + domain.TrimStart('.')));
                 }
             }
         }
 
-        internal void Received(CookieCollection cookies)
-        {
-            foreach (Cookie cookie in cookies)
-            {
-                _list.RemoveAll(c => c.Name == cookie.Name && c.Domain == cookie.Domain);
-                _list.Add(cookie);
-            }
-        }
-
         /// <summary>
-        /// The value of the newest cookie of that name set for the domain or a subdomain; "" if none.
+        /// The value of the cookie of that name sent to the domain; "" if none.
         /// </summary>
         public string GetValue(string name, string domain)
         {
-            string suffix = domain.TrimStart('.');
-            for (int i = _list.Count - 1; i >= 0; i--)
+            foreach (Cookie cookie in _client.Cookies.GetCookies(new Uri("http://" + domain.TrimStart('.') + "/")))
             {
-                string cookieDomain = _list[i].Domain.TrimStart('.');
-                if (_list[i].Name == name && (cookieDomain == suffix || cookieDomain.EndsWith("." + suffix)))
+                if (cookie.Name == name)
                 {
-                    return _list[i].Value;
+                    return cookie.Value;
                 }
             }
             return string.Empty;

@@ -50,9 +50,6 @@ namespace HouseClient
         /// <summary>网站要求输入验证码时调用（在发布线程上）。</summary>
         public Action<InputImageCodeArgs> UserInputImageCode;
 
-        /// <summary>账号登录完成：账号、是否成功、提示。</summary>
-        public Action<SiteUserInfo, bool, string> LoginCompleted;
-
         /// <summary>一条房源做完：账号、房源、结果。</summary>
         public Action<SiteUserInfo, HouseData, HousePostStatus> ItemCompleted;
 
@@ -245,11 +242,6 @@ namespace HouseClient
                 }
             }
             message = msg ?? string.Empty;
-            Action<SiteUserInfo, bool, string> handler = LoginCompleted;
-            if (handler != null)
-            {
-                handler(user, result, message);
-            }
             return result;
         }
 
