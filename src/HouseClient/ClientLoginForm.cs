@@ -252,7 +252,7 @@ namespace HouseClient
         private void ShowMainForm(LoginUser user)
         {
             HouseGlobal.CurrentUser = user;
-            // MainForm opens here
+            new MainForm(this).Show();
         }
 
         private void ShowMessage(string msg)

@@ -38,12 +38,22 @@ namespace HouseClient.Tests.Small
         {
             Type type = target as Type ?? target.GetType();
             MethodInfo info = type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
+            while (info == null)
+            {
+                type = type.BaseType;
+                info = type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance);
+            }
             return info.Invoke(target is Type ? null : target, args);
         }
 
         public static T Field<T>(object target, string name)
         {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+            Type type = target.GetType();
+            while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+            {
+                type = type.BaseType;
+            }
+            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
     }
 }
