@@ -89,7 +89,7 @@ namespace HouseClient
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "单多多 - 用户登录";
+            this.Text = "房源管理 - 用户登录";
             this.FormClosing += new FormClosingEventHandler(ClientLoginForm_FormClosing);
             LoadRemembered();
         }
@@ -306,7 +306,7 @@ namespace HouseClient
             txtUserName.Text = HouseGlobal.CurrentUser.UserName;
             txtUserName.ReadOnly = true;
             btnLogin.Text = "解锁";
-            this.Text = "单多多 - 已锁定";
+            this.Text = "房源管理 - 已锁定";
         }
 
         private void Unlock()
@@ -318,7 +318,7 @@ namespace HouseClient
             }
             txtUserName.ReadOnly = false;
             btnLogin.Text = "登录";
-            this.Text = "单多多 - 用户登录";
+            this.Text = "房源管理 - 用户登录";
             RootForm.ShowInTaskbar = true;
             RootForm.Visible = true;
             RootForm = null;
@@ -345,7 +345,7 @@ namespace HouseClient
                 RootForm = null;
                 txtUserName.ReadOnly = false;
                 btnLogin.Text = "登录";
-                this.Text = "单多多 - 用户登录";
+                this.Text = "房源管理 - 用户登录";
                 ClearPassword();
                 this.Visible = true;
                 return;

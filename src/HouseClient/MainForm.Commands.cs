@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using HouseClient.DravoRa;
+using HouseClient.WebInfoExtracter.UI;
 using HouseCommon;
 
 namespace HouseClient
@@ -153,12 +154,29 @@ namespace HouseClient
 
         private void ShowImportWebsiteHouseForm()
         {
-            ShowNotOpen("导入网站房源");
+            ImportWebsiteHouseForm frm = new ImportWebsiteHouseForm();
+            frm.Icon = this.Icon;
+            frm.Show(this);
         }
 
+        /// <summary>
+        /// 抓取所选采集标签页中正在浏览的房源页
+        /// </summary>
         private void GetCurrentData()
         {
-            ShowNotOpen("获取当前房源");
+            WebInfoExtracter.UI.Collection.HouseListPageForm page = mainTab.SelectedTab == null ? null : mainTab.SelectedTab.Tag as WebInfoExtracter.UI.Collection.HouseListPageForm;
+            if (page == null || page.Browser == null)
+            {
+                ShowTip("请先在采集标签页中打开要获取的房源");
+                return;
+            }
+            System.Text.RegularExpressions.Regex reg = null;
+            if (!page.WebSiteUrl.WebSite.CheckIsRightUrl(page.Browser.Url, page.WebSiteUrl.WebSiteType, ref reg))
+            {
+                ShowTip("当前页面不是房源详细页，请打开房源后再获取");
+                return;
+            }
+            CaptureHouse(page.WebSiteUrl.WebSite.EnName, page.Browser);
         }
 
         private void ViewShareHouse()

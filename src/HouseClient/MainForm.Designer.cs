@@ -159,7 +159,7 @@ namespace HouseClient
             // niTip
             // 
             this.niTip.ContextMenuStrip = this.cmNotifyIcon;
-            this.niTip.Text = "单多多";
+            this.niTip.Text = "房源管理";
             this.niTip.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.niTip_MouseDoubleClick);
             // 
             // cmNotifyIcon
@@ -184,7 +184,7 @@ namespace HouseClient
             this.MainMenuStrip = this.msMain;
             this.Name = "MainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "单多多";
+            this.Text = "房源管理";
             this.Load += new System.EventHandler(this.MainForm_Load);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainForm_FormClosed);
             this.mainTab.ResumeLayout(false);

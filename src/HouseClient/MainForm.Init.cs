@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using HouseClient.Collect.Import;
 using HouseClient.HouseManage.HasRentedHouse.UI;
 using HouseClient.WebInfoExtracter.UI;
 using HouseClient.WorkerRemind;
@@ -65,7 +66,7 @@ namespace HouseClient
 
         private void MainForm_Load(object sender, EventArgs e)
         {
-            this.Text = "单多多 - " + HouseGlobal.CurrentUser.UserName;
+            this.Text = "房源管理 - " + HouseGlobal.CurrentUser.UserName;
             MenuInit();
             LockLoad();
             LoadSiteBmp();
@@ -73,6 +74,9 @@ namespace HouseClient
             btnSearch_Click(null, EventArgs.Empty);
             WorkerRemindManager.WorkerRemindHandler = DoWorkerRemind;
             WorkerRemindManager.Init();
+            HouseViewForm.GetHouseInfoFromBrowserHandler = GetHouseInfoFromBrowser;
+            WebInfoImportBase.DownloadImgAndSaveDBHandler = DownloadImgAndSaveDB;
+            WebInfoImportBase.DownloadImgAndSaveDBHandlerControl = this;
             HouseClient.HouseManage.RentedHouse.RentedHouseManager.Init(DoRentedHouseRemind);
         }
 
@@ -82,6 +86,9 @@ namespace HouseClient
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             WorkerRemindManager.WorkerRemindHandler = null;
+            HouseViewForm.GetHouseInfoFromBrowserHandler = null;
+            WebInfoImportBase.DownloadImgAndSaveDBHandler = null;
+            WebInfoImportBase.DownloadImgAndSaveDBHandlerControl = null;
             if (isCloseAll)
             {
                 LoginForm.IsClose = true;
@@ -432,6 +439,75 @@ namespace HouseClient
 
         #endregion
 
+        #region 采集、导入的房源入库
+
+        /// <summary>
+        /// 房源查看窗口的“抓取”：按窗口所属网站抓取当前页面
+        /// </summary>
+        private void GetHouseInfoFromBrowser(HouseViewForm form)
+        {
+            WebInfoExtracter.HouseInfoStatusObject status = (WebInfoExtracter.HouseInfoStatusObject)form.Tag;
+            CaptureHouse(status.CurrentUrl.WebSite.EnName, form.Browser);
+        }
+
+        /// <summary>
+        /// 用网站的解析类（CreateManager.GetHouseData）从浏览器当前页取出房源，下载图片后存入本地库
+        /// </summary>
+        private void CaptureHouse(string siteName, IDddWebBrowser browser)
+        {
+            HouseData data = HousePostBaseManager.CreateManager.GetHouseData(siteName);
+            if (data == null)
+            {
+                ShowTip("暂不支持抓取该网站的房源");
+                return;
+            }
+            data.CurrentUrl = browser.Url;
+            data.GetData(browser);
+            data.UserId = HouseGlobal.CurrentUser.UserId;
+            data.GetDataOther();
+            DownloadImgAndSaveDB(data, siteName, delegate(HouseData house)
+            {
+                ShowTip("抓取完成：" + house.Title);
+            });
+        }
+
+        /// <summary>
+        /// 采集、导入共用：下载房源的视频和图片，存入本地库并加到列表，完成后回调（在界面线程调用）
+        /// </summary>
+        private void DownloadImgAndSaveDB(HouseData data, string siteName, Action<HouseData> callback)
+        {
+            Action<HouseData> save = delegate(HouseData house)
+            {
+                HouseDbHelper.SaveHouseData(house);
+                if (callback != null)
+                {
+                    callback(house);
+                }
+            };
+            Action<HouseData> images = delegate(HouseData house)
+            {
+                if (house.AllImagesWithoutDefault.Count == 0)
+                {
+                    AddDataToGrid(house);
+                    save(house);
+                }
+                else
+                {
+                    DownloadImages(house, siteName, save);
+                }
+            };
+            if (string.IsNullOrEmpty(data.VideoUrl))
+            {
+                images(data);
+            }
+            else
+            {
+                DownloadVideo(data, siteName, images);
+            }
+        }
+
+        #endregion
+
         #region 菜单命令
 
         private void ShowWorderRemindForm()
@@ -465,13 +541,21 @@ namespace HouseClient
 
         private void ShowPersonalHouseListForm()
         {
-            if (personalHouseListForm == null || personalHouseListForm.IsDisposed)
+            TabPage tab = null;
+            if (personalHouseListForm == null || personalHouseListForm.IsDisposed || !_houseTabList.TryGetValue("ObletixSVHouseListForm3", out tab))
             {
+                // 个人房源窗口不是顶层窗口，其面板放在标签页中
                 personalHouseListForm = new ObletixSVHouseListForm3(this);
-                personalHouseListForm.Icon = this.Icon;
+                tab = new TabPage("个人房源");
+                tab.Controls.Add(personalHouseListForm.MainPanel);
+                tab.Tag = personalHouseListForm;
+                _houseTabList["ObletixSVHouseListForm3"] = tab;
             }
-            personalHouseListForm.Show();
-            personalHouseListForm.Activate();
+            if (mainTab.TabPages.IndexOf(tab) == -1)
+            {
+                mainTab.TabPages.Add(tab);
+            }
+            mainTab.SelectedTab = tab;
         }
 
         #endregion

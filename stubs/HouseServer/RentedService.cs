@@ -136,7 +136,7 @@ namespace HouseServer
                 }
                 return true;
             }
-            if (path != "/rented/upgrade.ashx" && path != "/rented/servicehandler.ashx" && path != "/rented/index.aspx")
+            if (path != "/rented/upgrade.ashx" && path != "/rented/servicehandler.ashx" && path != "/rented/")
             {
                 return false;
             }
@@ -178,13 +178,13 @@ namespace HouseServer
                 if (due > 0)
                 {
                     ProtoWire.WriteString(result, 1, string.Format("您有{0}套已出租房源将在一周内到期，点击查看", due));
-                    ProtoWire.WriteString(result, 1, _host + "Rented/Index.aspx");
+                    ProtoWire.WriteString(result, 1, _host + "Rented/?c=" + Uri.EscapeDataString(c));
                 }
                 Write(context, result);
             }
             else
             {
-                // The server version's page: the user's records and when each lease ends.
+                // The server version's page (Rented/?c=…): the user's records and when each lease ends.
                 StringBuilder html = new StringBuilder("<html><head><meta charset=\"utf-8\"><title>已出租房源管理(服务器版)</title></head><body><h3>已出租房源管理(服务器版)</h3><table border=\"1\"><tr><th>房源</th><th>出租时间</th><th>到期时间</th><th>备注</th></tr>");
                 foreach (Record record in _records)
                 {

@@ -30,7 +30,7 @@ namespace HouseClient
             }
             if (list.Count == 0)
             {
-                MessageBox.Show("没有要导出的房源", "单多多", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("没有要导出的房源", "房源管理", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
             using (SaveFileDialog dialog = new SaveFileDialog())
@@ -40,7 +40,7 @@ namespace HouseClient
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     Export(list, dialog.FileName);
-                    MessageBox.Show("已导出 " + list.Count + " 条房源", "单多多", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show("已导出 " + list.Count + " 条房源", "房源管理", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace HouseClient
                 if (dialog.ShowDialog(owner) == DialogResult.OK)
                 {
                     int count = Import(dialog.FileName);
-                    MessageBox.Show(owner, "已导入 " + count + " 条房源", "单多多", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(owner, "已导入 " + count + " 条房源", "房源管理", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     if (refresh != null)
                     {
                         refresh(owner, EventArgs.Empty);

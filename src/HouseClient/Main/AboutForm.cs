@@ -6,14 +6,14 @@ using System.Windows.Forms;
 namespace HouseClient
 {
     /// <summary>
-    /// 关于单多多：程序名称和版本
+    /// 关于：程序名称和版本
     /// </summary>
     public class AboutForm : Form
     {
         public AboutForm()
         {
             Label lblName = new Label();
-            lblName.Text = "单多多 房产经纪人房源管理";
+            lblName.Text = "房产经纪人房源管理";
             lblName.Font = new Font(this.Font.FontFamily, 12, FontStyle.Bold);
             lblName.SetBounds(20, 20, 320, 26);
             Label lblVersion = new Label();
@@ -31,7 +31,7 @@ namespace HouseClient
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "关于单多多";
+            this.Text = "关于";
         }
     }
 }

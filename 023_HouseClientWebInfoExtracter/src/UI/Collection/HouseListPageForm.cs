@@ -54,6 +54,7 @@ namespace HouseClient.WebInfoExtracter.UI.Collection
         }
         public WebSiteUrl WebSiteUrl = null;
         private IDddWebBrowser browser = null;
+        public IDddWebBrowser Browser { get { return browser; } }
         private HouseClient.Action ChangeBgColorHandler = null;
         private Color _changeColor = default(Color);
         private Color _oldBgColor = default(Color);
