@@ -7,7 +7,7 @@ dotnet build build/All.proj -nologo -v q -clp:NoSummary || exit 1
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48 | head -1)
 export MONO_IOMAP=all
 log=$(mktemp)
-xvfb-run -a mono "$runner/xunit.console.exe" out/Tests.dll -noshadow -parallel none 2>&1 | tee "$log"
+timeout 2400 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner/xunit.console.exe" out/Tests.dll -noshadow -parallel none 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 summary=$(grep -E "=== TEST EXECUTION SUMMARY ===" -A3 "$log" | grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" | tail -1)
 total=$(echo "$summary" | sed -E 's/Total: ([0-9]+).*/\1/'); failed=$(echo "$summary" | sed -E 's/.*Failed: ([0-9]+)/\1/')

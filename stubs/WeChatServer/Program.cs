@@ -25,12 +25,12 @@ namespace WeChatServer
         private static readonly HashSet<string> _seen = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
-        /// WeChatServer.exe [port] [inbox folder]; by default 8092 and the folder wechat-inbox beside it.
+        /// WeChatServer.exe [port] [inbox folder]; by default 8094 and the folder wechat-inbox beside it.
         /// </summary>
         public static void Main(string[] args)
         {
             string folder = Path.GetDirectoryName(typeof(Program).Assembly.Location);
-            string host = "http://127.0.0.1:" + (args.Length > 0 ? args[0] : "8092") + "/";
+            string host = "http://127.0.0.1:" + (args.Length > 0 ? args[0] : "8094") + "/";
             _inbox = args.Length > 1 ? args[1] : Path.Combine(folder, "wechat-inbox");
             Directory.CreateDirectory(_inbox);
             HttpListener listener = new HttpListener();

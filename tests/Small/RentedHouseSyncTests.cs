@@ -36,6 +36,10 @@ namespace HouseClient.Tests.Small
                 form.Controls.Find("txtUserName", true)[0].Text = "agent01";
                 form.Controls.Find("txtPassword", true)[0].Text = "123456";
                 ((Button)form.Controls.Find("btnLogin", true)[0]).PerformClick();
+                foreach (MainForm main in Application.OpenForms.OfType<MainForm>().ToList())
+                {
+                    main.Close();
+                }
                 form.Close();
             }
             Assert.Equal("agent01", HouseGlobal.CurrentUser.UserName);

@@ -80,6 +80,7 @@ namespace HouseClient.Tests.Start
             _server.Kill();
             _server.WaitForExit();
             File.Delete(_settings);
+            File.Delete(Path.ChangeExtension(_settings, ".rented.xml"));
         }
     }
 }

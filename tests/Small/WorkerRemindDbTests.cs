@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using HouseClient.WorkerRemind;
+using HouseClient.WorkerRemind.UI;
+using HouseClient.Tests.Main;
+using Xunit;
+
+namespace HouseClient.Tests.Small
+{
+    /// <summary>
+    /// A test user's reminder database, written from the template on first use. The database's
+    /// path is fixed when DataAccess is first used, so the tests share one user.
+    /// </summary>
+    public class WorkerRemindDbFixture : IDisposable
+    {
+        private DbTestUser _user = new DbTestUser();
+
+        public WorkerRemindDbFixture()
+        {
+            DataAccess.InitDB();
+        }
+
+        public void Dispose()
+        {
+            _user.Dispose();
+        }
+    }
+
+    public class WorkerRemindDbTests : IClassFixture<WorkerRemindDbFixture>
+    {
+        // The database may be one that earlier runs used: this run's reminders carry their own tag.
+        private static readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        private static WorkerRemindItem Find(string text)
+        {
+            return DataAccess.GetWorkerRemindItemAll(Tag).Single(i => i.Text.StartsWith(text));
+        }
+
+        private static void SaveForm(WorkerRemindItem item, string text, bool daily)
+        {
+            using (UpdateRemindItemFrom form = new UpdateRemindItemFrom(item))
+            {
+                MessageBoxCatcher.Field<TextBox>(form, "txtbox_Text").Text = text;
+                MessageBoxCatcher.Field<RadioButton>(form, daily ? "radioBut_Reremind" : "radioBut_SelectRemind").Checked = true;
+                MessageBoxCatcher.Field<DateTimePicker>(form, "timePicker_SelectRemind").Value = DateTime.Today.AddDays(1);
+                Assert.Equal(string.Empty, MessageBoxCatcher.Run(() => MessageBoxCatcher.Call(form, "but_Save_Click", null, EventArgs.Empty)));
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+        }
+
+        private static void ClickGrid(WorkerRemindConfigFrom form, string text, string column)
+        {
+            DataGridView dgv = MessageBoxCatcher.Field<DataGridView>(form, "dgv_All");
+            DataGridViewRow row = dgv.Rows.Cast<DataGridViewRow>().Single(r => ((WorkerRemindItem)r.Tag).Text == text);
+            MessageBoxCatcher.Run(() => MessageBoxCatcher.Call(typeof(DGVAllViewProxy), "Dgv_Website_CellClick", dgv, new DataGridViewCellEventArgs(dgv.Columns[column].Index, row.Index)));
+        }
+
+        [Fact]
+        public void RemindersAreAddedEditedToggledAndDeleted()
+        {
+            SaveForm(null, "签合同 dated " + Tag, false);
+            SaveForm(null, "看房 daily " + Tag, true);
+            Assert.Equal(WorkerRemindType.SelectTime, Find("签合同").RemindType);
+            Assert.Equal(DateTime.Today.AddDays(1), Find("签合同").RemindTimeOfShotDate);
+            Assert.Equal(WorkerRemindType.RepeatEveryDay, Find("看房").RemindType);
+
+            SaveForm(Find("签合同"), "签合同 moved " + Tag, false);
+            Assert.Equal("签合同 moved " + Tag, Find("签合同").Text);
+
+            using (WorkerRemindConfigFrom form = new WorkerRemindConfigFrom())
+            {
+                ClickGrid(form, "看房 daily " + Tag, "dgv_All_C_Stop");
+                Assert.False(Find("看房").IsActive);
+                ClickGrid(form, "看房 daily " + Tag, "dgv_All_C_Stop");
+                Assert.True(Find("看房").IsActive);
+                ClickGrid(form, "看房 daily " + Tag, "dgv_All_C_Delete");
+                Assert.DoesNotContain(DataAccess.GetWorkerRemindItemAll(Tag), i => i.Text.StartsWith("看房"));
+            }
+        }
+
+        [Fact]
+        public void SettingsAreSavedAndReadBack()
+        {
+            DataAccess.SaveConfig(false, true, 30);
+            WorkerRemindConfig.Init();
+            Assert.False(WorkerRemindConfig.IsOpenRemind);
+            Assert.True(WorkerRemindConfig.IsOpenVoiceRemind);
+            Assert.Equal(30, WorkerRemindConfig.ReremindMinute);
+        }
+
+        [Fact]
+        public void DueReminderIsShownUntilTheUserSubmitsIt()
+        {
+            // Due this minute, saved as the reminder form saves it, while the manager may already
+            // run (the main window starts it).
+            if (DateTime.Now.Second > 50)
+            {
+                Thread.Sleep((61 - DateTime.Now.Second) * 1000);
+            }
+            WorkerRemindItem item = new WorkerRemindItem();
+            DateTime due = DateTime.Now;
+            item.Text = "交房租 due " + Tag;
+            item.RemindTimeOfShotDate = due;
+            item.RemindTimeOfHour = due.Hour;
+            item.RemindTimeOfMinute = due.Minute;
+            DataAccess.AddWorkerRemindItem(item);
+            DataAccess.SaveConfig(true, false, 0);
+
+            List<WorkerRemindItem> shown = new List<WorkerRemindItem>();
+            WorkerRemindManager.WorkerRemindHandler = remind => { lock (shown) shown.Add(remind); };
+            WorkerRemindManager.Add(item);
+            WorkerRemindManager.Init();
+            for (int i = 0; i < 100 && !shown.Any(s => s.WorkerId == item.WorkerId); i++) Thread.Sleep(100);
+
+            WorkerRemindItem remindItem = shown.Single(s => s.WorkerId == item.WorkerId);
+            WorkerRemindManager.UserSubmit(remindItem);
+            Assert.DoesNotContain(DataAccess.GetWorkerRemindItemListByIsActive(), i => i.WorkerId == item.WorkerId);
+        }
+    }
+}
