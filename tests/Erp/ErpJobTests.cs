@@ -95,6 +95,7 @@ namespace HouseClient.Tests.Erp
                 DataGridView grid = Grid(page.PanelMain.Controls.Find("button_SellManage", true)[0]);
                 Assert.True(ErpServerFixture.Pump(() => grid.Rows.Count == 1));
                 Assert.Equal("阳光小区", grid.Rows[0].Cells["Col_AreaName"].Value);
+                ErpServerFixture.Settle();
             }
         }
 
@@ -208,6 +209,7 @@ namespace HouseClient.Tests.Erp
                 Assert.True(ErpService.Compauth_UpdateStatus(boss, computer));
                 ErpServerFixture.As(1002);
                 Assert.Equal("浦东门店", ErpService.Store_GetList(agent, false)[0].StoreName);
+                ErpServerFixture.Settle();
             }
         }
 

@@ -96,6 +96,16 @@ namespace HouseClient.Tests.Erp
             return done();
         }
 
+        /// <summary>
+        /// Runs the window loop a second longer, so that page calls still in flight finish before
+        /// their window closes (one left waiting on a closed window keeps the test domain alive).
+        /// </summary>
+        public static void Settle()
+        {
+            DateTime end = DateTime.Now.AddSeconds(1);
+            Pump(() => DateTime.Now >= end);
+        }
+
         private static void Assert(bool ok, string what)
         {
             if (!ok)
