@@ -286,7 +286,7 @@ namespace HouseClient
                 {
                     if (string.IsNullOrEmpty(data.TempFilePath))
                     {
-                        data.TempFilePath = Path.Combine(Path.Combine(Path.Combine(CityManager.ZalvavanPath, "temp\\images"), siteName), Guid.NewGuid().ToString("N"));
+                        data.TempFilePath = Path.Combine(Path.Combine(Path.Combine(Path.Combine(CityManager.ZalvavanPath, "temp"), "images"), siteName), Guid.NewGuid().ToString("N"));
                     }
                 }
                 path = data.TempFilePath;

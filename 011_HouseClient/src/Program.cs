@@ -200,9 +200,16 @@ namespace HouseClient
 
         public static void ShowWindowForAnycase(string title)
         {
+            try
+            {
             IntPtr xx = FindWindow(null, title);
             ShowWindow(xx, SW_RESTORE);
             SwitchToThisWindow(xx, true);  
+            }
+            catch (EntryPointNotFoundException)
+            {
+                // Mono 的 user32 没有这几个函数，窗口已在前台
+            }
         }  
     }
 }

@@ -133,7 +133,7 @@ namespace HouseClient
         [ProtoMember(36)]
         public string CheckCode;
         [ProtoMember(37)]
-        public string CheckCompany;
+        public string CheckCompany = string.Empty;
         [ProtoMember(38)]
         public string TaxInfo;
         [ProtoMember(39)]

@@ -139,7 +139,7 @@ namespace HouseClient
 
         private void AddCustomerManage()
         {
-            ShowNotOpen("客源管理");
+            ShowStoreMenu("Customer", "button_CustomerManage_ToHire");
         }
 
         private void AddCoohouse()
@@ -149,7 +149,54 @@ namespace HouseClient
 
         private void ShowStoresHouseDataForm()
         {
-            ShowNotOpen("门店房源");
+            ShowStoreMenu("House", "button_SellManage");
+        }
+
+        /// <summary>
+        /// 在门店页（没有打开时同"我的门店"先选门店）中点击菜单；门店页异步加载，
+        /// 菜单出来后再点，最多等一分钟
+        /// </summary>
+        private void ShowStoreMenu(string g1Id, string g2Id)
+        {
+            Evsaria.House.Erp.CompanyPageForm page = FindStorePage();
+            if (page == null)
+            {
+                MenuClicked(new HouseMenuItem { Key = "MyStore" });
+                page = FindStorePage();
+            }
+            if (page == null)
+            {
+                return;
+            }
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            DateTime end = DateTime.Now.AddMinutes(1);
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                bool loaded = page.PanelMain.Controls.Find(g1Id, true).Length > 0;
+                if (loaded || page.PanelMain.IsDisposed || DateTime.Now > end)
+                {
+                    timer.Dispose();
+                    if (loaded && !page.PanelMain.IsDisposed)
+                    {
+                        page.MenuClick(g1Id, g2Id);
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        private Evsaria.House.Erp.CompanyPageForm FindStorePage()
+        {
+            foreach (TabPage tab in mainTab.TabPages)
+            {
+                if (tab.Tag is Evsaria.House.Erp.CompanyPageForm)
+                {
+                    mainTab.SelectedTab = tab;
+                    return (Evsaria.House.Erp.CompanyPageForm)tab.Tag;
+                }
+            }
+            return null;
         }
 
         private void ShowImportWebsiteHouseForm()

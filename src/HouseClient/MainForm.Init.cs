@@ -78,6 +78,7 @@ namespace HouseClient
             WebInfoImportBase.DownloadImgAndSaveDBHandler = DownloadImgAndSaveDB;
             WebInfoImportBase.DownloadImgAndSaveDBHandlerControl = this;
             HouseClient.HouseManage.RentedHouse.RentedHouseManager.Init(DoRentedHouseRemind);
+            HouseClient.HouseManage.HasRentedHouse.HasRentedHouseRemindManager.Init(DoHasRentedHouseRemind);
         }
 
         /// <summary>
@@ -86,6 +87,7 @@ namespace HouseClient
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             WorkerRemindManager.WorkerRemindHandler = null;
+            HouseClient.HouseManage.HasRentedHouse.HasRentedHouseRemindManager.HasRentedHouseRemindHandler = null;
             HouseViewForm.GetHouseInfoFromBrowserHandler = null;
             WebInfoImportBase.DownloadImgAndSaveDBHandler = null;
             WebInfoImportBase.DownloadImgAndSaveDBHandlerControl = null;
@@ -526,17 +528,53 @@ namespace HouseClient
             frm.Show();
         }
 
+        /// <summary>
+        /// 服务器上的已出租房源管理页，带当前用户的凭据
+        /// </summary>
         private void RentedHouseManager()
         {
-            RentedHouseManager("Rented/");
+            RentedHouseManager(DravoRa.CouldHelper.GetRequestUrl(StringResource.ServerHost + "Rented/"));
         }
 
         /// <summary>
-        /// 已出租房源管理页（提醒中带的地址）
+        /// 在标签页中打开已出租房源管理页（提醒中带的是服务器给的完整地址）
         /// </summary>
         private void RentedHouseManager(string url)
         {
             AddPage("已出租房源", url);
+        }
+
+        /// <summary>
+        /// 已出租房源的缴费、到期提醒：HasRentedHouseRemindManager 在后台线程调用，
+        /// 弹窗在主窗口的线程上打开，点击打开已出租房源列表
+        /// </summary>
+        private void DoHasRentedHouseRemind(HouseClient.HouseManage.HasRentedHouse.HasRentedHouseRemind remind)
+        {
+            try
+            {
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new HouseClient.HouseManage.HasRentedHouse.HasRentedHouseRemindHandler(DoHasRentedHouseRemind), remind);
+                    return;
+                }
+                // 与工作提醒共用一个弹窗
+                if (workerRemindNotifyForm != null)
+                {
+                    if (!workerRemindNotifyForm.IsDisposed) workerRemindNotifyForm.Close();
+                    workerRemindNotifyForm = null;
+                }
+                workerRemindNotifyForm = new global::WorkerRemind.NotifyWindow("已出租房源提醒",
+                    string.Format("\r\n缴费提醒：{0} 套\r\n合同到期提醒：{1} 套", remind.ChargeCount, remind.MaturityCount));
+                workerRemindNotifyForm.TextClicked += (o, e) => ShowHasRentedHouseListForm();
+                workerRemindNotifyForm.TitleClicked += (o, e) => ShowHasRentedHouseListForm();
+                workerRemindNotifyForm.SetCloseButton(ResourceManager.GetImage("Images.Delete.png"));
+                workerRemindNotifyForm.SetBackgroudImage(ResourceManager.GetImage("Images.NotifyBg.png"));
+                workerRemindNotifyForm.Notify(this);
+            }
+            catch (Exception ex)
+            {
+                LogManager.Error("MainForm.DoHasRentedHouseRemind", ex);
+            }
         }
 
         private void ShowPersonalHouseListForm()

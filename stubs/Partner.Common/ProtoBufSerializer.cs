@@ -24,7 +24,7 @@ namespace Partner.Common
 
         public static byte[] ToByteArray<T>(T obj)
         {
-            Prepare(typeof(T));
+            Prepare(obj == null ? typeof(T) : obj.GetType());
             using (MemoryStream ms = new MemoryStream())
             {
                 _model.Serialize(ms, obj);
@@ -77,7 +77,13 @@ namespace Partner.Common
                 _model.Add(type, true).EnumPassthru = true;
                 return;
             }
-            if (!type.IsDefined(typeof(ProtoContractAttribute), false))
+            // a class derived from a contract (a site's reader of HouseData) is written as that contract
+            Type contract = type;
+            while (contract != null && !contract.IsDefined(typeof(ProtoContractAttribute), false))
+            {
+                contract = contract.BaseType;
+            }
+            if (contract == null)
             {
                 return;
             }

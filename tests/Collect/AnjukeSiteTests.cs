@@ -59,7 +59,7 @@ namespace HouseClient.Tests.Collect
         }
 
         /// <summary>/fangyuan/1001 is a listing; any other listing is sent on to the captcha page.</summary>
-        private static void AnswerOrCaptcha(HttpListenerContext context)
+        internal static void AnswerOrCaptcha(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
             if (path == "/fangyuan/1001")

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using HouseClient.Tests.Start;
@@ -47,38 +46,19 @@ namespace HouseClient.Tests.Collect
 
         public PoolFixture()
         {
-            string pages = "http://127.0.0.1:" + FreePort() + "/";
+            string pages = "http://127.0.0.1:" + HouseServerFixture.FreePort() + "/";
             _pages.Prefixes.Add(pages);
             _pages.Start();
             new Thread(ServePages) { IsBackground = true }.Start();
 
-            int port = FreePort();
+            int port = HouseServerFixture.FreePort();
             Host = "http://127.0.0.1:" + port + "/";
             _settings = Path.GetTempFileName();
             File.WriteAllText(_settings, "<TaskServer>"
                 + "<ListTask Id=\"t1\" WebsiteKey=\"0577home\" Province=\"上海\" ProvinceKey=\"shanghai\" City=\"上海\" CityKey=\"shanghai\" Wymc=\"浦东\" SubType=\"House\" SpiderType=\"RentList\" WymcUrl=\"" + pages + "search/from/1.html\" />"
                 + House("1", "陆家嘴 两室 房东直租", "陆家嘴") + House("2", "张江 一室 近地铁", "张江")
                 + "</TaskServer>");
-            ProcessStartInfo psi = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName,
-                string.Format("\"{0}\" \"{1}\" {2}", Path.Combine(CityManager.CurrentPath, "TaskServer.exe"), _settings, port));
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            ManualResetEvent listening = new ManualResetEvent(false);
-            _server = new Process();
-            _server.StartInfo = psi;
-            _server.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e)
-            {
-                if (e.Data != null && e.Data.StartsWith("TaskServer listening"))
-                {
-                    listening.Set();
-                }
-            };
-            _server.Start();
-            _server.BeginOutputReadLine();
-            if (!listening.WaitOne(20000))
-            {
-                throw new TimeoutException("TaskServer did not start");
-            }
+            _server = HouseServerFixture.StartStandIn("TaskServer", _settings, port);
 
             HouseGlobal.CurrentUser = new LoginUser() { UserId = 1001, UserName = "agent01", City = "上海", CityArea = "浦东" };
             ObleTixGlobal.TaskGlobalWorker_exectaskitem_intervalSeconds = 0;
@@ -97,15 +77,6 @@ namespace HouseClient.Tests.Collect
             return string.Format("<House WebsiteKey=\"58agent\" Province=\"上海\" ProvinceKey=\"shanghai\" City=\"上海\" CityKey=\"shanghai\" SubType=\"House\" SpiderType=\"Rent\" "
                 + "PageURL=\"http://127.0.0.1/house/{0}.html\" Title=\"{1}\" PublishTime=\"2024-05-0{0} 10:00\" Price=\"5000元/月\" Area=\"60平米\" Wymc=\"浦东\" CommName=\"{2}\" "
                 + "AreaName=\"花园{0}\" Address=\"浦东路{0}号\" Contacter=\"李先生\" ContacterTel=\"1390000000{0}\" />", id, title, common);
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         private void ServePages()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Evsaria.House.Erp;
@@ -22,7 +23,7 @@ namespace HouseClient.Tests.Erp
     /// </summary>
     public class ErpJobTests
     {
-        private static CompanyHouseData AddHouse(JoinCompanyInfo join, string areaName)
+        internal static CompanyHouseData AddHouse(JoinCompanyInfo join, string areaName)
         {
             CompanyHouseData data = new CompanyHouseData();
             data.HouseData.DataType = HouseDataType.Sell;
@@ -67,7 +68,7 @@ namespace HouseClient.Tests.Erp
             return page;
         }
 
-        private static DataGridView Grid(Control parent)
+        internal static DataGridView Grid(Control parent)
         {
             foreach (Control c in parent.Controls)
             {
@@ -183,6 +184,41 @@ namespace HouseClient.Tests.Erp
                 Assert.Equal(1, todo);
                 ErpPageListReq tasks = new ErpPageListReq(new ErpReqArgsV3()) { PageSize = 20, PageIndex = 1 };
                 Assert.Equal("回访业主", ErpService.Task_GetList(join, tasks).GetDataList<TaskInfo>()[0].TaskName);
+            }
+        }
+
+        /// <summary>
+        /// The store page's pollers bring the to-do counts (and the remind pop-up), and its 业务 menu
+        /// lists the key, the remind and the task.
+        /// </summary>
+        [Fact]
+        public void StorePageCountsAndListsItsKeyRemindAndTask()
+        {
+            using (new ErpServerFixture())
+            using (Form window = new Form())
+            {
+                JoinCompanyInfo join = ErpServerFixture.CreateStore("浦东门店");
+                CompanyHouseData house = AddHouse(join, "阳光小区");
+                HKeyInfo key = new HKeyInfo() { HouseId = house.HouseData.DbId, HKeyCount = 1, HKeyCode = "K01", ReceiveStoreId = 1, ReceiveUserId = 1001 };
+                ErpService.HKey_Info_Update(join, ref key);
+                RemindInfo remind = new RemindInfo() { Content = "带客户看房", BeginTime = DateTime.Now.AddMinutes(-1), EndTime = DateTime.Now.AddHours(1) };
+                remind.Target = RemindTargetConvert.ToJson(false, new List<int>(), new List<int>() { 1001 });
+                ErpService.Remind_Info_Update(join, ref remind);
+                TaskInfo task = new TaskInfo() { TaskName = "回访业主", BusinessInfo = "", ExecutorUserId = 1001, ExecutorStartTime = DateTime.Now, ExecutorEndTime = DateTime.Now.AddDays(1) };
+                ErpService.Task_Update(join, TaskStateEnum.Wait, new Dictionary<int, string>(), ref task);
+
+                CompanyPageForm page = OpenStorePage(window, join, p => p._todoForm.CountCollection.RemindCount == 1 && p._todoForm.CountCollection.Task_TodoCount == 1);
+                Control todo = page.PanelMain.Controls.Find("Todo", true)[0];
+                Assert.True(ErpServerFixture.Pump(() => todo.Parent.Controls.OfType<PictureBox>().Single().Visible));
+                Assert.True(page._forthwithForm.Visible);
+                foreach (string[] menu in new string[][] { new[] { "button_TaskManage", "dataGridView" }, new[] { "button_RemindManage", "dgv" }, new[] { "button_HKeyManage", "dgv" } })
+                {
+                    page.MenuClick("Business", menu[0]);
+                    DataGridView grid = (DataGridView)page.PanelMain.Controls.Find(menu[0], true)[0].Controls.Find(menu[1], true)[0];
+                    Assert.True(ErpServerFixture.Pump(() => grid.Rows.Count == 1), menu[0]);
+                }
+                ErpServerFixture.Settle();
+                page._forthwithForm.Close();
             }
         }
 

@@ -1,12 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Evsaria.House.Erp;
 using Evsaria.House.Erp.Common;
+using HouseClient.Tests.Start;
 using HouseCommon;
 
 namespace HouseClient.Tests.Erp
@@ -27,10 +26,7 @@ namespace HouseClient.Tests.Erp
 
         public ErpServerFixture(string seedJson = null)
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = HouseServerFixture.FreePort();
             Host = "http://127.0.0.1:" + port + "/";
             DataFile = Path.GetTempFileName();
             File.WriteAllText(DataFile, seedJson ?? "{}");
@@ -40,27 +36,7 @@ namespace HouseClient.Tests.Erp
                 + "<User UserId=\"1002\" UserName=\"agent02\" Password=\"123456\" DisplayName=\"李四\" MobileNO=\"13900000000\" /></ErpServer>");
             _oldHost = File.Exists(_hostFile) ? File.ReadAllText(_hostFile) : null;
             File.WriteAllText(_hostFile, Host);
-
-            ProcessStartInfo psi = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName,
-                string.Format("\"{0}\" \"{1}\" {2}", Path.Combine(CityManager.CurrentPath, "ErpServer.exe"), _settings, port));
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            ManualResetEvent listening = new ManualResetEvent(false);
-            _server = new Process();
-            _server.StartInfo = psi;
-            _server.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e)
-            {
-                if (e.Data != null && e.Data.StartsWith("ErpServer listening"))
-                {
-                    listening.Set();
-                }
-            };
-            _server.Start();
-            _server.BeginOutputReadLine();
-            if (!listening.WaitOne(20000))
-            {
-                throw new TimeoutException("ErpServer did not start");
-            }
+            _server = HouseServerFixture.StartStandIn("ErpServer", _settings, port);
             As(1001);
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -32,6 +33,25 @@ namespace HouseClient.Tests.Small
                 action();
             }
             return shown;
+        }
+
+        /// <summary>
+        /// Lets the window's thread run until an open form of type T matches (at most 20 s); null if none.
+        /// </summary>
+        public static T WaitForm<T>(Func<T, bool> match) where T : Form
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.Elapsed.TotalSeconds < 20)
+            {
+                Application.DoEvents();
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && match(f));
+                if (form != null)
+                {
+                    return form;
+                }
+                System.Threading.Thread.Sleep(50);
+            }
+            return null;
         }
 
         public static object Call(object target, string method, params object[] args)

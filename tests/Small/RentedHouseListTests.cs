@@ -12,7 +12,7 @@ namespace HouseClient.Tests.Small
 {
     public class RentedHouseListTests
     {
-        private static void Rented(string guid, HouseData house, int maturityDays)
+        internal static void Rented(string guid, HouseData house, int maturityDays)
         {
             RentedHouseInfo info = new RentedHouseInfo();
             info.RentedGuid = guid;

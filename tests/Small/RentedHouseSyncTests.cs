@@ -93,5 +93,23 @@ namespace HouseClient.Tests.Small
                 }
             });
         }
+
+        [Fact]
+        public void TheRentedHouseManagerCommandOpensTheUsersPageOnTheServer()
+        {
+            HouseServerFixture.WithSetting("serverhost.txt", _server.Host, delegate
+            {
+                using (DbTestUser user = new DbTestUser())
+                using (MainForm main = new MainForm(new ClientLoginForm()))
+                {
+                    main.Show();
+                    MessageBoxCatcher.Call(main, "MenuClicked", new HouseMenuItem { Key = "RentedHouseManager", Text = "已出租房源管理" });
+                    TabPage tab = MessageBoxCatcher.Field<TabControl>(main, "mainTab").SelectedTab;
+                    Assert.Equal("已出租房源", tab.Text);
+                    Assert.Contains("已出租房源管理(服务器版)", ((IDddWebBrowser)tab.Tag).Html);
+                    main.Close();
+                }
+            });
+        }
     }
 }

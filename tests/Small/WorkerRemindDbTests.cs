@@ -1,11 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using HouseClient.WorkerRemind;
 using HouseClient.WorkerRemind.UI;
 using HouseClient.Tests.Main;
+using WorkerRemind;
 using Xunit;
 
 namespace HouseClient.Tests.Small
@@ -92,10 +92,10 @@ namespace HouseClient.Tests.Small
         }
 
         [Fact]
-        public void DueReminderIsShownUntilTheUserSubmitsIt()
+        public void DueReminderPopsUpInTheMainWindowUntilNoMoreRemindIsClicked()
         {
             // Due this minute, saved as the reminder form saves it, while the manager may already
-            // run (the main window starts it).
+            // run (an earlier main window started it).
             if (DateTime.Now.Second > 50)
             {
                 Thread.Sleep((61 - DateTime.Now.Second) * 1000);
@@ -108,16 +108,20 @@ namespace HouseClient.Tests.Small
             item.RemindTimeOfMinute = due.Minute;
             DataAccess.AddWorkerRemindItem(item);
             DataAccess.SaveConfig(true, false, 0);
-
-            List<WorkerRemindItem> shown = new List<WorkerRemindItem>();
-            WorkerRemindManager.WorkerRemindHandler = remind => { lock (shown) shown.Add(remind); };
             WorkerRemindManager.Add(item);
-            WorkerRemindManager.Init();
-            for (int i = 0; i < 100 && !shown.Any(s => s.WorkerId == item.WorkerId); i++) Thread.Sleep(100);
 
-            WorkerRemindItem remindItem = shown.Single(s => s.WorkerId == item.WorkerId);
-            WorkerRemindManager.UserSubmit(remindItem);
-            Assert.DoesNotContain(DataAccess.GetWorkerRemindItemListByIsActive(), i => i.WorkerId == item.WorkerId);
+            using (MainForm main = new MainForm(new ClientLoginForm()))
+            {
+                main.Show();
+                NotifyWindow popup = MessageBoxCatcher.WaitForm<NotifyWindow>(w => w.Tag is WorkerRemindItem && ((WorkerRemindItem)w.Tag).WorkerId == item.WorkerId);
+                Assert.NotNull(popup);
+                Button button = popup.Controls.OfType<Button>().Single();
+                Assert.Equal("不再提醒", button.Text);
+                button.PerformClick();
+                Assert.True(popup.IsDisposed);
+                Assert.DoesNotContain(DataAccess.GetWorkerRemindItemListByIsActive(), i => i.WorkerId == item.WorkerId);
+                main.Close();
+            }
         }
     }
 }

@@ -20,34 +20,49 @@ namespace HouseClient.Tests.Start
 
         public HouseServerFixture()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = FreePort();
             Host = "http://127.0.0.1:" + port + "/";
             _settings = Path.GetTempFileName();
             File.WriteAllText(_settings, "<HouseServer Port=\"0\" Notify=\"通知\"><Upgrade LastVersion=\"100\" UpdaterVersion=\"1\" />"
                 + "<Account UserName=\"agent01\" Password=\"123456\" UserId=\"1001\" City=\"上海\" SaveModel=\"1\" RegisterTime=\"2024-01-01 09:00:00\" /></HouseServer>");
+            _server = StartStandIn("HouseServer", _settings, port);
+        }
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Starts out/NAME.exe with its settings file on the port and waits until it says it listens.
+        /// </summary>
+        public static Process StartStandIn(string name, string settings, int port)
+        {
             ProcessStartInfo psi = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName,
-                string.Format("\"{0}\" \"{1}\" {2}", Path.Combine(CityManager.CurrentPath, "HouseServer.exe"), _settings, port));
+                string.Format("\"{0}\" \"{1}\" {2}", Path.Combine(CityManager.CurrentPath, name + ".exe"), settings, port));
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
             ManualResetEvent listening = new ManualResetEvent(false);
-            _server = new Process();
-            _server.StartInfo = psi;
-            _server.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e)
+            Process server = new Process();
+            server.StartInfo = psi;
+            server.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e)
             {
-                if (e.Data != null && e.Data.StartsWith("HouseServer listening"))
+                if (e.Data != null && e.Data.StartsWith(name + " listening"))
                 {
                     listening.Set();
                 }
             };
-            _server.Start();
-            _server.BeginOutputReadLine();
+            server.Start();
+            server.BeginOutputReadLine();
             if (!listening.WaitOne(20000))
             {
-                throw new TimeoutException("HouseServer did not start");
+                throw new TimeoutException(name + " did not start");
             }
+            return server;
         }
 
         /// <summary>

@@ -1113,6 +1113,7 @@ namespace HouseClient
                     PostEnableSiteManage.Instance.UpdateHouseNo();
                 }
 
+                HouseDbHelper.SaveHouseData(CurrentData);
                 this.Close();
             }
         }

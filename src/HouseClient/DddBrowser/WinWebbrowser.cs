@@ -13,7 +13,7 @@ using HtmlElement = Openlab.Utils.Html.HtmlElement;
 namespace HouseClient
 {
     /// <summary>
-    /// 内嵌浏览器的替身：下载网页，显示网页文字和链接；双击链接即在新窗口打开（先问 NewWindowHander）。
+    /// 内嵌浏览器的替身：下载网页，显示网页文字和链接；双击链接即打开，target=_blank 的链接先问 NewWindowHander。
     /// </summary>
     public class WinWebbrowser : IDddWebBrowser
     {
@@ -91,7 +91,8 @@ namespace HouseClient
         public NewWindowHandler NewWindowHander { get; set; }
 
         /// <summary>
-        /// 下载网页并显示，然后依次触发 LoadHtmlCompletedHandler、DocumentCompletedHandler。
+        /// 下载网页并显示；和真正的内核一样，LoadHtmlCompletedHandler、DocumentCompletedHandler
+        /// 随后在消息循环中触发（创建浏览器的窗口这时已挂上事件）。
         /// </summary>
         public void Nav(string url)
         {
@@ -102,14 +103,21 @@ namespace HouseClient
             _html = _http.DownloadString(url) ?? string.Empty;
             _url = string.IsNullOrEmpty(_http.Url) ? url : _http.Url;
             Show();
-            if (LoadHtmlCompletedHandler != null)
+            Timer completed = new Timer();
+            completed.Interval = 1;
+            completed.Tick += delegate
             {
-                LoadHtmlCompletedHandler();
-            }
-            if (DocumentCompletedHandler != null)
-            {
-                DocumentCompletedHandler();
-            }
+                completed.Dispose();
+                if (!_view.IsDisposed && LoadHtmlCompletedHandler != null)
+                {
+                    LoadHtmlCompletedHandler();
+                }
+                if (!_view.IsDisposed && DocumentCompletedHandler != null)
+                {
+                    DocumentCompletedHandler();
+                }
+            };
+            completed.Start();
         }
 
         public void Reload()
@@ -141,7 +149,7 @@ namespace HouseClient
                 {
                     continue;
                 }
-                _links.Items.Add(new Link(a.Text.Trim(), FFHelper.GetAbsoluteUrl(href, _url)));
+                _links.Items.Add(new Link(a.Text.Trim(), FFHelper.GetAbsoluteUrl(href, _url), a.GetAttributeString("target", "") == "_blank"));
             }
         }
 
@@ -153,7 +161,7 @@ namespace HouseClient
                 return;
             }
             bool cancel = false;
-            if (NewWindowHander != null)
+            if (link.NewWindow && NewWindowHander != null)
             {
                 NewWindowHander(link.Url, _url, ref cancel);
             }
@@ -165,11 +173,14 @@ namespace HouseClient
 
         private class Link
         {
-            public Link(string text, string url)
+            public Link(string text, string url, bool newWindow)
             {
                 Text = string.IsNullOrEmpty(text) ? url : text + "  " + url;
                 Url = url;
+                NewWindow = newWindow;
             }
+
+            public bool NewWindow { get; private set; }
 
             public string Text { get; private set; }
 

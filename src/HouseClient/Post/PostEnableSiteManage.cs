@@ -43,9 +43,11 @@ namespace HouseClient
             {
                 lock (Sync)
                 {
-                    if (_instance == null)
+                    // 每个用户一份：换了登录用户就读新用户目录下的设置
+                    string path = Path.Combine(CityManager.UserPath, FileName);
+                    if (_instance == null || _instance.FilePath != path)
                     {
-                        _instance = Load(Path.Combine(CityManager.UserPath, FileName));
+                        _instance = Load(path);
                     }
                     return _instance;
                 }

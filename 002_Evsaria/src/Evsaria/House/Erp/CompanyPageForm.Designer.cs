@@ -185,6 +185,7 @@ namespace Evsaria.House.Erp
             this.mainTab.SelectedTab = curtTabPageTag;
 
             tagArgs.Form.Show();
+            tagArgs.Form.CreateControl();//窗体自身没有父控件,Show不会触发Load(列表页在Load里加载)
         }
         #endregion
 
