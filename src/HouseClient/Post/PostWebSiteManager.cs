@@ -36,9 +36,11 @@ namespace HouseClient
             {
                 lock (Sync)
                 {
-                    if (_instance == null)
+                    // 账号每个用户一份：换了登录用户就读新用户目录下的
+                    string userFile = Path.Combine(CityManager.UserPath, UserFileName);
+                    if (_instance == null || _instance._userFile != userFile)
                     {
-                        _instance = new PostWebSiteManager(Path.Combine(CityManager.CurrentPath, SiteFileName), Path.Combine(CityManager.UserPath, UserFileName));
+                        _instance = new PostWebSiteManager(Path.Combine(CityManager.CurrentPath, SiteFileName), userFile);
                     }
                     return _instance;
                 }
