@@ -45,7 +45,23 @@ namespace HouseClient
         private HousePostData downloadProxy = null;
         private AddHouseData _addHouseDataHandler = null;
         private string _ShareMesage = string.Empty;
-        private ObletixSVHouseListForm3 personalHouseListForm = null;
+        private ObletixSVHouseListForm3 _personalHouseListForm = null;
+
+        /// <summary>
+        /// 个人房源窗口，用到时才创建（“个人房源”和“采集设置”命令都用它）
+        /// </summary>
+        private ObletixSVHouseListForm3 personalHouseListForm
+        {
+            get
+            {
+                if (_personalHouseListForm == null || _personalHouseListForm.IsDisposed)
+                {
+                    _personalHouseListForm = new ObletixSVHouseListForm3(this);
+                    _houseTabList.Remove("ObletixSVHouseListForm3");
+                }
+                return _personalHouseListForm;
+            }
+        }
 
         public MainForm(ClientLoginForm loginForm)
         {
@@ -580,13 +596,13 @@ namespace HouseClient
         private void ShowPersonalHouseListForm()
         {
             TabPage tab = null;
-            if (personalHouseListForm == null || personalHouseListForm.IsDisposed || !_houseTabList.TryGetValue("ObletixSVHouseListForm3", out tab))
+            ObletixSVHouseListForm3 form = personalHouseListForm;
+            if (!_houseTabList.TryGetValue("ObletixSVHouseListForm3", out tab))
             {
                 // 个人房源窗口不是顶层窗口，其面板放在标签页中
-                personalHouseListForm = new ObletixSVHouseListForm3(this);
                 tab = new TabPage("个人房源");
-                tab.Controls.Add(personalHouseListForm.MainPanel);
-                tab.Tag = personalHouseListForm;
+                tab.Controls.Add(form.MainPanel);
+                tab.Tag = form;
                 _houseTabList["ObletixSVHouseListForm3"] = tab;
             }
             if (mainTab.TabPages.IndexOf(tab) == -1)

@@ -75,7 +75,7 @@ namespace HouseClient.Tests.Collect
             };
         }
 
-        private static object Call(object target, string method, params object[] args)
+        internal static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
         }
@@ -98,11 +98,11 @@ namespace HouseClient.Tests.Collect
         }
 
         /// <summary>
-        /// Opens the main window for a new local-storage user in 温州 and closes it afterwards.
+        /// Opens the main window for a new local-storage user in the city and closes it afterwards.
         /// </summary>
-        private static void WithMainForm(Action<MainForm> test)
+        internal static void WithMainForm(string city, Action<MainForm> test)
         {
-            HouseGlobal.CurrentUser = new LoginUser { UserId = 9, UserName = "collect" + Guid.NewGuid().ToString("N").Substring(0, 8), City = "温州", SaveModel = HouseSaveMode.Local, RegisterTime = DateTime.Today, PostVipDate = DateTime.Today.AddDays(-1) };
+            HouseGlobal.CurrentUser = new LoginUser { UserId = 9, UserName = "collect" + Guid.NewGuid().ToString("N").Substring(0, 8), City = city, SaveModel = HouseSaveMode.Local, RegisterTime = DateTime.Today, PostVipDate = DateTime.Today.AddDays(-1) };
             string userPath = CityManager.UserPath;
             try
             {
@@ -143,7 +143,7 @@ namespace HouseClient.Tests.Collect
                 : ListPage;
             using (SiteStandIn site = new SiteStandIn(Site(pages), "rent.0577home.net"))
             {
-                WithMainForm(form =>
+                WithMainForm("温州", form =>
                 {
                     TabControl mainTab = (TabControl)typeof(MainForm).GetField("mainTab", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                     mainTab.SelectedIndex = 1;
@@ -212,7 +212,7 @@ namespace HouseClient.Tests.Collect
             int oldCount = UserWebInfoImportConfig.TodayImportCount;
             using (SiteStandIn site = new SiteStandIn(Site(pages), "mypost.58.com", "wz.58.com"))
             {
-                WithMainForm(form =>
+                WithMainForm("温州", form =>
                 {
                     UserWebInfoImportConfig.TodayImportCount = 0;
                     Call(form, "MenuClicked", new HouseMenuItem { Key = "ImportSoufunHouse", Text = "导入网站房源" });

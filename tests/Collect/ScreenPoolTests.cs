@@ -8,8 +8,9 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// The personal-listing pool window (023 ObletixSVHouseListForm3) searching the task-server
-    /// stand-in's pool: the city's rent listings on opening, then a keyword search.
+    /// The personal-listing pool window (023 ObletixSVHouseListForm3), opened from the main window,
+    /// searching the task-server stand-in's pool: the city's rent listings on opening, then a keyword
+    /// search; the 采集设置 command opens its site settings.
     /// </summary>
     [Collection("Pool")]
     public class ScreenPoolTests
@@ -19,25 +20,42 @@ namespace HouseClient.Tests.Collect
         }
 
         [Fact]
-        public void PoolWindowListsTheCitysListingsAndSearchesByKeyword()
+        public void PoolWindowOpensFromTheMainWindowListsTheCitysListingsAndSearchesByKeyword()
         {
-            using (Form host = new Form())
+            CollectJoinTests.WithMainForm("上海", host =>
             {
-                IntPtr handle = host.Handle;
-                using (ObletixSVHouseListForm3 form = new ObletixSVHouseListForm3(host))
-                {
-                    host.Controls.Add(form.MainPanel);
-                    host.Show();
-                    DataGridView grid = (DataGridView)host.Controls.Find("dataGridView", true)[0];
-                    List<string> titles = WaitForTitles(grid, t => t.Contains("张江 一室 近地铁"));
-                    Assert.Contains("陆家嘴 两室 房东直租", titles);
+                CollectJoinTests.Call(host, "MenuClicked", new HouseMenuItem { Key = "ShowPersonHouseSrc" });
+                DataGridView grid = (DataGridView)host.Controls.Find("dataGridView", true)[0];
+                List<string> titles = WaitForTitles(grid, t => t.Contains("张江 一室 近地铁"));
+                Assert.Contains("陆家嘴 两室 房东直租", titles);
 
-                    host.Controls.Find("textBox_c_keyword", true)[0].Text = "陆家嘴";
-                    ((Button)host.Controls.Find("button_c_search", true)[0]).PerformClick();
-                    titles = WaitForTitles(grid, t => !t.Contains("张江 一室 近地铁"));
-                    Assert.Equal(new[] { "陆家嘴 两室 房东直租" }, titles);
+                host.Controls.Find("textBox_c_keyword", true)[0].Text = "陆家嘴";
+                ((Button)host.Controls.Find("button_c_search", true)[0]).PerformClick();
+                titles = WaitForTitles(grid, t => !t.Contains("张江 一室 近地铁"));
+                Assert.Equal(new[] { "陆家嘴 两室 房东直租" }, titles);
+
+                // 采集设置 opens the pool window's site settings
+                bool shown = false;
+                using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
+                {
+                    timer.Interval = 100;
+                    timer.Tick += delegate
+                    {
+                        foreach (Form open in Application.OpenForms)
+                        {
+                            if (open is WebsiteConfigForm && open.Visible)
+                            {
+                                shown = true;
+                                open.Close();
+                                return;
+                            }
+                        }
+                    };
+                    timer.Start();
+                    CollectJoinTests.Call(host, "MenuClicked", new HouseMenuItem { Key = "ObleTixSetting" });
                 }
-            }
+                Assert.True(shown);
+            });
         }
 
         /// <summary>
