@@ -101,6 +101,7 @@ namespace HouseClient
                         {
                             ShowStorePageForm(companyForm.SelectedJoinCompanyInfo);
                         }
+                        companyForm.Dispose();
                         break;
                     }
                     
@@ -155,6 +156,7 @@ namespace HouseClient
                     {
                         CheckUpdaterForm form = new CheckUpdaterForm();
                         form.ShowDialog();
+                        form.Dispose();
                     }
                     break;
                 case "LoginWebSite":
@@ -320,6 +322,7 @@ namespace HouseClient
                         }
 
                         selHouseList.ShowDialog();
+                        selHouseList.Dispose();
                         if (selHouseList.IsSelected && selHouseList.CurrentItem != null)
                         {
                             TabPage tab = null;
@@ -383,6 +386,7 @@ namespace HouseClient
                         {
                             AddDataToGrid(houseEdit.CurrentData);
                         }
+                        houseEdit.Dispose();
                     }
                     break;
                 case "Close":
@@ -489,6 +493,7 @@ namespace HouseClient
                         }
                         frm.Icon = this.Icon;
                         frm.ShowDialog();
+                        frm.Dispose();
                     }
                     break;
                 case "Fangkebangbang":
@@ -587,6 +592,7 @@ namespace HouseClient
 
             frm.OpenSettingProc = SelectPostSite.ShowRefreshSetting;
             frm.ShowDialog();
+            frm.Dispose();
             if (frm.RefreshList.Count > 0)
             {
                 // The chosen account is passed on by its position in the site's user list. IndexOf
@@ -761,6 +767,7 @@ namespace HouseClient
                 pcf.ShowInTaskbar = true;
                 pcf.SetHtml("<div style='font-size:14px;line-height:20px;color:gray;'>建议您修改标题，内容后再进行发布</div><br>" + hresult.ToString());
                 pcf.ShowDialog();
+                pcf.Dispose();
                 // Closing the confirm dialog without choosing posts nothing, and no tip is shown
                 // either.
                 if (!pcf.IsClick)

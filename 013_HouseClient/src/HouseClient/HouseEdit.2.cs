@@ -617,6 +617,7 @@ namespace HouseClient
             smg.Icon = this.Icon;
             smg.Initial(isPrimary);
             smg.ShowDialog();
+            smg.Dispose();
 
             RefersSchool();
         }
@@ -629,6 +630,7 @@ namespace HouseClient
             TemplateManager tm = new TemplateManager();
             tm.Icon = Icon;
             tm.ShowDialog();
+            tm.Dispose();
 
             // Nothing is inserted when the dialog closes without template content.
             if (!string.IsNullOrEmpty(tm.TemplateContent))
@@ -682,6 +684,7 @@ namespace HouseClient
             ImageCapture capture = new ImageCapture();
             capture.Icon = Icon;
             capture.ShowDialog();
+            capture.Dispose();
         }
         #endregion
     }

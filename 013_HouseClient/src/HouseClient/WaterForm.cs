@@ -591,6 +591,7 @@ namespace HouseClient
             picBox.Height = previewForm.ClientSize.Height;
             previewForm.Controls.Add(picBox);
             previewForm.ShowDialog();
+            previewForm.Dispose();
         }
 
         private void txtText_TextChanged(object sender, EventArgs e)

@@ -386,6 +386,7 @@ namespace HouseClient.HouseManage.HasRentedHouse.UI
                         // The house opens read-only from this list.
                         ent.SetReadonly();
                         ent.ShowDialog();
+                        ent.Dispose();
                     }
                 }
                 else if (columnName == "dgv_Add")
