@@ -206,7 +206,7 @@ namespace HouseClient.Tests.Main
         /// Fills the house editor as a user does a new house: the district from its list, the rest
         /// typed or chosen, the photos added through its file dialog (the next step) and titled, then OK.
         /// </summary>
-        private static Action<Form> NewHouse(string title, string price)
+        private static Action<Form> NewHouse(string title, string price, string photoButton = null)
         {
             return edit =>
             {
@@ -228,6 +228,10 @@ namespace HouseClient.Tests.Main
                 Control[] html = edit.Controls.Find("htmlEditor1", true);
                 (html.Length > 0 ? html[0] : edit.Controls.Find("textEditor", true)[0]).Text = title + "，采光好，近地铁，业主诚心，看房方便，欢迎来电。";
                 Click(edit, "btnHousePhoto");
+                if (photoButton != null)
+                {
+                    Click(edit, photoButton);
+                }
                 foreach (ImageControl photo in All(edit).OfType<ImageControl>())
                 {
                     photo.Text = "客厅";
@@ -288,6 +292,28 @@ namespace HouseClient.Tests.Main
                 Assert.Equal(4500f, rent.Price);
                 Assert.True(File.Exists(rent.Images.Single().LocalImage));
                 Assert.Equal(rent.DbId, ((HouseData)Get<DevDataGridView>(form, "dataGridRent").Rows[0].Tag).DbId);
+            });
+        }
+
+        [Fact]
+        public void TheSetWaterButtonMarksThePhotoThatIsSaved()
+        {
+            WithMainForm((form, user) =>
+            {
+                File.WriteAllText(HouseClientHelper.WaterSetting.Instance.WaterPath, "<water><item type=\"text\" text=\"[电话]\" color=\"FFFFFF\" fontsize=\"14\" left=\"10\" top=\"268\" /></water>");
+                HouseClientHelper.WaterSetting.Instance.Reload();
+                Command(() => Menu(form, "HouseEdit"), NewHouse("阳光花园精装两房南北通透", "350", "btnSetWater"), ChooseFiles(Photos(user, Color.Blue)));
+                Bitmap saved = (Bitmap)ImageDeal.GetImageFromFile(HouseDbHelper.GetHouseList(HouseDataType.Sell, null).Single().Images[0].LocalImage);
+                int white = 0;
+                for (int x = 0; x < saved.Width; x++)
+                {
+                    for (int y = saved.Height / 2; y < saved.Height; y++)
+                    {
+                        Color c = saved.GetPixel(x, y);
+                        white += c.R > 180 && c.G > 180 ? 1 : 0;
+                    }
+                }
+                Assert.True(white > 100, white + " white pixels");
             });
         }
 
@@ -380,6 +406,22 @@ namespace HouseClient.Tests.Main
                 Assert.StartsWith(Path.Combine(DBKey.Default.ImagePath, copy.DbId.ToString()), copy.Images[1].LocalImage);
                 Assert.True(File.Exists(copy.Images[1].LocalImage));
                 Assert.Equal(2, Get<DevDataGridView>(form, "dataGridRent").Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void AFileThatIsNotABackupIsRefusedWithItsMessage()
+        {
+            WithMainForm((form, user) =>
+            {
+                string file = Path.Combine(CityManager.UserPath, "notes.hbk");
+                File.WriteAllText(file, "not a backup");
+                Command(() => Menu(form, "ImportHouse"), ChooseFiles(file), box =>
+                {
+                    Assert.EndsWith("不是房源备份文件", Describe(box));
+                    box.DialogResult = DialogResult.OK;
+                });
+                Assert.Equal(0, Get<DevDataGridView>(form, "dataGrid").Rows.Count);
             });
         }
 

@@ -1023,7 +1023,7 @@ namespace HouseClient
             // 
             // btnSetWater
             // 
-            this.btnSetWater.Location = new System.Drawing.Point(692, 334);
+            this.btnSetWater.Location = new System.Drawing.Point(266, 11);
             this.btnSetWater.Name = "btnSetWater";
             this.btnSetWater.Size = new System.Drawing.Size(18, 18);
             this.btnSetWater.Text = "重新加水印";
@@ -1201,6 +1201,7 @@ namespace HouseClient
             this.pnlWaiting.Controls.Add(this.pbWaiting);
             this.pnlWaiting.Controls.Add(this.label89);
             this.tabPage11.Controls.Add(this.lbCreateVr);
+            this.tabPage1.Controls.Add(this.btnSetWater);
             // 
             // HouseEdit
             // 
@@ -1241,7 +1242,6 @@ namespace HouseClient
             this.Controls.Add(this.lbExpire1);
             this.Controls.Add(this.gbRent);
             this.Controls.Add(this.linkLabel4);
-            this.Controls.Add(this.btnSetWater);
             this.Controls.Add(this.btnke);
             this.Controls.Add(this.lbExpire2);
             this.Controls.Add(this.button1);

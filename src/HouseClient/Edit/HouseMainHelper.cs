@@ -55,7 +55,16 @@ namespace HouseClient
                 dialog.Filter = Filter;
                 if (dialog.ShowDialog(owner) == DialogResult.OK)
                 {
-                    int count = Import(dialog.FileName);
+                    int count;
+                    try
+                    {
+                        count = Import(dialog.FileName);
+                    }
+                    catch (InvalidDataException ex)
+                    {
+                        MessageBox.Show(owner, ex.Message, "房源管理", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
                     MessageBox.Show(owner, "已导入 " + count + " 条房源", "房源管理", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     if (refresh != null)
                     {
@@ -133,6 +142,11 @@ namespace HouseClient
                         count++;
                     }
                 }
+            }
+            catch (IOException)
+            {
+                // Mono's GZipStream reads a file that is not gzip as "Corrupted data"; a cut file ends early
+                throw new InvalidDataException("不是房源备份文件");
             }
             finally
             {
