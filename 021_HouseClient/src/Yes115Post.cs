@@ -608,7 +608,7 @@ namespace HouseClient
             html = HousePostWebPage.GetFormHtmlByIndex(html, 2);
             this.curPage = HousePostWebPage.Create(html);
             string url = HousePostBase.GetContextUrl(manageUrl, this.curPage.Form.GetAttributeString("action", string.Empty));
-            this.curPage.SetValue("searchContent", base.CurrentHouseData.Title);
+            this.curPage.SetValue("searchContent", CrawlHelper.SubString(base.CurrentHouseData.Title, 20));
             base.PostHelper.PostForm(url, manageUrl, this.curPage, null, ref html);
             if (html.Contains(base.CurDataRefId))
             {
@@ -649,7 +649,7 @@ namespace HouseClient
             html = HousePostWebPage.GetFormHtmlByIndex(html, 2);
             this.curPage = HousePostWebPage.Create(html);
             string url = HousePostBase.GetContextUrl(manageUrl, this.curPage.Form.GetAttributeString("action", string.Empty));
-            this.curPage.SetValue("searchContent", base.CurrentHouseData.Title);
+            this.curPage.SetValue("searchContent", CrawlHelper.SubString(base.CurrentHouseData.Title, 20));
             base.PostHelper.PostForm(url, manageUrl, this.curPage, null, ref html);
             if (html.Contains(base.CurDataRefId))
             {

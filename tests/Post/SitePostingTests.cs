@@ -200,7 +200,7 @@ namespace HouseClient.Tests.Post
             PostHouseDataManager manager = new PostHouseDataManager();
             SiteUserInfo user = User(Yes515Id, "yes515", PostSitesFixture.Account);
             int id = new Random().Next(100000, 900000);
-            HouseData house = House(id, "城南三室" + id, true);
+            HouseData house = House(id, "城南三室" + id + "南北通透精装修拎包入住近地铁站", true);
             manager.AddPostInfo(new List<SiteUserInfo> { user }, new List<HouseData> { house }, null);
             HousePostStatus posted = Run(manager, 1)[0];
             Assert.True(posted.IsSuccess, posted.Message);
@@ -215,7 +215,7 @@ namespace HouseClient.Tests.Post
             manager.AddDeleteInfo(new List<SiteUserInfo> { user }, new List<HouseData> { house });
             HousePostStatus deleted = Run(manager, 1)[0];
             Assert.True(deleted.IsSuccess, deleted.Message);
-            Assert.DoesNotContain(house.Title, Page(posted.Url));
+            Assert.DoesNotContain(id.ToString(), Page(posted.Url));
         }
 
         [Theory]
