@@ -142,7 +142,18 @@ namespace PostSites
             }
             else if (path == "/erp/api/house/operation")
             {
-                x.Json("{\"success\":true}");
+                // {"status":S,"id":ID} sets the listing's status; the poster sends it as a form field.
+                Dictionary<string, object> obj = _json.DeserializeObject(x.Form["aa"] ?? x.BodyText) as Dictionary<string, object>;
+                SiteHouse house;
+                if (obj != null && obj.ContainsKey("id") && _houses.TryGetValue(Convert.ToInt32(obj["id"]), out house) && house.Owner == x.Session.UserName)
+                {
+                    house.Fields["status"] = Convert.ToString(obj["status"]);
+                    x.Json("{\"success\":true}");
+                }
+                else
+                {
+                    x.Json("{\"success\":false,\"msg\":\"房源不存在\"}");
+                }
             }
             else if (path.StartsWith("/erp/api/house/delete/"))
             {
