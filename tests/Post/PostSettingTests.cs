@@ -45,7 +45,7 @@ namespace HouseClient.Tests.Post
             Assert.Equal("zbfdc", user.SiteName);
             Assert.DoesNotContain("newpass", File.ReadAllText(Path.Combine(_folder, PostWebSiteManager.UserFileName)));
             Assert.True(again.GetPostWebSite("dzfang").Users[0].IsSmsModel);
-            Assert.Equal(new DateTime(2030, 1, 2), again.GetPostWebSite("dzfang").ServiceEndTime);
+            Assert.Equal(DateTime.MinValue, again.GetPostWebSite("dzfang").ServiceEndTime);
 
             again.RemoveUser(user);
             Assert.Empty(Sites().GetPostWebSite(28).Users);

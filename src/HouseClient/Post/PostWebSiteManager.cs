@@ -10,7 +10,7 @@ namespace HouseClient
 {
     /// <summary>
     /// 发布网站列表和用户在各网站的账号。
-    /// 网站列表读程序目录的 PostWebSite.xml（&lt;site id="" key="" name="" [end="yyyy-MM-dd"]/&gt;，
+    /// 网站列表读程序目录的 PostWebSite.xml（&lt;site id="" key="" name=""/&gt;，
     /// 图标为程序目录 siteimages 下的"键名.png"）；账号存在用户数据目录的 SiteUser.xml，密码用 PwdHelper 加密。
     /// </summary>
     public class PostWebSiteManager
@@ -109,11 +109,6 @@ namespace HouseClient
                 site.SiteId = int.Parse(node.GetAttribute("id"), CultureInfo.InvariantCulture);
                 site.SiteKeyName = node.GetAttribute("key");
                 site.SiteName = node.GetAttribute("name");
-                DateTime end;
-                if (DateTime.TryParseExact(node.GetAttribute("end"), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out end))
-                {
-                    site.ServiceEndTime = end;
-                }
                 string image = Path.Combine(imageFolder, site.SiteKeyName + ".png");
                 if (File.Exists(image))
                 {
