@@ -103,11 +103,12 @@ namespace HouseServer
                     {
                         result["User"] = ToUser(account);
                         result["ServerIps"] = new string[] { _host.TrimEnd('/') };
-                        result["En"] = 16;
-                        result["Et"] = "d";
-                        result["HasAgentInUserArea"] = false;
+                        // The trial length (En days, or months when Et is "m"): 16 days unless the account says.
+                        result["En"] = account.HasAttribute("En") ? int.Parse(account.GetAttribute("En")) : 16;
+                        result["Et"] = account.HasAttribute("Et") ? account.GetAttribute("Et") : "d";
+                        result["HasAgentInUserArea"] = account.GetAttribute("HasAgentInUserArea") == "true";
                         result["SystemNotify"] = new string[] { _settings.GetAttribute("Notify") };
-                        result["ShareInfo"] = string.Empty;
+                        result["ShareInfo"] = account.GetAttribute("ShareInfo");
                     }
                 }
                 Write(context, "application/json", new JavaScriptSerializer().Serialize(result));
