@@ -1,3 +1,6 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using HouseClient.UpdaterV2;
@@ -21,10 +24,10 @@ namespace HouseClient.Tests.Start
         [Theory]
         [InlineData(100, false)]
         [InlineData(99, true)]
-        public void UpgradeIsNeededOnlyWhenTheServerHasAnotherVersion(long clientVersion, bool expected)
+        public void UpgradeIsNeededOnlyWhenTheServerHasAnotherVersionThenTheUpgraderIsFetchedAndStarted(long clientVersion, bool expected)
         {
             HouseServerFixture.WithSetting("ClientVersionTemp.config", string.Format(
-                "<?xml version=\"1.0\" encoding=\"utf-8\"?><LastVersionConfig MainProgramVersion=\"{0}\" UpdaterProgramVersion=\"1\" UpgradeServerHost=\"{1}\" />", clientVersion, _server.Host), delegate
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><LastVersionConfig MainProgramVersion=\"{0}\" UpdaterProgramVersion=\"0\" UpgradeServerHost=\"{1}\" />", clientVersion, _server.Host), delegate
             {
                 SystemSettingManager.TrySetSystemSetting();
                 bool? needUpgrade = null;
@@ -36,7 +39,43 @@ namespace HouseClient.Tests.Start
                 });
                 Assert.True(done.WaitOne(20000));
                 Assert.Equal(expected, needUpgrade);
+                if (expected)
+                {
+                    // what Program.CheckUpdater does before the program ends
+                    File.Delete(UpdaterManager.UpdaterFileName);
+                    UpdaterManager.StartUpdater();
+                    Process upgrader = null;
+                    for (int i = 0; i < 50 && upgrader == null; i++)
+                    {
+                        Thread.Sleep(100);
+                        upgrader = StartedUpgrader();
+                    }
+                    Assert.NotNull(upgrader);
+                    upgrader.Kill();
+                }
             });
+        }
+
+        /// <summary>
+        /// The running AutoUpdater.exe that was given this process's id, or null.
+        /// </summary>
+        private static Process StartedUpgrader()
+        {
+            string args = "AutoUpdater.exe\0" + Process.GetCurrentProcess().Id + "\0";
+            foreach (string dir in Directory.GetDirectories("/proc"))
+            {
+                try
+                {
+                    if (File.ReadAllText(Path.Combine(dir, "cmdline")).Contains(args))
+                    {
+                        return Process.GetProcessById(int.Parse(Path.GetFileName(dir)));
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return null;
         }
 
         [Theory]
