@@ -58,6 +58,7 @@ namespace HouseClient
             CreateCurrentPathTempDirectory();
             clientLoginForm = new ClientLoginForm();
             Application.Run(clientLoginForm);
+            Partner.Obletix.Task.Common.PSVManager.Stop();
         }
         private static bool Esc(string[] args)
         {

@@ -95,6 +95,11 @@ namespace HouseClient
             WebInfoImportBase.DownloadImgAndSaveDBHandlerControl = this;
             HouseClient.HouseManage.RentedHouse.RentedHouseManager.Init(DoRentedHouseRemind);
             HouseClient.HouseManage.HasRentedHouse.HasRentedHouseRemindManager.Init(DoHasRentedHouseRemind);
+            if (Partner.Obletix.Task.Common.PSVManager.SupportObletix)
+            {
+                HouseClient.WebInfoExtracter.PSVNewHouseData.PSVNewHouseDataPageAlertHandler += PSVNewHouseDataChange;
+                Partner.Obletix.Task.Common.PSVManager.Start();
+            }
         }
 
         /// <summary>
@@ -107,6 +112,7 @@ namespace HouseClient
             HouseViewForm.GetHouseInfoFromBrowserHandler = null;
             WebInfoImportBase.DownloadImgAndSaveDBHandler = null;
             WebInfoImportBase.DownloadImgAndSaveDBHandlerControl = null;
+            HouseClient.WebInfoExtracter.PSVNewHouseData.PSVNewHouseDataPageAlertHandler -= PSVNewHouseDataChange;
             if (isCloseAll)
             {
                 LoginForm.IsClose = true;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -40,6 +41,8 @@ namespace HouseClient.Tests.Collect
             "</body></html>";
 
         public readonly string Host;
+        /// <summary>What the stand-in prints: one line per request, and the results it was given.</summary>
+        public readonly List<string> Log = new List<string>();
         private readonly HttpListener _pages = new HttpListener();
         private readonly Process _server;
         private readonly string _settings;
@@ -59,13 +62,14 @@ namespace HouseClient.Tests.Collect
                 + House("1", "陆家嘴 两室 房东直租", "陆家嘴") + House("2", "张江 一室 近地铁", "张江")
                 + "</TaskServer>");
             _server = HouseServerFixture.StartStandIn("TaskServer", _settings, port);
+            _server.OutputDataReceived += (sender, e) => { lock (Log) Log.Add(e.Data); };
 
             HouseGlobal.CurrentUser = new LoginUser() { UserId = 1001, UserName = "agent01", City = "上海", CityArea = "浦东" };
             ObleTixGlobal.TaskGlobalWorker_exectaskitem_intervalSeconds = 0;
             ObleTixGlobal.TaskGlobalWorker_exectask_intervalSeconds = 0;
             HouseServerFixture.WithSetting("serverhost.txt", Host, delegate
             {
-                PerRegion region = PSVManager.ClientInfo.Region;
+                PerRegion region = PSVManager.ClientInfo.Region = PSVManager.CreatePerRegion();
                 ObletixRoutingClient.Routing = null;
                 ObletixRoutingClient.ClientInit();
                 PSVManager.Host = ObletixRoutingClient.Routing.ObletixPool.GetObletixRouting(region);

@@ -1,4 +1,7 @@
+using System;
 using System.Collections;
+using System.Reflection;
+using System.Windows.Forms;
 using belteRo.PSV2.PBArgs;
 using HouseClient.Tests.Start;
 using Partner.Obletix.Task.Common;
@@ -65,6 +68,54 @@ namespace HouseClient.Tests.Collect
                     ObletixRoutingClient.Routing = saved;
                 }
             });
+        }
+    }
+
+    [CollectionDefinition("PoolLoop")]
+    public class PoolLoopCollection : ICollectionFixture<PoolFixture>
+    {
+    }
+
+    /// <summary>
+    /// A company user's main window starts 032's background work (PSVManager.Start) on a task server of
+    /// its own: the loop Start picks (list or detail tasks) claims a task and submits its result, and
+    /// the new-listing poll raises the main window's tip.
+    /// </summary>
+    [Collection("PoolLoop")]
+    public class PoolLoopTests
+    {
+        private readonly PoolFixture _pool;
+
+        public PoolLoopTests(PoolFixture pool)
+        {
+            _pool = pool;
+        }
+
+        [Fact]
+        public void CompanyUsersMainWindowRunsTheTaskLoopAndShowsTheNewListingTip()
+        {
+            // A list read first, so detail tasks wait whichever loop Start picks.
+            new TaskGlobalWorker(new TaskGlobalClaimListV3Args() { ClientInfo = PSVManager.ClientInfo }).Work();
+            lock (_pool.Log)
+            {
+                _pool.Log.Clear();
+            }
+            // What the update server answers for the latest client (the loops run only there).
+            PSVManager.ClientInfo.IsLatestVersion = true;
+            try
+            {
+                CollectJoinTests.WithMainForm("上海", form =>
+                {
+                    ToolStripItem tip = (ToolStripItem)typeof(MainForm).GetField("lblTip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    Func<string, bool> seen = op => { lock (_pool.Log) return _pool.Log.Exists(l => l != null && l.EndsWith(" o=" + op)); };
+                    Assert.True(CollectJoinTests.PumpUntil(() => tip.Text == "有新的个人房源"
+                        && ((seen("claimlisttaskv3") && seen("submitlisttaskresultv3")) || (seen("claiminfo") && seen("submitinfo")))), string.Join("\n", _pool.Log));
+                }, true);
+            }
+            finally
+            {
+                PSVManager.Stop();
+            }
         }
     }
 }
