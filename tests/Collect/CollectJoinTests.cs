@@ -86,7 +86,7 @@ namespace HouseClient.Tests.Collect
         }
 
         /// <summary>Pumps the UI thread's messages until done holds (at most 60 s).</summary>
-        private static bool PumpUntil(Func<bool> done)
+        internal static bool PumpUntil(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(60);
             while (!done() && DateTime.Now < end)
@@ -98,11 +98,11 @@ namespace HouseClient.Tests.Collect
         }
 
         /// <summary>
-        /// Opens the main window for a new local-storage user in the city and closes it afterwards.
+        /// Opens the main window for a new local-storage user (a company user if asked) in the city and closes it afterwards.
         /// </summary>
-        internal static void WithMainForm(string city, Action<MainForm> test)
+        internal static void WithMainForm(string city, Action<MainForm> test, bool isCompanyUser = false)
         {
-            HouseGlobal.CurrentUser = new LoginUser { UserId = 9, UserName = "collect" + Guid.NewGuid().ToString("N").Substring(0, 8), City = city, SaveModel = HouseSaveMode.Local, RegisterTime = DateTime.Today, PostVipDate = DateTime.Today.AddDays(-1) };
+            HouseGlobal.CurrentUser = new LoginUser { UserId = 9, UserName = "collect" + Guid.NewGuid().ToString("N").Substring(0, 8), City = city, SaveModel = HouseSaveMode.Local, RegisterTime = DateTime.Today, PostVipDate = DateTime.Today.AddDays(-1), IsCompanyUser = isCompanyUser };
             string userPath = CityManager.UserPath;
             try
             {
@@ -220,10 +220,16 @@ namespace HouseClient.Tests.Collect
                     {
                         try
                         {
-                            // The account's session stands for a signed-in 58 agent account.
-                            screen.LoadViewList(new SiteUserInfo() { SiteName = "58agent", UserName = "agent01" }, new ImportRunTests.AccountSession());
+                            // The user adds an account of one of the city's import sites and reads its listings
+                            // (58's sign-in class is not in the program: the importer reads with a fresh session).
+                            ComboBox sites = screen.Controls.OfType<ComboBox>().Last();
+                            sites.SelectedIndex = sites.FindStringExact("58经纪人");
+                            screen.Controls.OfType<TextBox>().First().Text = "agent01";
+                            screen.Controls.OfType<Button>().Single(b => b.Text == "添加账号").PerformClick();
+                            Assert.Equal("58经纪人 - agent01", screen.Controls.OfType<ComboBox>().First().Text);
+                            screen.Controls.OfType<Button>().Single(b => b.Text == "读取房源").PerformClick();
                             ListView list = screen.Controls.OfType<ListView>().Single();
-                            Assert.Equal(2, list.CheckedItems.Count);
+                            Assert.True(PumpUntil(() => list.CheckedItems.Count == 2 && screen.Controls.OfType<Label>().Single().Text.StartsWith("共读取到")));
                             list.Items[0].Checked = false;
 
                             // The import runs on a thread of its own, as the screen's button starts it, and

@@ -8,12 +8,16 @@ using HouseClient.Collect.Import;
 namespace HouseClient.WebInfoExtracter.UI
 {
     /// <summary>
-    /// 导入网站房源：选一个发布账号，用该网站的导入器（ImportCreateManager）读出账号里的房源，
-    /// 勾选后导入；导入的房源交给主窗口的下载保存（WebInfoImportBase.DownloadImgAndSaveDBHandler）。
+    /// 导入网站房源：选一个发布账号（或为本城市的导入网站 WebInfoImportGlobal 添加账号），用该网站的导入器
+    /// （ImportCreateManager）读出账号里的房源，勾选后导入；导入的房源交给主窗口的下载保存（WebInfoImportBase.DownloadImgAndSaveDBHandler）。
     /// </summary>
     public class ImportWebsiteHouseForm : BaseForm
     {
         private ComboBox cboUser = new ComboBox();
+        private ComboBox cboSite = new ComboBox();
+        private TextBox txtUserName = new TextBox();
+        private TextBox txtPassword = new TextBox();
+        private Button btnAdd = new Button();
         private Button btnLoad = new Button();
         private Button btnImport = new Button();
         private ListView lvHouse = new ListView();
@@ -35,6 +39,7 @@ namespace HouseClient.WebInfoExtracter.UI
                     cboUser.Items.Add(user);
                 }
             }
+            cboUser.FormattingEnabled = true;
             cboUser.Format += (sender, e) =>
             {
                 SiteUserInfo user = (SiteUserInfo)e.ListItem;
@@ -50,14 +55,23 @@ namespace HouseClient.WebInfoExtracter.UI
             btnImport.Text = "导入所选";
             btnImport.SetBounds(450, 9, 90, 26);
             btnImport.Click += btnImport_Click;
-            lvHouse.SetBounds(10, 44, 620, 340);
+            cboSite.DropDownStyle = ComboBoxStyle.DropDownList;
+            cboSite.SetBounds(10, 44, 150, 24);
+            cboSite.Items.AddRange(WebInfoImportGlobal.WebsiteList.ToArray());
+            txtUserName.SetBounds(170, 44, 130, 24);
+            txtPassword.SetBounds(310, 44, 130, 24);
+            txtPassword.UseSystemPasswordChar = true;
+            btnAdd.Text = "添加账号";
+            btnAdd.SetBounds(450, 43, 90, 26);
+            btnAdd.Click += btnAdd_Click;
+            lvHouse.SetBounds(10, 78, 620, 306);
             lvHouse.View = View.Details;
             lvHouse.CheckBoxes = true;
             lvHouse.FullRowSelect = true;
             lvHouse.Columns.Add("房源", 420);
             lvHouse.Columns.Add("状态", 180);
             lblStatus.SetBounds(10, 392, 620, 20);
-            this.Controls.AddRange(new Control[] { cboUser, btnLoad, btnImport, lvHouse, lblStatus });
+            this.Controls.AddRange(new Control[] { cboUser, btnLoad, btnImport, cboSite, txtUserName, txtPassword, btnAdd, lvHouse, lblStatus });
         }
 
         private void ShowStatus(string msg)
@@ -75,6 +89,17 @@ namespace HouseClient.WebInfoExtracter.UI
             {
                 proc();
             }
+        }
+
+        private void btnAdd_Click(object sender, EventArgs e)
+        {
+            ImportWebsite site = cboSite.SelectedItem as ImportWebsite;
+            if (site == null || txtUserName.Text.Trim().Length == 0)
+            {
+                ShowStatus("请选择网站并输入账号");
+                return;
+            }
+            cboUser.SelectedIndex = cboUser.Items.Add(new SiteUserInfo() { SiteName = site.Key, UserName = txtUserName.Text.Trim(), Password = txtPassword.Text, WebSite = new PostWebSite() { SiteKeyName = site.Key, SiteName = site.Name } });
         }
 
         private void btnLoad_Click(object sender, EventArgs e)
@@ -95,6 +120,10 @@ namespace HouseClient.WebInfoExtracter.UI
                     if (PostHouseDataManager.Instance.Login(user, out msg))
                     {
                         LoadViewList(user, PostHouseDataManager.Instance.GetPoster(user));
+                    }
+                    else if (PostHouseDataManager.Instance.GetPoster(user) == null)
+                    {
+                        LoadViewList(user, new ImportSession());
                     }
                     else
                     {
@@ -190,6 +219,24 @@ namespace HouseClient.WebInfoExtracter.UI
             _import.ImportOverHandler = () => ShowStatus("导入完成");
             _import.ErrorHandler = ex => ShowStatus(ex.Message);
             _import.Import();
+        }
+
+        /// <summary>
+        /// 本程序没有登录类（发布类）的网站的会话：导入器用它（一个新的 Cookie 会话，未登录）读取账号页面。
+        /// </summary>
+        private class ImportSession : HousePostBase
+        {
+            public ImportSession() : base(System.Text.Encoding.UTF8)
+            {
+            }
+
+            protected override void LoginProc()
+            {
+            }
+
+            protected override void PostHouseData()
+            {
+            }
         }
     }
 }
