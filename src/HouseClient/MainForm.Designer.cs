@@ -122,7 +122,7 @@ namespace HouseClient
                 grid.ContextMenuStrip = this.cmGrid;
                 grid.Columns.Add("colTitle", "标题");
                 grid.Columns.Add("colSubType", "类型");
-                grid.Columns.Add("colCommName", "小区");
+                grid.Columns.Add("colAreaName", "小区");
                 grid.Columns.Add("colHouseType", "户型");
                 grid.Columns.Add("colArea", "面积");
                 grid.Columns.Add("colPrice", "价格");

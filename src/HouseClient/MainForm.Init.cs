@@ -324,6 +324,7 @@ namespace HouseClient
             DevDataGridView grid = data.DataType == HouseDataType.Rent ? dataGridRent : dataGrid;
             grid.Rows.Insert(0, 1);
             ReSetGridRowValue(grid.Rows[0], data, true);
+            ShowTip("共 " + (dataGrid.Rows.Count + dataGridRent.Rows.Count) + " 条房源");
             mainTab.SelectedTab = data.DataType == HouseDataType.Rent ? mainRentPage : mainSellPage;
         }
 
@@ -333,7 +334,7 @@ namespace HouseClient
         private void ReSetGridRowValue(DataGridViewRow row, HouseData data, bool isSelect)
         {
             row.Tag = data;
-            row.SetValues(data.Title, data.SubTypeName, data.CommName, data.HouseType == null ? string.Empty : data.HouseType.ToString(),
+            row.SetValues(data.Title, data.SubTypeName, data.AreaName, data.HouseType == null ? string.Empty : data.HouseType.ToString(),
                 data.BuildArea, data.Price, data.UpdateTime == DateTime.MinValue ? string.Empty : data.UpdateTime.ToString("yyyy-MM-dd HH:mm"));
             if (isSelect)
             {
@@ -528,13 +529,20 @@ namespace HouseClient
 
         #region 菜单命令
 
+        private WorkerRemindConfigFrom _workerRemindConfigFrom;
+
+        /// <summary>
+        /// 工作提醒设置：关闭时它只是隐藏自己，下次打开时再显示同一个窗口
+        /// </summary>
         private void ShowWorderRemindForm()
         {
-            using (WorkerRemindConfigFrom frm = new WorkerRemindConfigFrom())
+            if (_workerRemindConfigFrom == null)
             {
-                frm.Icon = this.Icon;
-                frm.ShowDialog();
+                _workerRemindConfigFrom = new WorkerRemindConfigFrom();
+                _workerRemindConfigFrom.Icon = this.Icon;
             }
+            _workerRemindConfigFrom.Show(this);
+            _workerRemindConfigFrom.Activate();
         }
 
         private void ShowHasRentedHouseListForm()

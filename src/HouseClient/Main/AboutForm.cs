@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace HouseClient
@@ -18,7 +17,7 @@ namespace HouseClient
             lblName.SetBounds(20, 20, 320, 26);
             Label lblVersion = new Label();
             lblVersion.Name = "lblVersion";
-            lblVersion.Text = "版本：" + Assembly.GetExecutingAssembly().GetName().Version;
+            lblVersion.Text = "版本：" + HouseClient.UpdaterV2.SystemSettingManager.Setting.ClientVersion;
             lblVersion.SetBounds(20, 55, 320, 20);
             Button btnOk = new Button();
             btnOk.Text = "确定";
