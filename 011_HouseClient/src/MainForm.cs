@@ -49,7 +49,7 @@ namespace HouseClient
 					          } else if(data.CustomerData!=null&&!string.IsNullOrEmpty(data.CustomerData.Customer)&&data.CustomerData.Customer.Contains("(个人)")){
 							     isPersonalHouse=true;
 							  }
-							  // A SubType above Personal overrides the "(个人)" marker found in the
+							  // A SubType above House (villa, shop …) overrides the "(个人)" marker found in the
 							  // title or customer. Such a listing is then treated as not personal
 							  // when erasing the logo.
 							  if(isPersonalHouse&&data.SubType>HouseDataSubType.House){

@@ -4,8 +4,8 @@ using HouseClient.Collect.Import;
 namespace HouseClient.Collect.Website
 {
     /// <summary>
-    /// Holds per-category "combine only" switches copied from the active poster; they stay false
-    /// for any other poster type.
+    /// Holds per-category "combine only" switches; they stay false, as the posters that set them
+    /// are not in the first commit.
     /// </summary>
     public class HouseStoreSupport
     {

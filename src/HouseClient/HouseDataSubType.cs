@@ -79,6 +79,7 @@ namespace HouseClient
         Shops = Shop,
         ShopRent = Shop,
         ShopHouse = Shop,
+        Store = Shop,
         StoreAndShop = Shop,
         AgencyShop = Shop,
         Supermarket = Shop,
@@ -111,7 +112,6 @@ namespace HouseClient
         ChangFang = Factory,
 
         Storage = Warehouse,
-        Store = Warehouse,
         CangKu = Warehouse,
         仓储 = Warehouse,
 

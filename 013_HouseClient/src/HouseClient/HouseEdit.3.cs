@@ -639,7 +639,7 @@ namespace HouseClient
                 {
                     this.txtTransferP.Text = fv.ToString();
                 }
-                if (CurrentData.SubType == HouseDataSubType.Factory || CurrentData.SubType == HouseDataSubType.Store)
+                if (CurrentData.SubType == HouseDataSubType.Factory || CurrentData.SubType == HouseDataSubType.Storage)
                 {
                     this.cbFloorType.Text = CurrentData.Jzjg;
                     // Floor height is shown only when JZWX parses as a number.

@@ -54,7 +54,6 @@ namespace HouseClient.WebInfoExtracter
         EsfItem = Sell,
         MobileContactPage = Sell,
         qiugou = Sell,
-        出售 = Sell,
         出售房源 = Sell,
         二手房 = Sell,
         出售_个人房源 = Sell,
