@@ -225,9 +225,11 @@ namespace HouseClient.WorkerRemind.UI
             }
 
             row.Cells["dgv_All_C_IsActive"].Value = item.IsActiveText;
-            row.Cells["dgv_All_C_Update"] = CreateUpdateButton(item);
-            row.Cells["dgv_All_C_Stop"] = CreateStopButton(item);
-            row.Cells["dgv_All_C_Delete"] = CreateDeleteButton(item);
+            // Mono's Cells[name] setter inserts a cell instead of replacing it, so the image goes
+            // into the column's own image cell.
+            row.Cells["dgv_All_C_Update"].Value = CreateUpdateButton(item).Value;
+            row.Cells["dgv_All_C_Stop"].Value = CreateStopButton(item).Value;
+            row.Cells["dgv_All_C_Delete"].Value = CreateDeleteButton(item).Value;
 
             // The Tag holds the item that the click handlers read back.
             row.Tag = item;
