@@ -1,7 +1,7 @@
-// Stands for the company's own server (its sign-in service, its update server and its rented-houses
-// service, RentedService), which can't be had: a small HTTP server on 127.0.0.1 that knows the
-// accounts and the client version listed in its settings file (HouseServer.config beside it). The
-// users it returns are not paying (VIP) users.
+// Stands for the company's own server (its sign-in service, its update server, its rented-houses
+// service, RentedService, and its cloud storage, CloudService), which can't be had: a small HTTP
+// server on 127.0.0.1 that knows the accounts and the client version listed in its settings file
+// (HouseServer.config beside it). The users it returns are not paying (VIP) users.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -112,7 +112,7 @@ namespace HouseServer
                 }
                 Write(context, "application/json", new JavaScriptSerializer().Serialize(result));
             }
-            else if (!RentedService.Answer(context, path))
+            else if (!RentedService.Answer(context, path) && !CloudService.Answer(context, path, _settings))
             {
                 context.Response.StatusCode = 404;
             }

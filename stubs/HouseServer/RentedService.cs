@@ -275,7 +275,7 @@ namespace HouseServer
         /// The credential as the client ciphers it (AES-256-CBC, key SHA-256 and IV MD5 of the
         /// phrase, Base64); "" when it does not decipher.
         /// </summary>
-        private static string Decode(string text, string phrase)
+        internal static string Decode(string text, string phrase)
         {
             try
             {
@@ -293,7 +293,7 @@ namespace HouseServer
             }
         }
 
-        private static byte[] ReadBody(HttpListenerContext context)
+        internal static byte[] ReadBody(HttpListenerContext context)
         {
             using (MemoryStream body = new MemoryStream())
             {
@@ -302,7 +302,7 @@ namespace HouseServer
             }
         }
 
-        private static void Write(HttpListenerContext context, MemoryStream result)
+        internal static void Write(HttpListenerContext context, MemoryStream result)
         {
             byte[] data = result.ToArray();
             context.Response.ContentType = "application/octet-stream";

@@ -66,6 +66,8 @@ namespace HouseClient.DravoRa
         /// </summary>
         public static void SaveHouseData(HouseData data, System.Action<bool, object> callback)
         {
+            DateTime now = DateTime.Now;
+            data.UpdateTime = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
             HouseSaveResponse resp = Post<HouseData, HouseSaveResponse>("savehouse", data);
             if (resp == null)
             {
