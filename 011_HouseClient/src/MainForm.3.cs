@@ -126,40 +126,38 @@ namespace HouseClient
         }
         void AddCouldCtls(DddWebbrowserBlankForm view)
         {
-            System.Windows.Forms.WebBrowser browser = view.Browser.Kernel as System.Windows.Forms.WebBrowser;
-            if (browser != null)
+            // The embedded browser gives no WebBrowser document: the page is read from its HTML, and
+            // opening the import link (btnImport_client) is the click on the import button.
+            view.Browser.NavigatingHandler = (url, browser) =>
             {
-                var doc = browser.Document;
+                var doc = Openlab.Utils.Html.HtmlDocument.Create(browser.Html);
                 var elemImp = doc.GetElementById("btnImport_client");
-                if (elemImp != null)
+                if (elemImp != null && url == HouseClient.WebInfoExtracter.FFHelper.GetAbsoluteUrl(elemImp.GetAttributeString("href"), browser.Url))
                 {
-                    elemImp.Click += new HtmlElementEventHandler((sender1, e1) =>
+                    // The hidden field must hold "houseId,userId,typeId". Fewer than three
+                    // parts, or values that are not numbers, throw inside this event handler.
+                    var txtHidIn = doc.GetElementById("txtHouseId_UserId");
+                    string idStr = txtHidIn.GetAttributeString("value");
+                    if (string.IsNullOrEmpty(idStr))
                     {
-                        // The hidden field must hold "houseId,userId,typeId". Fewer than three
-                        // parts, or values that are not numbers, throw inside this event handler.
-                        var txtHidIn = doc.GetElementById("txtHouseId_UserId");
-                        string idStr = txtHidIn.GetAttribute("value");
-                        if (string.IsNullOrEmpty(idStr))
-                        {
-                            MessageBox.Show("请选择要导入的房源！");
-                            return;
-                        }
-                        var txtDown = doc.GetElementById("txtDownIp");
-                        string downIp = txtDown.GetAttribute("value");
+                        MessageBox.Show("请选择要导入的房源！");
+                        return;
+                    }
+                    var txtDown = doc.GetElementById("txtDownIp");
+                    string downIp = txtDown.GetAttributeString("value");
 
-                        string[] infos = idStr.Split(',');
-                        int houseId = int.Parse(infos[0]);
-                        int userId = int.Parse(infos[1]);
-                        int typeId = int.Parse(infos[2]);
-                        // Ids of zero or below are ignored without a message.
-                        if (houseId > 0 && userId > 0)
-                        {
-                            HouseData houseData = CouldHelper.DownloadHouseDataToMe(houseId, userId, downIp);
-                            AddDataToGrid(houseData);
-                        }
-                    });
+                    string[] infos = idStr.Split(',');
+                    int houseId = int.Parse(infos[0]);
+                    int userId = int.Parse(infos[1]);
+                    int typeId = int.Parse(infos[2]);
+                    // Ids of zero or below are ignored without a message.
+                    if (houseId > 0 && userId > 0)
+                    {
+                        HouseData houseData = CouldHelper.DownloadHouseDataToMe(houseId, userId, downIp);
+                        AddDataToGrid(houseData);
+                    }
                 }
-            }
+            };
         }
 
         void DoRentedHouseRemind(string text, string url)

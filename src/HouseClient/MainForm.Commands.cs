@@ -226,9 +226,16 @@ namespace HouseClient
             CaptureHouse(page.WebSiteUrl.WebSite.EnName, page.Browser);
         }
 
+        /// <summary>
+        /// 共享房源：别人存在云端的房源的页面，选中的房源可导入到自己的房源中（AddCouldCtls）
+        /// </summary>
         private void ViewShareHouse()
         {
-            ShowNotOpen("共享房源");
+            DddWebbrowserBlankForm view = new DddWebbrowserBlankForm(CouldHelper.GetRequestUrl(StringResource.ServerHost + "Handler/ShareHouse.aspx"));
+            view.Text = "共享房源";
+            view.Icon = this.Icon;
+            view.Browser.DocumentCompletedHandler = delegate { AddCouldCtls(view); };
+            view.Show(this);
         }
 
         /// <summary>
