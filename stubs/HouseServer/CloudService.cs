@@ -113,8 +113,7 @@ namespace HouseServer
             {
                 // HouseFollowUpSearchArgs{1 HouseId} -> HouseFollowUpSearchResult{1 Code, 2 List}: newest first.
                 List<Item> list = _items.FindAll(i => i.Kind == "FollowUp" && i.UserId == userId && ProtoWire.Int(ProtoWire.Read(i.Body), 2) == ProtoWire.Int(args, 1));
-                list.Sort((a, b) => b.Id.CompareTo(a.Id));
-                list.Sort((a, b) => ProtoWire.DateTime(ProtoWire.Read(b.Body), 6).CompareTo(ProtoWire.DateTime(ProtoWire.Read(a.Body), 6)));
+                list.Sort((a, b) => ProtoWire.DateTime(ProtoWire.Read(b.Body), 6).CompareTo(ProtoWire.DateTime(ProtoWire.Read(a.Body), 6)) * 2 + b.Id.CompareTo(a.Id));
                 ProtoWire.WriteVarint(result, 1, 200);
                 foreach (Item item in list)
                 {
