@@ -82,6 +82,8 @@ namespace HouseClient
 
         private void MainForm_Load(object sender, EventArgs e)
         {
+            // 只设置一次：Mono 下锁屏、解锁改 ShowInTaskbar 时会再次触发 Load
+            this.Load -= MainForm_Load;
             this.Text = "房源管理 - " + HouseGlobal.CurrentUser.UserName;
             MenuInit();
             LockLoad();
