@@ -394,6 +394,7 @@ namespace WeChatImageHelper
 						THIS.Invoke(new MethodInvoker(THIS._Clr));
 					} else THIS.status = 3;
 					Thread th = new Thread(WeiXinThreadSync);
+					th.IsBackground = true;
 					THIS.clicked = false;
 					th.Start();
 					return;
