@@ -198,6 +198,7 @@ namespace HouseServer
                 html.Append("</table></body></html>");
                 byte[] data = Encoding.UTF8.GetBytes(html.ToString());
                 context.Response.ContentType = "text/html; charset=utf-8";
+                context.Response.ContentLength64 = data.Length;
                 context.Response.OutputStream.Write(data, 0, data.Length);
             }
             return true;
