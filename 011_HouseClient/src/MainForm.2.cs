@@ -387,7 +387,11 @@ namespace HouseClient
                     break;
                 case "Close":
                     {
-                        mainTab.TabPages.Remove(mainTab.SelectedTab);
+                        // Under Mono the tab control may paint while the selected tab is removed,
+                        // with its selection still past the end: move the selection first.
+                        TabPage closing = mainTab.SelectedTab;
+                        mainTab.SelectedIndex = Math.Max(0, mainTab.SelectedIndex - 1);
+                        mainTab.TabPages.Remove(closing);
                     }
                     break;
                 case "GetCurrentData":

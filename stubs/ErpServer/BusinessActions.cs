@@ -177,8 +177,8 @@ namespace ErpServer
         }
 
         /// <summary>
-        /// TodoCount: the caller's tasks still waiting or running; EndCount: tasks the caller
-        /// assigned that others have finished.
+        /// TodoCount: the caller's tasks still waiting or running; EndCount: those of them due
+        /// today (今天到期的任务).
         /// </summary>
         private static void TaskGetTodoCount(ErpCall call)
         {
@@ -190,10 +190,10 @@ namespace ErpServer
                 if (ErpData.Int(t["ExecutorUserId"]) == call.UserId && (state == 0 || state == 1))
                 {
                     todo++;
-                }
-                if (ErpData.Int(t["AssignUserId"]) == call.UserId && ErpData.Int(t["ExecutorUserId"]) != call.UserId && state == 2)
-                {
-                    end++;
+                    if (ErpData.Date(t["ExecutorEndTime"]).Date == DateTime.Today)
+                    {
+                        end++;
+                    }
                 }
             }
             call.Data("TodoCount", todo);

@@ -111,5 +111,61 @@ namespace HouseClient.Tests.Erp
                 main.Close();
             }
         }
+
+        /// <summary>
+        /// 系统 › 关闭当前标签 on the store tab, with pages open in it, leaves the two list tabs.
+        /// </summary>
+        [Fact]
+        public void ClosingTheStoreTabLeavesTheListTabs()
+        {
+            using (new ErpServerFixture())
+            using (new DbTestUser())
+            using (MainForm main = new MainForm(new ClientLoginForm()))
+            {
+                JoinCompanyInfo join = ErpServerFixture.CreateStore("浦东门店");
+                main.Show();
+                Call(main, "ShowStorePageForm", join);
+                CompanyPageForm page = MainTab(main).SelectedTab.Tag as CompanyPageForm;
+                Assert.True(ErpServerFixture.Pump(() => page.PanelMain.Controls.Find("button_SellManage", true).Length > 0));
+                page.MenuClick("House", "button_FollowUp");
+                page.MenuClick("House", "button_Recycle");
+                ErpServerFixture.Settle();
+                Call(main, "MenuClicked", new HouseMenuItem { Key = "Close", Text = "关闭当前标签" });
+                ErpServerFixture.Settle();
+                Assert.Equal(2, MainTab(main).TabCount);
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// A page's message shows on the main window, the page being embedded in it: 系统设置 says
+        /// 保存成功.
+        /// </summary>
+        [Fact]
+        public void ASavedSettingIsToldOnTheMainWindow()
+        {
+            using (new ErpServerFixture())
+            using (new DbTestUser())
+            using (MainForm main = new MainForm(new ClientLoginForm()))
+            {
+                JoinCompanyInfo join = ErpServerFixture.CreateStore("浦东门店");
+                main.Show();
+                Call(main, "ShowStorePageForm", join);
+                CompanyPageForm page = MainTab(main).SelectedTab.Tag as CompanyPageForm;
+                Assert.True(ErpServerFixture.Pump(() => page.PanelMain.Controls.Find("button_SellManage", true).Length > 0));
+                page.MenuClick("System", "button_UpdateCompanyConfig");
+                Button save = page._updateCompanyConfigForm.MainPanel.Controls.OfType<Button>().Single();
+                Assert.Equal("保存", save.Text);
+                save.PerformClick();
+                FieldInfo field = typeof(Evsaria.House.Erp.Ui.ErpBaseForm).GetField("_toolTip", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.True(ErpServerFixture.Pump(() => field.GetValue(page._updateCompanyConfigForm) != null));
+                // Mono's ToolTip keeps the window it shows the text in.
+                Control window = (Control)typeof(ToolTip).GetField("tooltip_window", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(field.GetValue(page._updateCompanyConfigForm));
+                Assert.True(ErpServerFixture.Pump(() => window.Visible));
+                Assert.Equal("保存成功", window.Text);
+                ErpServerFixture.Settle();
+                main.Close();
+            }
+        }
     }
 }

@@ -34,17 +34,29 @@ namespace Evsaria.House.Erp
             get { return Root == null ? null : Root.InvokeControl; }
         }
 
+        private static List<JoinCompanyInfo> _joinCompanyList = null;
+
         /// <summary>
-        /// 用户加入的门店列表
+        /// 用户加入的门店列表(第一次用到时从服务器读取)
         /// </summary>
-        public static List<JoinCompanyInfo> JoinCompanyList = new List<JoinCompanyInfo>();
+        public static List<JoinCompanyInfo> JoinCompanyList
+        {
+            get
+            {
+                if (_joinCompanyList == null)
+                {
+                    InitJoinCompanyList();
+                }
+                return _joinCompanyList;
+            }
+        }
 
         /// <summary>
         /// 从服务器重新读取用户加入的门店列表
         /// </summary>
         public static void InitJoinCompanyList()
         {
-            JoinCompanyList = ErpService.GetJoinCompanyList();
+            _joinCompanyList = ErpService.GetJoinCompanyList();
         }
 
         private static string _mac = null;

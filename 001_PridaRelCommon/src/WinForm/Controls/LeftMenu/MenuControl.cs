@@ -111,12 +111,11 @@ namespace Evsaria.House.Erp.ErpControl.LeftMenu
             menuControl.Panel_G2.Width = _MenuG2_ItemWidth;
             menuControl.Panel_G2.Height = menuControl.Parent.Height;
             menuControl.Panel_G2.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
-            // Lines drawn through CreateGraphics are lost on repaint, so every paint of the
-            // second-level panel draws them again.
+            // Every paint of the second-level panel draws the separator lines again.
             menuControl.Panel_G2.Paint += new PaintEventHandler(
                 delegate(object sender, PaintEventArgs e)
                 {
-                    menuControl.BindG2DrawSeparateList();
+                    menuControl.BindG2DrawSeparateList(e.Graphics);
                 });
 
             menuControl.Parent.Width = _MainPanelWidth;
@@ -187,8 +186,7 @@ namespace Evsaria.House.Erp.ErpControl.LeftMenu
             Label LbClosedG2 = new Label();
             LbClosedG2.ForeColor = Color.Black;
             LbClosedG2.Text = "<<";
-            LbClosedG2.Width = LbClosedG2.PreferredWidth;
-            LbClosedG2.Height = LbClosedG2.PreferredHeight;
+            LbClosedG2.AutoSize = true;
             // The "<<" label clicks the already selected item again; it only collapses the column
             // when the args have IsClickToG2Tab set.
             LbClosedG2.Click += delegate
@@ -221,21 +219,17 @@ namespace Evsaria.House.Erp.ErpControl.LeftMenu
                 ps.Y += 10;
             }
 
-            BindG2DrawSeparateList();
+            Panel_G2.Invalidate();
         }
 
-        private void BindG2DrawSeparateList()
+        private void BindG2DrawSeparateList(Graphics graphics)
         {
-            // Clearing with the back color wipes old lines first; the Pen objects made in the loop
-            // are not disposed.
-            Graphics graphics = Panel_G2.CreateGraphics();
-            graphics.Clear(Panel_G2.BackColor);
+            // The Pen objects made in the loop are not disposed.
             foreach (Point p in G2CurrentSeparateStartPointList)
             {
                 graphics.DrawLine(new Pen(_Color_G1_BackColor, 1), new Point(p.X + 10, p.Y),
                     new Point(p.X + _MenuG2_ItemWidth - 10, p.Y));
             }
-            graphics.Dispose();
         }
 
         private void ResetG2Select(MenuG2Control c)

@@ -186,6 +186,7 @@ namespace Evsaria.House.Erp
 
             tagArgs.Form.Show();
             tagArgs.Form.CreateControl();//窗体自身没有父控件,Show不会触发Load(列表页在Load里加载)
+            tagArgs.Form.Visible = tagArgs.Form.Parent != null;//Load后隐藏,没有父控件的窗体在Mono下会显示成空窗口
         }
         #endregion
 

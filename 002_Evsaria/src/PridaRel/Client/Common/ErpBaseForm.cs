@@ -159,7 +159,7 @@ namespace PridaRel.Client.Common
                 // Converts the control's position through screen coordinates into coordinates
                 // relative to the client area of its containing form.
                 Point p = con.PointToScreen(new Point(0, 0));
-                Point p1 = con.FindForm().PointToScreen(new Point(0, 0));
+                Point p1 = con.TopLevelControl.PointToScreen(new Point(0, 0));
                 p.X = p.X - p1.X;
                 p.Y = p.Y - p1.Y;
 
@@ -175,18 +175,19 @@ namespace PridaRel.Client.Common
                 }
             }
 
-            // When this form is hidden, the tip is shown on the control's form instead. In that
-            // case con must be non-null. The tip is offset by 3 px plus OffsetLeft, 4 px down, and
+            // When this form is hidden or embedded in another window (a tooltip needs a top-level
+            // window), the tip is shown on the control's top-level window instead. In that case
+            // con must be non-null. The tip is offset by 3 px plus OffsetLeft, 4 px down, and
             // stays for 2000 ms.
-            if (this.Visible)
+            if (this.Visible && this.TopLevel)
             {
                 _toolTip.Hide(this);
                 _toolTip.Show(text, this, posX + 3 + OffsetLeft, posY + 4, 2000);
             }
             else
             {
-                _toolTip.Hide(con.FindForm());
-                _toolTip.Show(text, con.FindForm(), posX + 3 + OffsetLeft, posY + 4, 2000);
+                _toolTip.Hide(con.TopLevelControl);
+                _toolTip.Show(text, con.TopLevelControl, posX + 3 + OffsetLeft, posY + 4, 2000);
             }
         }
 

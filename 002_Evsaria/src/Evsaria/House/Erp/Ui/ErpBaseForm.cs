@@ -99,7 +99,7 @@ namespace Evsaria.House.Erp.Ui
                 // is what ToolTip.Show expects. For example, a control at screen (300,250) on a
                 // form at (200,150) gives (100,100).
                 Point pos = con.PointToScreen(new Point(0, 0));
-                Point formPos = con.FindForm().PointToScreen(new Point(0, 0));
+                Point formPos = con.TopLevelControl.PointToScreen(new Point(0, 0));
                 pos.X -= formPos.X;
                 pos.Y -= formPos.Y;
 
@@ -116,9 +116,10 @@ namespace Evsaria.House.Erp.Ui
                 }
             }
             #endregion
-            // When this form is hidden, the tooltip is attached to the control's own form instead,
-            // so con must be non-null in that branch.
-            if (this.Visible)
+            // When this form is hidden or embedded in another window (a tooltip needs a top-level
+            // window), the tooltip is attached to the control's top-level window instead, so con
+            // must be non-null in that branch.
+            if (this.Visible && this.TopLevel)
             {
                 // Hiding first clears any earlier message before the new one is shown for 2000 ms.
                 _toolTip.Hide(this);
@@ -127,9 +128,9 @@ namespace Evsaria.House.Erp.Ui
             }
             else
             {
-                _toolTip.Hide(con.FindForm());
+                _toolTip.Hide(con.TopLevelControl);
                 //界面活动
-                _toolTip.Show(text, con.FindForm(), dX + 3 + OffsetLeft, dY + 4, 2000);
+                _toolTip.Show(text, con.TopLevelControl, dX + 3 + OffsetLeft, dY + 4, 2000);
             }
         }
 

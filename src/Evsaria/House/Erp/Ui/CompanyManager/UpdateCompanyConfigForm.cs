@@ -40,7 +40,7 @@ namespace Evsaria.House.Erp.Ui.CompanyManager
             this.textBox_ForbidIP = new TextBox() { Multiline = true, Width = 260, Height = 80, ScrollBars = ScrollBars.Vertical };
             this.textBox_ForbidIP.Text = string.Join("\r\n", config.ForbidIP.List.ToArray());
             Add("IP(每行一个)", this.textBox_ForbidIP, ref y);
-            ErpButton1 save = new ErpButton1() { Text = "保存", Location = new Point(130, y) };
+            ErpButton1 save = new ErpButton1() { Text = "保存", AutoSize = true, Location = new Point(130, y) };
             save.Click += new EventHandler(button_Save_Click);
             this.MainPanel.Controls.Add(save);
             this.Controls.Add(this.MainPanel);

@@ -97,10 +97,9 @@ namespace Evsaria.House.Erp.ErpControl.LeftMenu
             g2._label.ForeColor = Color.Black;
 
             g2._label.Text = g2.Text;
-            // Sizes the label to its text once, when it is created. Setting Text later will not
-            // resize it.
-            g2._label.Width = g2._label.PreferredWidth;
-            g2._label.Height = g2._label.PreferredHeight;
+            // Sized to its text, again when it takes the menu's font (under Mono a label shorter
+            // than its line of text shows nothing).
+            g2._label.AutoSize = true;
             // Both the label and the panel handle hover and click, because the label covers part
             // of the panel and would otherwise swallow those events.
             g2._label.MouseEnter += delegate(object sender, EventArgs e)

@@ -189,7 +189,7 @@ namespace Evsaria.House.Erp.Ui.HKey
             // 
             // txt_LendTime
             // 
-            this.txt_LendTime.CustomFormat = "yyyy.MM.dd hh:mm";
+            this.txt_LendTime.CustomFormat = "yyyy.MM.dd HH:mm";
             this.txt_LendTime.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.txt_LendTime.Location = new System.Drawing.Point(101, 191);
             this.txt_LendTime.Name = "txt_LendTime";

@@ -7,7 +7,7 @@ namespace Evsaria.House.Erp.Ui.Todo
     {
         //任务，待完成
         public int Task_TodoCount = 0;
-        //任务，已完成
+        //任务，今天到期
         public int Task_EndCount = 0;
         //提醒
         public int RemindCount = 0;

@@ -26,20 +26,20 @@ namespace Evsaria.House.Erp.Ui.Todo
         {
             // The screen is opened before the dialog hides.
             CompanyClientGlobal.Root.MenuClick("Business", "button_TaskManage");
-            // Hide rather than Close keeps this instance alive, so it can be shown again after
-            // another SetData call.
-            this.Hide();
+            // Closing a form shown with ShowDialog only hides it, so this instance can be shown
+            // again after another SetData call; under Mono, Hide leaves the other windows disabled.
+            this.Close();
         }
 
         private void linkLabel_goRemind_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             CompanyClientGlobal.Root.MenuClick("Business", "button_RemindManage");
-            this.Hide();
+            this.Close();
         }
 
         private void button_Close_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.Close();
         }
 
 
