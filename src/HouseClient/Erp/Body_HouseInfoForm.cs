@@ -121,15 +121,6 @@ namespace HouseClient
             return new NumericUpDown() { Maximum = max, Width = 80, DecimalPlaces = max > 99 ? 1 : 0 };
         }
 
-        /// <summary>
-        /// 整数框输入的值:Mono的NumericUpDown在全选后输入新值时,不再把文字读进Value
-        /// </summary>
-        private static int Count(NumericUpDown box)
-        {
-            int value;
-            return int.TryParse(box.Text, out value) ? (int)Math.Min(box.Maximum, Math.Max(box.Minimum, value)) : (int)box.Value;
-        }
-
         private void Add(string text, params Control[] controls)
         {
             this.panel_Info.Controls.Add(new Label() { Text = text, AutoSize = true, Location = new Point(12, _y + 4) });
@@ -261,9 +252,9 @@ namespace HouseClient
                 data.SellPrice = h.Price;
             }
             h.BuildArea = (float)this.num_BuildArea.Value;
-            h.HouseType.RoomCount = Count(this.num_Room);
-            h.HouseType.OfficeCount = Count(this.num_Office);
-            h.HouseType.ToiletCount = Count(this.num_Toilet);
+            h.HouseType.RoomCount = ErpWinControlUtility.GetInt(this.num_Room);
+            h.HouseType.OfficeCount = ErpWinControlUtility.GetInt(this.num_Office);
+            h.HouseType.ToiletCount = ErpWinControlUtility.GetInt(this.num_Toilet);
             h.HouseFloor.ProFloor = (int)this.num_Floor.Value;
             h.HouseFloor.FloorNum = (int)this.num_FloorNum.Value;
             if (this.textBox_Customer.Enabled)

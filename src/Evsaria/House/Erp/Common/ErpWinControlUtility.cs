@@ -24,6 +24,15 @@ namespace Evsaria.House.Erp.Common
             }
         }
 
+        /// <summary>
+        /// 整数框里输入的值(Mono的NumericUpDown在全选后只输入一个字时,不把文字读进Value)
+        /// </summary>
+        public static int GetInt(NumericUpDown box)
+        {
+            int value;
+            return int.TryParse(box.Text, out value) ? (int)Math.Min(box.Maximum, Math.Max(box.Minimum, value)) : (int)box.Value;
+        }
+
         private static void Bind(ComboBox comboBox, List<ComboBoxItem> items)
         {
             comboBox.DropDownStyle = ComboBoxStyle.DropDownList;

@@ -45,6 +45,7 @@ namespace Evsaria.House.Erp.Ui.CompanyManager
             this.label_Info = new Label() { Dock = DockStyle.Fill, Padding = new Padding(12), BackColor = Color.White };
             this.Controls.Add(this.label_Info);
             this.Controls.Add(bar);
+            this.Dock = DockStyle.Fill;
             BindInfo();
         }
 

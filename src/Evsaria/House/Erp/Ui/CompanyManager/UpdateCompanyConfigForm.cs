@@ -58,7 +58,7 @@ namespace Evsaria.House.Erp.Ui.CompanyManager
         {
             CompanyHouseConfig config = new CompanyHouseConfig();
             config.CompanyId = Root.JoinCompanyInfo.CompanyInfo.CompanyId;
-            config.PrivateToPublicIntervalDays = (int)this.num_Days.Value;
+            config.PrivateToPublicIntervalDays = ErpWinControlUtility.GetInt(this.num_Days);
             config.LookCustomerMustAddFollow = this.check_LookCustomer.Checked;
             config.FilteringRepeat = this.check_FilteringRepeat.Checked;
             config.RemoveRepeat = Root.CompanyHouseConfig.RemoveRepeat;

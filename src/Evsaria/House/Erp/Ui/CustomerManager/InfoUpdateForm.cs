@@ -140,12 +140,12 @@ namespace Evsaria.House.Erp.Ui.CustomerManager
             info.Source = ErpWinControlUtility.GetComboBoxValue<SourceEnum>(this.cbox_Source);
             info.PubPrivStatus = ErpWinControlUtility.GetPubPrivStatus(this.cbox_PubPriv);
             info.Require.AreaName = this.textBox_AreaName.Text.Trim();
-            info.Require.Price_B = (int)this.num_Price_B.Value;
-            info.Require.Price_E = (int)this.num_Price_E.Value;
-            info.Require.Aear_B = (int)this.num_Area_B.Value;
-            info.Require.Aear_E = (int)this.num_Area_E.Value;
-            info.Require.Room_B = (int)this.num_Room_B.Value;
-            info.Require.Room_E = (int)this.num_Room_E.Value;
+            info.Require.Price_B = ErpWinControlUtility.GetInt(this.num_Price_B);
+            info.Require.Price_E = ErpWinControlUtility.GetInt(this.num_Price_E);
+            info.Require.Aear_B = ErpWinControlUtility.GetInt(this.num_Area_B);
+            info.Require.Aear_E = ErpWinControlUtility.GetInt(this.num_Area_E);
+            info.Require.Room_B = ErpWinControlUtility.GetInt(this.num_Room_B);
+            info.Require.Room_E = ErpWinControlUtility.GetInt(this.num_Room_E);
             info.Remark = this.textBox_Remark.Text.Trim();
             ErpRespArgsV3 resp = null;
             Root.AsynCall(sender, this.MainPanel, () => resp = ErpService.Customer_Update(Root.JoinCompanyInfo, info), () =>

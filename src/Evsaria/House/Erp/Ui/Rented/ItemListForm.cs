@@ -105,11 +105,11 @@ namespace Evsaria.House.Erp.Ui.Rented
             item.ItemName = name.Text.Trim();
             item.TenantsName = tenants.Text.Trim();
             item.TenantsTel = tel.Text.Trim();
-            item.RentPrice = (int)price.Value;
+            item.RentPrice = ErpWinControlUtility.GetInt(price);
             item.StartTime = start.Value.Date;
-            item.RentMonths = (int)months.Value;
-            item.PayCycleOfMonth = (int)cycle.Value;
-            item.Deposit = (int)deposit.Value;
+            item.RentMonths = ErpWinControlUtility.GetInt(months);
+            item.PayCycleOfMonth = ErpWinControlUtility.GetInt(cycle);
+            item.Deposit = ErpWinControlUtility.GetInt(deposit);
             item.AgentUserId = root.CurrentCompanyUserInfo.UserInfo.UserId;
             return ErpService.Rented_Item_Update(root.JoinCompanyInfo, ref item) == ErpCodeEnum.OK;
         }
