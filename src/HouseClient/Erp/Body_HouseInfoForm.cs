@@ -252,9 +252,9 @@ namespace HouseClient
                 data.SellPrice = h.Price;
             }
             h.BuildArea = (float)this.num_BuildArea.Value;
-            h.HouseType.RoomCount = (int)this.num_Room.Value;
-            h.HouseType.OfficeCount = (int)this.num_Office.Value;
-            h.HouseType.ToiletCount = (int)this.num_Toilet.Value;
+            h.HouseType.RoomCount = ErpWinControlUtility.GetInt(this.num_Room);
+            h.HouseType.OfficeCount = ErpWinControlUtility.GetInt(this.num_Office);
+            h.HouseType.ToiletCount = ErpWinControlUtility.GetInt(this.num_Toilet);
             h.HouseFloor.ProFloor = (int)this.num_Floor.Value;
             h.HouseFloor.FloorNum = (int)this.num_FloorNum.Value;
             if (this.textBox_Customer.Enabled)
