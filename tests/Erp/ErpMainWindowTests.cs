@@ -27,6 +27,19 @@ namespace HouseClient.Tests.Erp
         }
 
         /// <summary>
+        /// Creates a store and opens its page in the shown main window, once the page's menu has loaded.
+        /// </summary>
+        private static CompanyPageForm OpenStorePage(MainForm main)
+        {
+            JoinCompanyInfo join = ErpServerFixture.CreateStore("浦东门店");
+            main.Show();
+            Call(main, "ShowStorePageForm", join);
+            CompanyPageForm page = MainTab(main).SelectedTab.Tag as CompanyPageForm;
+            Assert.True(ErpServerFixture.Pump(() => page.PanelMain.Controls.Find("button_SellManage", true).Length > 0));
+            return page;
+        }
+
+        /// <summary>
         /// Runs a menu command of the main window; the store list (我的门店) it may open is answered
         /// by clicking 进入 on its first store, or closed after 20 s.
         /// </summary>
@@ -122,11 +135,7 @@ namespace HouseClient.Tests.Erp
             using (new DbTestUser())
             using (MainForm main = new MainForm(new ClientLoginForm()))
             {
-                JoinCompanyInfo join = ErpServerFixture.CreateStore("浦东门店");
-                main.Show();
-                Call(main, "ShowStorePageForm", join);
-                CompanyPageForm page = MainTab(main).SelectedTab.Tag as CompanyPageForm;
-                Assert.True(ErpServerFixture.Pump(() => page.PanelMain.Controls.Find("button_SellManage", true).Length > 0));
+                CompanyPageForm page = OpenStorePage(main);
                 page.MenuClick("House", "button_FollowUp");
                 page.MenuClick("House", "button_Recycle");
                 ErpServerFixture.Settle();
@@ -148,11 +157,7 @@ namespace HouseClient.Tests.Erp
             using (new DbTestUser())
             using (MainForm main = new MainForm(new ClientLoginForm()))
             {
-                JoinCompanyInfo join = ErpServerFixture.CreateStore("浦东门店");
-                main.Show();
-                Call(main, "ShowStorePageForm", join);
-                CompanyPageForm page = MainTab(main).SelectedTab.Tag as CompanyPageForm;
-                Assert.True(ErpServerFixture.Pump(() => page.PanelMain.Controls.Find("button_SellManage", true).Length > 0));
+                CompanyPageForm page = OpenStorePage(main);
                 page.MenuClick("System", "button_UpdateCompanyConfig");
                 Button save = page._updateCompanyConfigForm.MainPanel.Controls.OfType<Button>().Single();
                 Assert.Equal("保存", save.Text);
