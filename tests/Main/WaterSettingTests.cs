@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using HouseClientHelper;
 using Xunit;
 
@@ -40,6 +42,33 @@ namespace HouseClient.Tests.Main
                     WaterTextItem phone = items[1] as WaterTextItem;
                     Assert.Equal("13800001111", phone.Text);
                     Assert.Equal(locked, phone.IsReadOnly);
+                }
+            }
+        }
+
+        [Fact]
+        public void AClickOnAnItemWithoutMovingLeavesItInPlace()
+        {
+            using (DbTestUser user = new DbTestUser())
+            {
+                WriteWater();
+                using (WaterForm form = new WaterForm())
+                {
+                    WaterItem phone = WaterSetting.Instance.MySetting[1];
+                    Control label = null;
+                    foreach (Control c in form.Controls.Find("pnlDesk", true)[0].Controls)
+                    {
+                        if (c.Tag == phone)
+                        {
+                            label = c;
+                        }
+                    }
+                    MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+                    foreach (string name in new string[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
+                    {
+                        typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(label, new object[] { click });
+                    }
+                    Assert.Equal(268, phone.Top);
                 }
             }
         }

@@ -32,6 +32,9 @@ namespace HouseClient
         public WaterForm()
         {
             InitializeComponent();
+            // Items keep their place in 400*300 units and take the controls' pixels back, so the
+            // design area stays 400*300 even where the form is scaled to a larger font.
+            pnlDesk.Size = WaterItem.BaseSize;
             pnlDesk.BackgroundImage = HouseClientHelper.Properties.Resources.model;
             // These hooks are static, so events from every BarcodeControl go to the most recently
             // constructed WaterForm.
