@@ -91,12 +91,14 @@ namespace WorkerRemind
 
         /// <summary>
         /// Shows the window on the owner's thread; reminders call this from their own threads.
+        /// Posted whenever the owner has a window: under Mono InvokeRequired is false on every
+        /// thread while the owner's Load runs.
         /// </summary>
         public void Notify(Form owner)
         {
-            if (owner != null && owner.InvokeRequired)
+            if (owner != null && owner.IsHandleCreated)
             {
-                owner.BeginInvoke(new MethodInvoker(() => Notify(owner)));
+                owner.BeginInvoke(new MethodInvoker(() => Notify(null)));
                 return;
             }
             Rectangle area = Screen.PrimaryScreen.WorkingArea;
