@@ -200,6 +200,12 @@ namespace HouseClient
 
         private void mainTab_RemoveTabPage(TabPage tab)
         {
+            // Under Mono the tab control may paint while the selected tab is removed,
+            // with its selection still past the end: move the selection first.
+            if (mainTab.SelectedTab == tab)
+            {
+                mainTab.SelectedIndex = Math.Max(0, mainTab.SelectedIndex - 1);
+            }
             mainTab.TabPages.Remove(tab);
             List<string> keys = new List<string>();
             foreach (KeyValuePair<string, TabPage> kp in _houseTabList)

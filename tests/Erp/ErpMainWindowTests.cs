@@ -126,10 +126,11 @@ namespace HouseClient.Tests.Erp
         }
 
         /// <summary>
-        /// 系统 › 关闭当前标签 on the store tab, with pages open in it, leaves the two list tabs.
+        /// Entering another store, with pages open in the first, puts its tab in the first one's
+        /// place; 系统 › 关闭当前标签 on it then leaves the two list tabs.
         /// </summary>
         [Fact]
-        public void ClosingTheStoreTabLeavesTheListTabs()
+        public void EnteringAnotherStoreThenClosingItLeavesTheListTabs()
         {
             using (new ErpServerFixture())
             using (new DbTestUser())
@@ -139,6 +140,15 @@ namespace HouseClient.Tests.Erp
                 page.MenuClick("House", "button_FollowUp");
                 page.MenuClick("House", "button_Recycle");
                 ErpServerFixture.Settle();
+                LoginUser user = HouseGlobal.CurrentUser;
+                ErpServerFixture.As(1002);
+                JoinCompanyInfo other = ErpServerFixture.CreateStore("徐汇门店");
+                Assert.Equal(ErpCodeEnum.OK, ErpService.UserInvite_Join(other, 1, "13800000000"));
+                HouseGlobal.CurrentUser = user;
+                Assert.Equal(ErpCodeEnum.OK, ErpService.UserInvite_Agree(ErpService.GetJoinCompanyList()[1], 1001));
+                Call(main, "ShowStorePageForm", ErpService.GetJoinCompanyList()[1]);
+                ErpServerFixture.Settle();
+                Assert.Equal(new[] { "出售房源", "出租房源", "门店-徐汇门店" }, MainTab(main).TabPages.Cast<TabPage>().Select(t => t.Text));
                 Call(main, "MenuClicked", new HouseMenuItem { Key = "Close", Text = "关闭当前标签" });
                 ErpServerFixture.Settle();
                 Assert.Equal(2, MainTab(main).TabCount);
