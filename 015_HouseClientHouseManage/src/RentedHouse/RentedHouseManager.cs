@@ -60,6 +60,10 @@ namespace HouseClient.HouseManage.RentedHouse
                     {
                         RentedHouseLogManager.Error(ex.ToString());
                     }
+                    // Under Mono the pop-up the handler builds here leaves this pool thread with a
+                    // WinForms synchronization context that no message loop serves; a later request
+                    // (HttpWebRequest runs on pool threads) that lands here waits until its timeout.
+                    SynchronizationContext.SetSynchronizationContext(null);
                     // Set even when the handler threw, so a failing handler does not repeat the
                     // reminder.
                     RentedHouseConfig.HasRemindedToday = true;
