@@ -115,6 +115,7 @@ namespace HouseClient
             WebInfoImportBase.DownloadImgAndSaveDBHandler = null;
             WebInfoImportBase.DownloadImgAndSaveDBHandlerControl = null;
             HouseClient.WebInfoExtracter.PSVNewHouseData.PSVNewHouseDataPageAlertHandler -= PSVNewHouseDataChange;
+            Evsaria.House.Erp.CompanyClientGlobal.JoinCompanyList = null;
             if (isCloseAll)
             {
                 LoginForm.IsClose = true;

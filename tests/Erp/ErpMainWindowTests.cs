@@ -182,5 +182,24 @@ namespace HouseClient.Tests.Erp
                 main.Close();
             }
         }
+
+        /// <summary>
+        /// 注销 drops the store list: the next user to sign in sees that user's stores, not the last one's.
+        /// </summary>
+        [Fact]
+        public void AfterSignOutTheStoreListIsTheNextUsers()
+        {
+            using (new ErpServerFixture())
+            using (new DbTestUser())
+            using (ClientLoginForm login = new ClientLoginForm())
+            using (MainForm main = new MainForm(login))
+            {
+                ErpServerFixture.CreateStore("浦东门店");
+                main.Show();
+                Call(main, "MenuClicked", new HouseMenuItem { Key = "UserUnRegister", Text = "注销" });
+                ErpServerFixture.As(1002);
+                Assert.Empty(CompanyClientGlobal.JoinCompanyList);
+            }
+        }
     }
 }

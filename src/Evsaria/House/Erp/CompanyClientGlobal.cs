@@ -37,7 +37,7 @@ namespace Evsaria.House.Erp
         private static List<JoinCompanyInfo> _joinCompanyList = null;
 
         /// <summary>
-        /// 用户加入的门店列表(第一次用到时从服务器读取)
+        /// 用户加入的门店列表(第一次用到时从服务器读取;注销时置为null)
         /// </summary>
         public static List<JoinCompanyInfo> JoinCompanyList
         {
@@ -49,6 +49,7 @@ namespace Evsaria.House.Erp
                 }
                 return _joinCompanyList;
             }
+            set { _joinCompanyList = value; }
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace HouseClient.HouseManage.HasRentedHouse.UI
                 dgv.Rows.Clear();
                 foreach (HouseData house in HouseDbHelper.GetHouseList(HouseDataType.Rent, tb_Key.Text))
                 {
-                    DataGridViewRow row = dgv.Rows[dgv.Rows.Add(house.Title, house.CommName, house.Address)];
+                    DataGridViewRow row = dgv.Rows[dgv.Rows.Add(house.Title, house.AreaName, house.Address)];
                     row.Tag = house;
                 }
             }
@@ -64,7 +64,7 @@ namespace HouseClient.HouseManage.HasRentedHouse.UI
             this.tb_Key.Width = 200;
             this.tb_Key.TextChanged += (sender, e) => LoadData();
             this.dgv.Columns.Add("Title", "标题");
-            this.dgv.Columns.Add("CommName", "小区");
+            this.dgv.Columns.Add("AreaName", "小区");
             this.dgv.Columns.Add("Address", "地址");
             this.dgv.Location = new Point(12, 40);
             this.dgv.Size = new Size(560, 300);
