@@ -158,9 +158,14 @@ namespace PridaRel.Common
                     }
                     catch (Exception ex)
                     {
-                        // LogHandler is called without a null check here, so an unset handler
-                        // throws inside the worker thread.
-                        this.LogHandler("SequentialThread." + item.Name + ".error", ex);
+                        // Errors from logging are swallowed so nothing escapes the worker thread.
+                        try
+                        {
+                            this.LogHandler("SequentialThread." + item.Name + ".error", ex);
+                        }
+                        catch (Exception)
+                        {
+                        }
                     }
                 }), (SiteUserInfo)null);
             }
