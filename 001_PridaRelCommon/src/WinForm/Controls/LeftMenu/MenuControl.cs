@@ -191,7 +191,9 @@ namespace Evsaria.House.Erp.ErpControl.LeftMenu
             // when the args have IsClickToG2Tab set.
             LbClosedG2.Click += delegate
             {
-                MenuG1Click(menuG1Control, new MenuControlEventArgs());
+                MenuControlEventArgs closeArgs = new MenuControlEventArgs();
+                closeArgs.IsClickToG2Tab = true;
+                MenuG1Click(menuG1Control, closeArgs);
             };
             Panel_G2.Controls.Add(LbClosedG2);
             // Placed after adding to the panel, aligned 15 pixels in from the right edge.
