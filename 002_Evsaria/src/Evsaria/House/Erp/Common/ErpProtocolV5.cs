@@ -150,7 +150,7 @@ namespace Evsaria.House.Erp.Common
                     // This must match SetDataList, so a Hashtable list is rebuilt from the JSON
                     // strings.
                     List<string> list = Args.GetData<List<string>>("List");
-                    foreach (string s in list)
+                    foreach (string s in list ?? new List<string>())
                     {
                         outList.Add(JsonHttpConvert.Deserialize<T>(s));
                     }
