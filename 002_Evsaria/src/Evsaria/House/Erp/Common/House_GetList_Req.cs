@@ -139,6 +139,7 @@ namespace Evsaria.House.Erp.Common {
             HouseLevel = (HouseLevelEnum)(-1);
             IsLogicDelete = false;
             IsRentedFull = -1;
+            WeidianStatus = -1;
         }
     }
 }
