@@ -176,10 +176,20 @@ namespace Evsaria.House.Erp
                 curtTabPageTag.Text = tagArgs.Title;
                 if (replace)
                 {
-                    Panel panelMain = (Panel)curtTabPageTag.Controls.Find("panelMain", false)[0];
-                    Panel panelBody = (Panel)panelMain.Controls.Find("panelBody", false)[0];
-                    panelBody.Controls.Clear();
-                    panelBody.Controls.Add(mainControl);
+                    Control[] foundMain = curtTabPageTag.Controls.Find("panelMain", false);
+                    if (foundMain.Length > 0)
+                    {
+                        Panel panelMain = (Panel)foundMain[0];
+                        Panel panelBody = (Panel)panelMain.Controls.Find("panelBody", false)[0];
+                        panelBody.Controls.Clear();
+                        panelBody.Controls.Add(mainControl);
+                    }
+                    else if (mainControl != null)
+                    {
+                        ErpTabPageForm wrapperForm = new ErpTabPageForm();
+                        wrapperForm.PanelBody.Controls.Add(mainControl);
+                        curtTabPageTag.Controls.Add(wrapperForm.PanelMain);
+                    }
                 }
             }
             this.mainTab.SelectedTab = curtTabPageTag;
