@@ -103,6 +103,7 @@ namespace Evsaria.House.Erp
         public Ui.CompanyManager.CompAuthManagerForm _compAuthManagerForm = null;
         public Ui.Weidian.WeidianMainForm _weidianMainForm = null;
         private List<MenuG1Control> _menuG1List = new List<MenuG1Control>();
+        private bool _tabEventsBound = false;
         #endregion
 
         public CompanyPageForm(Control invokeControl, JoinCompanyInfo joinCompanyInfo)
@@ -135,9 +136,11 @@ namespace Evsaria.House.Erp
                 }
             }
 
-            // Init is called a second time here, and it adds its tab-control handlers again each
-            // time. _menuG1List is not cleared, so InitMenu in LoadData appends to the groups
-            // built earlier.
+            // Init is called a second time here, and it adds its tab-control handlers only once.
+            // _menuG1List and the old menu panels are cleared, so InitMenu in LoadData rebuilds the
+            // groups.
+            _menuG1List.Clear();
+            panel_Menu.Controls.Clear();
             Init();
             LoadData();
         }
@@ -151,11 +154,15 @@ namespace Evsaria.House.Erp
         {
             // Closing a tab goes through TabPage_Remove, which calls Menu_Click with isClose=true
             // so that the cached page field is reset to null.
-            mainTab.DD_TabPageClosedEvent += delegate(object sender, EventArgs e)
+            if (!_tabEventsBound)
             {
-                TabPage_Remove((TabPage)sender);
-            };
-            mainTab.MouseDoubleClick += new MouseEventHandler(TabPage_MouseDoubleClick);
+                mainTab.DD_TabPageClosedEvent += delegate(object sender, EventArgs e)
+                {
+                    TabPage_Remove((TabPage)sender);
+                };
+                mainTab.MouseDoubleClick += new MouseEventHandler(TabPage_MouseDoubleClick);
+                _tabEventsBound = true;
+            }
             panel_Main.BackColor = MainBackColor;
             FistShow(true);
             this.Dock = DockStyle.Fill;
