@@ -204,6 +204,10 @@ namespace Evsaria.House.Erp.ErpControl
                 {
                     SetPanelVisible();
                 };
+                btn.MouseLeave += delegate(object sender, EventArgs e)
+                {
+                    SetPanelVisible();
+                };
                 btns.Add(btn);
             }
 
