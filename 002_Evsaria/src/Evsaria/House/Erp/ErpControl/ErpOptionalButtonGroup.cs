@@ -167,13 +167,13 @@ namespace Evsaria.House.Erp.ErpControl
             }
             else
             {
-                // Single mode keeps only the clicked button. Buttons are matched by Name, so two
-                // buttons with the same Name would both stay selected.
+                // Single mode keeps only the clicked button. Buttons are matched by reference, so
+                // every other button is cleared.
                 ErpOptionalButton but;
                 foreach (ErpOptionalButton but_ in DD_ButtonList)
                 {
                     but = but_;
-                    if (but.Name == selButton.Name)
+                    if (object.ReferenceEquals(but, selButton))
                     {
 
                     }
