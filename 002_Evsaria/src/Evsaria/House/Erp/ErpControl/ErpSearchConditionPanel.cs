@@ -21,6 +21,7 @@ namespace Evsaria.House.Erp.ErpControl
 
         private Panel _dd_panel_selected;
         private Label _dd_panel_selected_label;
+        private Font _dd_closeFont = new System.Drawing.Font("arial", 9f);
 
         public class DD_ConditionItem
         {
@@ -386,6 +387,16 @@ namespace Evsaria.House.Erp.ErpControl
                 if (!FFHelper.EqualsString(item.Text, _dd_panel_selected_label.Text))
                 {
                     _dd_panel_selected.Controls.Remove(item);
+                    // Disposed after the current event: a chip's close link may be the control
+                    // whose click started this rebuild.
+                    if (IsHandleCreated)
+                    {
+                        BeginInvoke(new MethodInvoker(item.Dispose));
+                    }
+                    else
+                    {
+                        item.Dispose();
+                    }
                 }
             }
 
@@ -446,7 +457,7 @@ namespace Evsaria.House.Erp.ErpControl
             ll.AutoSize = false;
             ll.Text = "x";
             ll.LinkColor = ColorTranslator.FromHtml("#FD900F");
-            ll.Font = new System.Drawing.Font("arial", 9f);
+            ll.Font = _dd_closeFont;
             ll.LinkBehavior = LinkBehavior.NeverUnderline;
             ll.Width = ll.PreferredWidth;
             ll.Height = 16;
@@ -505,6 +516,14 @@ namespace Evsaria.House.Erp.ErpControl
             base.InitLayout();
 
             DD_MainPanel_Layout();
+        }
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            if (disposing)
+            {
+                _dd_closeFont.Dispose();
+            }
         }
         private class UISytle
         {
