@@ -202,7 +202,7 @@ namespace Evsaria.House.Erp.ErpControl
                 int panelConditionHegith = 0;
                 // Without a visible more button there is no collapsed state, so the full condition
                 // height is always used.
-                if (this.DD_Button_More.Visible)
+                if (this._dd_Button_More_Visible)
                 {
                     if (this.DD_ButtonMore_switch)
                     {
@@ -453,6 +453,16 @@ namespace Evsaria.House.Erp.ErpControl
                 if (FFHelper.EqualsString(control.Text, this._dd_panel_selected_label.Text) == false)
                 {
                     this._dd_panel_selected.Controls.Remove(control);
+                    // Disposed after the current event: a tag's close link may be the control
+                    // whose click started this rebuild.
+                    if (this.IsHandleCreated)
+                    {
+                        this.BeginInvoke(new MethodInvoker(control.Dispose));
+                    }
+                    else
+                    {
+                        control.Dispose();
+                    }
                 }
             }
 
@@ -529,6 +539,7 @@ namespace Evsaria.House.Erp.ErpControl
                 labelClose.Text = "x";
                 labelClose.LinkColor = ColorTranslator.FromHtml("#FD900F");
                 labelClose.Font = new Font("arial", 9);
+                labelClose.Disposed += (sender, e) => labelClose.Font.Dispose();
                 labelClose.LinkBehavior = LinkBehavior.NeverUnderline;
                 labelClose.Width = labelClose.PreferredWidth;
                 labelClose.Height = 16;
