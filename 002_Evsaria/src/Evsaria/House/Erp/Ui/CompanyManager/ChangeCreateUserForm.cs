@@ -42,7 +42,7 @@ namespace Evsaria.House.Erp.Ui.CompanyManager
             // then ticks only the clicked row, so at most one candidate is ever selected.
             this.dataGridView.CellContentClick += (sender, e) =>
             {
-                if (this.dataGridView.Columns[e.ColumnIndex].Name == Col_CBox.Name)
+                if (e.RowIndex >= 0 && this.dataGridView.Columns[e.ColumnIndex].Name == Col_CBox.Name)
                 {
                     foreach (DataGridViewRow row in this.dataGridView.Rows)
                     {
