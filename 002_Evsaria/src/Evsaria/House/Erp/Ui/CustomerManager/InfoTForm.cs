@@ -122,9 +122,9 @@ namespace Evsaria.House.Erp.Ui.CustomerManager
 
             lab_Sex.Text = (_parent._customerInfo.Sex) ? "先生" : "女士";
 
-            // Called with null arguments to set the initial phone display. The designer text is
-            // "隐藏", so the first call masks the number and shows "查看"; a second BindInfo on the
-            // same form flips it back to the full number.
+            // Called with null arguments to set the initial phone display. The link text is reset
+            // to "隐藏" first, so every BindInfo masks the number and shows "查看".
+            linkLabel_CustomerTel.Text = "隐藏";
             linkLabel_CustomerTel_LinkClicked(null, null);
             if (PermissionCheck.Customer_HasReadLandlordLimit(_parent._customerInfo, CompanyClientGlobal.Root.CurrentCompanyUserInfo, CompanyClientGlobal.Root.CurrentUserRole))
             {
