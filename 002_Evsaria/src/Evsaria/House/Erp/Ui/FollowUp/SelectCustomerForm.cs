@@ -63,7 +63,7 @@ namespace Evsaria.House.Erp.Ui.FollowUp
             // Index 0 is the rent-seeking entry and 1 the buy-seeking entry. LoadSearchArgs maps
             // the index back to a SpiderType, so both places must change together if the combo
             // items are reordered.
-            cbox_SpiderType.SelectedIndex = (houseDataType == HouseDataType.Sale) ? 0 : 1;
+            cbox_SpiderType.SelectedIndex = (houseDataType == HouseDataType.Sale) ? 1 : 0;
             Init();
             // Binds an empty list so the lower grid starts empty rather than showing designer
             // rows.
@@ -75,6 +75,7 @@ namespace Evsaria.House.Erp.Ui.FollowUp
             // The pager stays hidden until the first search, so page navigation cannot fire
             // LoadData before any criteria exist.
             pager.Visible = true;
+            pager.PageIndex = 1;
             LoadData();
         }
 
