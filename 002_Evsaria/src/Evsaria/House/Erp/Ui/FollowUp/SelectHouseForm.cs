@@ -50,6 +50,7 @@ namespace Evsaria.House.Erp.Ui.FollowUp
             // The pager stays hidden until the first search, so no page links show before there
             // are any results.
             this.pager.Visible = true; //首次点击数据后可见
+            this.pager.PageIndex = 1;
             LoadData();
         }
         /// <summary>
