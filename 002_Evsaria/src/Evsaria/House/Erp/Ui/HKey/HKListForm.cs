@@ -216,6 +216,10 @@ namespace Evsaria.House.Erp.Ui.HKey
             // The key name is set even when the text is empty, so clearing the box sends an empty
             // value rather than dropping the argument. Only a non-empty value adds a chip to the
             // search panel.
+            foreach (var strOldKey in new[] { "HKeyCode", "HouseCode", "TCTel", "AreaName" })
+            {
+                _req.Args.Set(strOldKey, string.Empty);
+            }
             _req.Args.Set(strKeyName, strKeyValue);
             if (!string.IsNullOrEmpty(strKeyValue))
             {
