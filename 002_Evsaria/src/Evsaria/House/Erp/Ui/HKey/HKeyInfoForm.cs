@@ -399,6 +399,10 @@ namespace Evsaria.House.Erp.Ui.HKey
 
                 HouseClient.Action actionFinish = new HouseClient.Action(delegate()
                 {
+                    if (respArgs.GetResultCode() != ErpCodeEnum.OK)
+                    {
+                        return;
+                    }
                     this.SetData(this.HKeyInfo, houseInfo);
                     this.DgvLend_Bind(recordLendList);
                 });
