@@ -499,7 +499,7 @@ namespace Evsaria.House.Erp.Ui.Remind
             this.txt_BeginTime_Hour.Name = "txt_BeginTime_Hour";
             this.txt_BeginTime_Hour.Size = new Size(50, 20);
             this.txt_BeginTime_Hour.TabIndex = 0x39;
-            this.txt_BeginTime_Hour.SelectedValueChanged += new EventHandler(this.txt_BeginTime_ValueChanged);
+            this.txt_BeginTime_Hour.TextChanged += new EventHandler(this.txt_BeginTime_ValueChanged);
             this.label6.AutoSize = true;
             this.label6.Location = new Point(0x10d, 0x63);
             this.label6.Name = "label6";
@@ -518,7 +518,7 @@ namespace Evsaria.House.Erp.Ui.Remind
             this.txt_BeginTime_Minute.Name = "txt_BeginTime_Minute";
             this.txt_BeginTime_Minute.Size = new Size(50, 20);
             this.txt_BeginTime_Minute.TabIndex = 0x3b;
-            this.txt_BeginTime_Minute.SelectedValueChanged += new EventHandler(this.txt_BeginTime_ValueChanged);
+            this.txt_BeginTime_Minute.TextChanged += new EventHandler(this.txt_BeginTime_ValueChanged);
             this.label8.AutoSize = true;
             this.label8.Location = new Point(0x15c, 0x80);
             this.label8.Name = "label8";
