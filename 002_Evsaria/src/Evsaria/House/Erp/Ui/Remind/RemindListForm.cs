@@ -123,6 +123,8 @@ namespace Evsaria.House.Erp.Ui.Remind
 
             this.calendar.DD_SelectDayHandler = this.calendar_SelectDay;
             this.calendar.DD_DateChangedHandler = this.calendar_DateChanged;
+
+            this.pager.PageIndexChanged += this.pager_PageIndexChanged;
         }
 
         #endregion
