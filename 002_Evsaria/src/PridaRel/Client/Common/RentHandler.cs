@@ -34,7 +34,7 @@ namespace PridaRel.Client.Common
             ShowItemListFormHandler = HandlerFactory.GetMethod<CallAppDelegate>(o, "ShowItemListForm");
             DisposeItemListFormHandler = HandlerFactory.GetMethod<CallAppDelegate>(o, "DisposeItemListForm");
             ShowItemChargeListFormHandler = HandlerFactory.GetMethod<CallAppDelegate>(o, "ShowItemChargeListForm");
-            DisposeItemChargeListFormHandler = HandlerFactory.GetMethod<CallAppDelegate>(o, "ShowItemChargeListForm");
+            DisposeItemChargeListFormHandler = HandlerFactory.GetMethod<CallAppDelegate>(o, "DisposeItemChargeListForm");
             ShowHouseListFormHandler = HandlerFactory.GetMethod<CallAppDelegate>(o, "ShowHouseListForm");
             DisposeHouseListFormHandler = HandlerFactory.GetMethod<CallAppDelegate>(o, "DisposeHouseListForm");
         }
