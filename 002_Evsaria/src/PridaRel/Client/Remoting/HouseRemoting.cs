@@ -79,8 +79,11 @@ namespace PridaRel.Client.Remoting
             string retInfoBase64 = ret.GetDataBaseType<string>("Info");
             // The wire type must match House_GetList_Resp's ProtoMember tags exactly, or fields
             // decode into the wrong members.
-            byte[] Information = Convert.FromBase64String(retInfoBase64);
-            retInfo = ProtoBufSerializer.FromByteArray<House_GetList_Resp>(Information);
+            if (retInfoBase64 != null)
+            {
+                byte[] Information = Convert.FromBase64String(retInfoBase64);
+                retInfo = ProtoBufSerializer.FromByteArray<House_GetList_Resp>(Information);
+            }
 
             // These guards mean callers always get a response object with a non-null DataList, so
             // an empty result can be iterated without null checks.
@@ -291,7 +294,7 @@ namespace PridaRel.Client.Remoting
             idList.Add(houseId);
             List<Hashtable> list = House_GetSimpleList(joinCompanyInfo, idList);
 
-            if (list.Count > 0)
+            if (list != null && list.Count > 0)
             {
                 hashtable = list[0];
             }
