@@ -46,13 +46,16 @@ namespace PridaRel.Client.Remoting
             reqArgs.Set("Info", req);
             reqArgs.Set("ProType", "pb");
             ErpRespArgsV3 respArgs = ErpRemotingPost.PostPool(joinCompanyInfo, "rented_house_getlist", reqArgs);
-            // The result code is read but not checked, so an error reply fails in the Base64
-            // decoding rather than returning a code.
+            // The result code is read but not checked; a reply without Info data yields an
+            // empty response.
             ErpCodeEnum result = respArgs.GetResultCode();
             Rent_House_GetList_Resp resp = null;
             string base64 = respArgs.GetDataBaseType<string>("Info");
-            byte[] bsRespList = System.Convert.FromBase64String(base64);
-            resp = ProtoBufSerializer.FromByteArray<Rent_House_GetList_Resp>(bsRespList);
+            if (!string.IsNullOrEmpty(base64))
+            {
+                byte[] bsRespList = System.Convert.FromBase64String(base64);
+                resp = ProtoBufSerializer.FromByteArray<Rent_House_GetList_Resp>(bsRespList);
+            }
        
             // Normalised so callers always get a response object with a non-null DataList.
             if (resp == null)
