@@ -42,19 +42,18 @@ namespace PridaRel.Entity.Attend
 
         /// <summary>
         /// Returns t as a count of late begin punches and m as their total minutes. Only begin
-        /// punches are checked, and the state compared is Lack rather than a late state, so a punch
-        /// counts here only when its State is Lack.
+        /// punches are checked, and a punch counts here only when the shift judges it late.
         /// </summary>
         public void GetLateDate(out int t, out int m)
         {
             t = 0;
             m = 0;
-            if (Shift_1_B.State == AttendShiftStateEnum.Lack)
+            if (Shift_1_B.JudgeIsLate())
             {
                 t = t + 1;
                 m = m + Shift_1_B.LateOrEarlyMinutes;
             }
-            if (Shift_2_B.State == AttendShiftStateEnum.Lack)
+            if (Shift_2_B.JudgeIsLate())
             {
                 t = t + 1;
                 m = m + Shift_2_B.LateOrEarlyMinutes;
