@@ -60,7 +60,7 @@ namespace PridaRel.Entity.Attend
         {
             get
             {
-                return CreateSysNO(this.AttendId);
+                return CreateSysNO(this.RepairId);
             }
         }
         /// <summary>
