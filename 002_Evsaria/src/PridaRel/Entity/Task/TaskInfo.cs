@@ -183,9 +183,8 @@ namespace Evsaria.House.Erp.Common.Entity.Task
 
         public static bool TryCreateTaskStateChange(TaskInfo newInfo,TaskStateEnum oldTaskState, int userId, out TaskFollowUp fup)
         {
-            // The userId parameter is not used. The follow-up is credited to the task's
-            // ExecutorUserId.
-            return TryCreateTaskStateChange(newInfo.CompanyId, newInfo.ExecutorUserId, newInfo.TaskId,newInfo.TaskState,oldTaskState,out fup);
+            // The follow-up is credited to the user who made the change.
+            return TryCreateTaskStateChange(newInfo.CompanyId, userId, newInfo.TaskId,newInfo.TaskState,oldTaskState,out fup);
         }
 
         public static bool TryCreateTaskStateChange(int companyId, int userId, int taskId, TaskStateEnum newTaskState, TaskStateEnum oldTaskState, out TaskFollowUp fup)
