@@ -523,7 +523,7 @@ namespace HouseClient
                 // The link is decoded, and then the type words are written back in gb2312
                 // percent-encoding so the stored URL opens correctly on this site.
                 houseUrl = System.Web.HttpUtility.UrlDecode(houseUrl);
-                houseUrl = houseUrl.Replace("出售","%B3%F6%CA%DB").Replace("出租","%B3%F6%D7%E2");
+                if (houseUrl != null) houseUrl = houseUrl.Replace("出售","%B3%F6%CA%DB").Replace("出租","%B3%F6%D7%E2");
                 this.ItemPostStop(HousePostStatus.Create(true, houseUrl, houseID));
             }
             else
@@ -654,7 +654,7 @@ namespace HouseClient
         /// </summary>
         protected override void RefreshHouseData()
         {
-            if (this.CurrentHouseData.SubType == HouseDataSubType.SecondHouse)
+            if (this.CurrentHouseData.DataType == HouseDataType.Sell)
                 url = "http://www.0595qz.com/info/agency/zjadmin.aspx?Type=出售";
             else
                 url = "http://www.0595qz.com/info/agency/zjadmin.aspx?Type=出租";
@@ -684,14 +684,14 @@ namespace HouseClient
         {
             string body = string.Empty;
             if (string.IsNullOrEmpty(this.CurDataRefId)) return false;
-            if (this.CurrentHouseData.SubType == HouseDataSubType.SecondHouse)
+            if (this.CurrentHouseData.DataType == HouseDataType.Sell)
                 url = "http://www.0595qz.com/info/agency/zjadmin.aspx?Type=出售";
             else
                 url = "http://www.0595qz.com/info/agency/zjadmin.aspx?Type=出租";
 
             string body1 = this.PostHelper.DownloadString(url, url);
 
-            string url0 = curPage.Form.GetAttributeString("action", "");
+            string url0 = HousePostWebPage.Create(body1).Form.GetAttributeString("action", "");
 
             if (!string.IsNullOrEmpty(url0)) url0 = GetContextUrl(url, url0);
             else url0 = url;
@@ -708,7 +708,7 @@ namespace HouseClient
             curPage.SetValue("__EVENTTARGET", deleteId);
             curPage.SetValue("__EVENTARGUMENT", "");
             base.PostHelper.PostForm(url0, url, curPage, null, out body1);
-            if (!string.IsNullOrEmpty("成功"))
+            if (string.IsNullOrEmpty(body1) || !body1.Contains("成功"))
             {
                 return false;
             }
@@ -729,11 +729,11 @@ namespace HouseClient
         /// </summary>
         private void RefreshOrDeleteHouseList(string body,string stype)
         {
-            string url0 = "";
+            string url0 = url;
             string body0= string.Empty;
             if (body.Contains(this.CurDataRefId))
             {
-                string url2 = curPage.Form.GetAttributeString("action", "");
+                string url2 = HousePostWebPage.Create(body).Form.GetAttributeString("action", "");
                 if (!string.IsNullOrEmpty(url2)) url2 = GetContextUrl(url0, url2);
                 else url2 = url0;
 
@@ -751,7 +751,7 @@ namespace HouseClient
                 curPage.SetValue("__EVENTTARGET", deleteOrflashId);
                 curPage.SetValue("__EVENTARGUMENT", "");
                 base.PostHelper.PostForm(url2, url0, curPage, null, out body);
-                if (!string.IsNullOrEmpty("成功"))
+                if (!string.IsNullOrEmpty(body) && body.Contains("成功"))
                 {
                     this.ItemPostStop(HousePostStatus.Create(true, "刷新成功"));
                 }
