@@ -244,7 +244,7 @@ namespace HouseClient
                                     selectValue = kvp.Value;
                                 }
 
-                                if (CrawlHelper.ContainsString(kvp.Key, CurrentHouseData.Wymc))
+                                if (CrawlHelper.ContainsString(CurrentHouseData.Wymc, kvp.Key))
                                 {
                                     selectValue = kvp.Value;
                                     break;
@@ -453,12 +453,15 @@ namespace HouseClient
                                 //'4e1443c2-e993-4a86-916b-74adffed7e96@todg1.smallphoto.jpg@todg1@1'
                                 //'4e1443c2-e993-4a86-916b-74adffed7e96@todg1.jpg@todg1@0'
                                 var firstIndex = result.IndexOf('@');
-                                imageUrl = result.Substring(0, firstIndex);
+                                if (firstIndex >= 0)
+                                {
+                                    imageUrl = result.Substring(0, firstIndex);
 
-                                curPage.SetValue(
-                                "pic" + imageIndex,
-                                imageUrl
-                                );
+                                    curPage.SetValue(
+                                    "pic" + imageIndex,
+                                    imageUrl
+                                    );
+                                }
                             }
 
                             imageIndex++;
