@@ -218,13 +218,15 @@ namespace HouseClient.WorkerRemind
         /// </summary>
         public static void DeleteWorkerRemindItem(DateTime dateTime)
         {
-            string sql = @"delete from workerremind_item where [RemindTime] <= @p1";
+            string sql = @"delete from workerremind_item where date([RemindTimeOfShotDate]) < date(@p1)
+or (date([RemindTimeOfShotDate]) = date(@p1) and ([RemindTimeOfHour] * 60 + [RemindTimeOfMinute]) <= @p2)";
             SQLiteParameter param1 = new SQLiteParameter("@p1", dateTime);
+            SQLiteParameter param2 = new SQLiteParameter("@p2", dateTime.Hour * 60 + dateTime.Minute);
 
             readWriteLock.AcquireWriterLock(-1);
             try
             {
-                dbOperator.ExecuteNonQuery(sql, param1);
+                dbOperator.ExecuteNonQuery(sql, param1, param2);
             }
             finally
             {
