@@ -120,6 +120,9 @@ namespace HouseClient.WorkerRemind
                                 {
                                     Remind(remindKey);
                                 }
+
+                                // Keys of minutes passed without a match fire late, oldest first.
+                                RemindExpired();
                             }
                         }
                         catch (Exception ex)
