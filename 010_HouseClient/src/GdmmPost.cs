@@ -78,13 +78,14 @@ namespace HouseClient
 			}
 
 			string resultData = string.Empty;
-			// The previous encoding is captured here but the login form is posted as GBK.
+			// The login form is posted as GBK; the previous encoding is put back afterwards.
 			var old = PostHelper.HtmEncoding;
 			PostHelper.HtmEncoding = Encoding.GetEncoding("gbk");
 			var postUrl = HousePostBase.GetContextUrl(CurUrl, curPage.Form.GetAttributeString("action", string.Empty));
 			// The inajax flag makes the site answer with a short XML-wrapped reply that the checks
 			// below search.
 			PostHelper.PostForm(postUrl + "&inajax=1", CurUrl, curPage, null, ref resultData);
+			PostHelper.HtmEncoding = old;
 
 			if (!string.IsNullOrEmpty(resultData))
 			{
@@ -387,6 +388,11 @@ namespace HouseClient
 		{
 			var postUrl = "http://xinxi.xiaomayi.net/ajax.php?actiondx=ajax_edittime&pid=" + CurDataRefId.Replace("p", "");
 			string resultData = PostHelper.DownloadString(postUrl, "http://www.xiaomayi.net/u.php?ac=classad");
+			if (string.IsNullOrEmpty(resultData))
+			{
+				PostNext("请确认网络连接是否正确，并且检查服务是否打开");
+				return;
+			}
 			// A refresh needs a confirmation form first; if that form is absent the original reply
 			// is checked for success directly.
 			if (resultData.Contains("确定刷新"))
