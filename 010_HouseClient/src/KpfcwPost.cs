@@ -82,9 +82,9 @@ namespace HouseClient
                 if (item.Value == "deleted") continue;
                 // The server sends this cookie under a name ending in "_f". It is stored under the
                 // shorter name so that later requests carry the name this code expects.
-                if (item.Name == "qmxycheckloginkey_f")
+                if (item.Name == "mtruzcheckloginkey_f")
                 {
-                    item.Name = "qmxycheckloginkey";
+                    item.Name = "mtruzcheckloginkey";
                 }
                 // The lookup uses the sell page URL so that it finds the jar entry that posting
                 // requests will send. If the entry exists, its value is updated in place.
