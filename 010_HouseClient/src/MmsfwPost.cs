@@ -531,6 +531,7 @@ namespace HouseClient
         private string GetErrorMessage(string body, string flag)
         {
             string content = null;
+            body = body ?? string.Empty;
             LogManager.Error(Tag + flag + "：" + body);
             CrawlHelper.TrySubString(body, "alert('", "'", ref content);
 
