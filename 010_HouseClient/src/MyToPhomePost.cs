@@ -225,7 +225,7 @@ namespace HouseClient
         }
         protected override void PostHouseData()
         {
-            if (!isFindUrl)
+            if (isFindUrl)
             {
                 if (CurrentHouseData.DataType == HouseDataType.SaleData)
                 {
