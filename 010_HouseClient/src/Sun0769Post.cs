@@ -396,6 +396,13 @@ namespace HouseClient
                             }
                         }
 
+                        if (string.IsNullOrEmpty(edtUlr) || string.IsNullOrEmpty(refId))
+                        {
+                            LogManager.Error(Tag + "PostHouseData:" + pageHtml);
+                            base.PostNext(StringResource.FormError);
+                            return;
+                        }
+
                         base.ItemPostStop(HousePostStatus.Create(true, edtUlr, refId));
                     }
                     else
