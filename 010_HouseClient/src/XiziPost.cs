@@ -499,9 +499,9 @@ namespace HouseClient
                                 // may carry either form. Every upload is also appended to images[]
                                 // with its title in image_des[], keeping the two lists in the same
                                 // order.
-                                TextField defaultImg = this.curPage.GetFieldByName("ResoldEsfExt");
-                                // The lookup uses the bare name ResoldEsfExt, but the fields set
-                                // below are named with an [image] suffix.
+                                TextField defaultImg = this.curPage.GetFieldByName("ResoldEsfExt[image]");
+                                // The lookup uses the same [image] field name as the fields set
+                                // below.
                                 if (defaultImg == null || String.IsNullOrEmpty(defaultImg.FieldValue))
                                 {
                                     this.curPage.SetValue("ResoldEsfExt[image]", path);
