@@ -56,13 +56,15 @@ namespace HouseClient
 							        isPersonalHouse=false;
 							  }
 						}
+                        if (PostEnableSiteManage.Instance.IsCaptureImage) {
+                            data.GetCapturePostion(img, ref x, ref y);
+                        }
                         // 消除LOGO
                         if (PostEnableSiteManage.Instance.IsAutoClearWater && EraseLogoHelper.Erase(img, siteName, out outImg, data.CurrentUrl,isPersonalHouse,hImg.Image,(int)data.DataType)) {
                             ImageDeal.SaveQuality(outImg, hImg.LocalImage, 80);
                             outImg.Dispose();
                         }
                         else if (PostEnableSiteManage.Instance.IsCaptureImage && (x != 0 || y != 0)) {
-                            data.GetCapturePostion(img, ref x, ref y);
                             // A negative offset trims from the far edge and a positive one from
                             // the near edge. For a 800x600 image with x = -20 and y = 30, the copy
                             // starts at (0,30) and is 780x570.
