@@ -38,6 +38,7 @@ namespace HouseClient
         public Pager()
         {
             InitializeComponent();
+            txtPageIndex.KeyDown += (s, e) => { if (e.KeyCode == Keys.Delete) e.SuppressKeyPress = true; };
 
             _totalPage = 0;
             _pageIndex = 1;
