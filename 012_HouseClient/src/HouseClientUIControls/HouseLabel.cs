@@ -87,6 +87,8 @@ namespace HouseClientUIControls
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
+            if (_font == null)
+                return;
             SolidBrush _brush = new SolidBrush(_color);
             e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             e.Graphics.DrawString(_text, _font,
