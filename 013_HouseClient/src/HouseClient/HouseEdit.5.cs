@@ -468,6 +468,9 @@ namespace HouseClient
                 }
             }
             #region 契税
+            txtSellCess.Visible = false;
+            txtSellCessUnit.Visible = false;
+            lbSellCess.Visible = false;
             if (this.txtbuildArea.FloatValue < 90)
             {
                 txtBargainRate1.Text = "1";
@@ -854,7 +857,7 @@ namespace HouseClient
 
                 if (txtLandCess.Visible)
                 {
-                    sb.AppendLine("土地出让金：" + (this.txtprice.FloatValue / 100).ToString() + "万元");
+                    sb.AppendLine("土地出让金：" + (this.txtprice.FloatValue * this.txtLandCess.FloatValue / 100).ToString() + "万元");
                 }
                 sb.AppendLine("产权登记费：80，交易服务费：" + cj.ToString());
                 sb.Append("\r\n*注：不管产权人和购房人家庭怎样变化（家庭唯一住房是指当前情况下家庭就这一套维一住房）");
