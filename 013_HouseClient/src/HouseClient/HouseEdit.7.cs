@@ -27,6 +27,10 @@ namespace HouseClient
             // The saved file starts at the first '<', so anything the server sends before it is
             // dropped from Site.xml.
             var len = sitx.IndexOf("<");
+            if (len < 0)
+            {
+                return;
+            }
             var path = Path.Combine(CityManager.CurrentPath, "Site.xml");
             // This overwrites any existing Site.xml in CityManager.CurrentPath, written as UTF-8.
             File.WriteAllText(path,sitx.Substring(len),Encoding.UTF8);
