@@ -14,7 +14,7 @@ namespace HouseClient.Updater
         {
             var v = HouseClient.UpdaterV2.UpdaterManager.GetUpdaterConfig();
             // Only LastVersion is carried over.
-            return new UpdaterConfig() { LastVersion = v.LastVersion };
+            return v == null ? null : new UpdaterConfig() { LastVersion = v.LastVersion };
         }
 
         public static void StartUpdater()
