@@ -78,6 +78,7 @@ namespace HouseClient
 
         private void Dock_Click(object sender, EventArgs e)
         {
+            if (_oldSelected == null) return;
             RadioButton rd = sender as RadioButton;
             DockStyle style = _dockList[rd.Text];
             // pnlDock is shown only while a band panel is selected, so the Tag here is a
@@ -100,6 +101,7 @@ namespace HouseClient
 
         private void Align_Click(object sender, EventArgs e)
         {
+            if (_oldSelected == null) return;
             RadioButton rd = sender as RadioButton;
             WaterItem item = _oldSelected.Tag as WaterItem;
             AlignType atype = _alignList[rd.Text];
@@ -176,6 +178,10 @@ namespace HouseClient
             var item = c.Tag as WaterItem;
             // Removing the item from _curList leaves it out of saving and preview.
             _curList.Remove(item);
+            if (item != null && item.Ele != null && item.Ele.ParentNode != null)
+            {
+                item.Ele.ParentNode.RemoveChild(item.Ele);
+            }
         }
 
         private void Initial()
@@ -197,6 +203,8 @@ namespace HouseClient
         private void InitialConfig(List<WaterItem> list)
         {
             _curList = list;
+            _oldSelected = null;
+            _dict.Clear();
             pnlDesk.Controls.Clear();
             _curDoc = new XmlDocument();
             XmlElement rootEle = _curDoc.CreateElement("water");
