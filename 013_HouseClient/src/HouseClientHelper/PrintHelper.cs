@@ -177,10 +177,10 @@ namespace HouseClientHelper
             {
                 while (true)
                 {
-                    priceSize -= priceSize / 10;
+                    priceSize -= Math.Max(1, priceSize / 10);
                     priceFont = new Font("微软雅黑", priceSize, FontStyle.Bold, GraphicsUnit.Pixel);
                     priceSF = g.MeasureString(s.SubTitle, priceFont);
-                    if (priceSF.Width < size.Width * 0.45)
+                    if (priceSF.Width < size.Width * 0.45 || priceSize <= 1)
                         break;
                 }
             }
@@ -246,10 +246,10 @@ namespace HouseClientHelper
                 int size2 = (int)((float)topHeight / 2.4);
                 while (true)
                 {
-                    size2 -= size2 / 10;
+                    size2 -= Math.Max(1, size2 / 10);
                     logoFont = new Font("微软雅黑", size2, FontStyle.Regular, GraphicsUnit.Pixel);
                     logoTitle = g.MeasureString(s.LogoTitle, logoFont);
-                    if (logoTitle.Width < size.Width * 0.6)
+                    if (logoTitle.Width < size.Width * 0.6 || size2 <= 1)
                         break;
                 }
             }
@@ -506,10 +506,10 @@ namespace HouseClientHelper
                 int size2 = (int)((float)topHeight / 2.4);
                 while (true)
                 {
-                    size2 -= size2 / 10;
+                    size2 -= Math.Max(1, size2 / 10);
                     logoFont = new Font("微软雅黑", size2, FontStyle.Regular, GraphicsUnit.Pixel);
                     logoTitle = g.MeasureString(s.LogoTitle, logoFont);
-                    if (logoTitle.Width < size.Width * 0.4)
+                    if (logoTitle.Width < size.Width * 0.4 || size2 <= 1)
                         break;
                 }
             }
@@ -592,9 +592,12 @@ namespace HouseClientHelper
                 foreach (var item in s.Images)
                 {
                     Image image = ImageDeal.GetImageFromFile(item);
-                    image = image.Scale(new Size(borderValueWidth, th));
+                    if (image != null)
+                    {
+                        image = image.Scale(new Size(borderValueWidth, th));
 
-                    g.DrawImage(image, offsetRight, borderTop + add);
+                        g.DrawImage(image, offsetRight, borderTop + add);
+                    }
                     add += th + splitHeight;
                 }
                 // The text frame loses the width the photo column took, so the rounded border ends
@@ -673,13 +676,13 @@ namespace HouseClientHelper
             {
                 while (true)
                 {
-                    titleMHeight -= titleMHeight / 10;
+                    titleMHeight -= Math.Max(1, titleMHeight / 10);
                     valueMFont = new Font("微软雅黑", titleMHeight, FontStyle.Regular, GraphicsUnit.Pixel);
                     titleMFont = new Font("微软雅黑", titleMHeight, FontStyle.Bold, GraphicsUnit.Pixel);
                     titleMSize = g.MeasureString("面积：", titleMFont);
                     valueMTitle = g.MeasureString(maxString, valueMFont);
                     valueLeftWidth = titleMLeftWidth + (int)titleMSize.Width;
-                    if (titleMSize.Width + valueMTitle.Width < valueMaX)
+                    if (titleMSize.Width + valueMTitle.Width < valueMaX || titleMHeight <= 1)
                         break;
                 }
             }
@@ -752,9 +755,9 @@ namespace HouseClientHelper
                 int i = 0;
                 while (true)
                 {
-                    titleHeight -= titleHeight / 10;
+                    titleHeight -= Math.Max(1, titleHeight / 10);
                     sf = g.MeasureString(title, new Font("微软雅黑", titleHeight, FontStyle.Bold, GraphicsUnit.Pixel));
-                    if (sf.Width < size.Width / 1.8)
+                    if (sf.Width < size.Width / 1.8 || titleHeight <= 1)
                         break;
                 }
             }
