@@ -372,7 +372,12 @@ namespace HouseClientHelper.Ui
             // actually turns the poster.
             setting.IsHorizontal = (pbPic.Width > pbPic.Height);
             var img = ReDrawPic();
+            Image oldImg = pbPic.Image;
             pbPic.Image = img;
+            if (oldImg != null)
+            {
+                oldImg.Dispose();
+            }
         }
 
         private Image ReDrawPic()
