@@ -114,6 +114,10 @@ namespace HouseClient.Tools
             LogManager.Error("RepairDBHelper.Repair:" + path);
 
             FileInfo fileInfo = new FileInfo(path);
+            if (Directory.Exists(_RepairTempFolderPath))
+            {
+                ClearFolder(_RepairTempFolderPath);
+            }
             // The batch run is awaited, so the rebuilt file exists before Replace looks for it.
             ExecBat(fileInfo);
 
