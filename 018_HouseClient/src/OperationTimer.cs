@@ -35,12 +35,11 @@ namespace HouseClient
 
             // 加入阻塞延时.
             a._semaphore.WaitOne();
-            // Both threads are aborted here. Abort interrupts the sleeping or running thread, so
-            // the losing side never releases the semaphore afterwards.
+            // Both threads are aborted here. Abort interrupts the sleeping or running thread; an
+            // aborted handler's catch may still release the semaphore, which nothing waits on any more.
             a.Stop();
             // Timeout is decided by _workEnd, not _isTimeout. If the handler throws, the catch
-            // skips Release, so the call waits for the full timeout. Because _workEnd is still set
-            // after the catch, no timeout handler runs.
+            // releases the semaphore and leaves _workEnd unset, so the timeout handler runs.
             if (!a._workEnd)
                 a.DoTimeout();
         }
@@ -85,6 +84,14 @@ namespace HouseClient
             }
             catch
             {
+                try
+                {
+                    _semaphore.Release();
+                }
+                catch
+                {
+                }
+                return;
             }
             _workEnd = true;
         }
