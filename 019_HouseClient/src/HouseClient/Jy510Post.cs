@@ -287,6 +287,13 @@ namespace HouseClient
         /// <exception cref="System.NullReferenceException"></exception>
         private void GetAreaInfo()
         {
+            this.areaName = string.Empty;
+            this.areaId = string.Empty;
+            this.wymcName = string.Empty;
+            this.school1 = string.Empty;
+            this.school2 = string.Empty;
+            this.address = string.Empty;
+
             string findUrl = "http://www.jy510.com/index.php?m=esf&c=info&a=village&type=1&col=all&keyword=" + this.CurrentHouseData.AreaName;
 
             string body = this.PostHelper.DownloadString(findUrl, sellUrl);
