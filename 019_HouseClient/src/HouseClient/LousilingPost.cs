@@ -164,7 +164,7 @@ namespace HouseClient
             this.key = value2["key"].ToString();
             byte[] bytes = Convert.FromBase64String(value2["image"].ToString());
             Image image = null;
-            using (MemoryStream stream = new MemoryStream(bytes, 0, bytes.Length))
+            MemoryStream stream = new MemoryStream(bytes, 0, bytes.Length);
             {
                 stream.Write(bytes, 0, bytes.Length);
                 image = Image.FromStream(stream);
@@ -262,6 +262,7 @@ namespace HouseClient
             base.CurUrl = CurrentHouseData.DataType == HouseDataType.MaiFang ? sellUrl: rentUrl;
 
             InitDecoration();
+            InitDirection();
             InitHouseType();
             InitTags();
 
@@ -308,8 +309,8 @@ namespace HouseClient
                                   Hashtable ht4 = new Hashtable();
                                   ht4["houseType"] = GetDictValue( dictHouseType, CurrentHouseData.SubTypeName, "8");
 
-                                  ht4["direction"] = GetDictValue(dictDirection, CurrentHouseData.ShortGanjiFitmentType, "3");
-                                  ht4["decorationType"] = GetDictValue(dictDecoration, CurrentHouseData.ShortHouseOri, "9");
+                                  ht4["direction"] = GetDictValue(dictDirection, CurrentHouseData.ShortHouseOri, "3");
+                                  ht4["decorationType"] = GetDictValue(dictDecoration, CurrentHouseData.ShortGanjiFitmentType, "9");
                                   ht["statusLine"] = ht4;
 
                                   Hashtable ht2 = new Hashtable();
@@ -370,9 +371,9 @@ namespace HouseClient
                                   ht["livingRoomCnt"] = CurrentHouseData.HouseType.OfficeCount;
                                   ht["roomCnt"] = CurrentHouseData.HouseType.RoomCount;
 
-                                  ht["direction"] = GetDictValue(dictDirection, CurrentHouseData.ShortGanjiFitmentType, "3");
+                                  ht["direction"] = GetDictValue(dictDirection, CurrentHouseData.ShortHouseOri, "3");
 
-                                  ht["decorationType"] = GetDictValue(dictDecoration, CurrentHouseData.ShortHouseOri, "9");
+                                  ht["decorationType"] = GetDictValue(dictDecoration, CurrentHouseData.ShortGanjiFitmentType, "9");
                                   ht["houseType"] = GetDictValue(dictHouseType,CurrentHouseData.SubTypeName, "8");
 
                                   ht["floor"] = CurrentHouseData.HouseFloor.ProFloor;
