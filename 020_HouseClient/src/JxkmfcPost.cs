@@ -459,7 +459,7 @@ namespace HouseClient
             string inputresult = string.Empty;
             if (CrawlHelper.TrySubString(body, "[\"weidu\",\"System.String\"]],[[", "]]", out inputresult))
             {
-                string[] ss = inputresult.Replace("\"", "").Split('"');
+                string[] ss = inputresult.Replace("\"", "").Split(',');
 
                 area = new AreaInfo();
                 area.CityName = ss[2];
