@@ -344,7 +344,7 @@ namespace HouseClient
                   districtv = item.Value;
                 }
 
-                if (CrawlHelper.ContainsString(item.Key, CurrentHouseData.CommName))
+                if (CrawlHelper.ContainsString(CurrentHouseData.CommName, item.Key))
                 {
                   districtv = item.Value;
                   break;
