@@ -356,7 +356,7 @@ namespace HouseClient
                     {
                         //http://pic.homescn.com/data/homes/2012-12/original/136567441666080.jpg,data/homes/2012-12/middle/136567441666080.jpg,data/homes/2012-12/small/136567441666080.jpg
                         var vals = resultStr.Split(',');
-                        if (vals.Length > 3)
+                        if (vals.Length >= 3)
                         {
                             var pic = vals[0];
                             var middlePic = vals[1];
