@@ -198,11 +198,11 @@ namespace HouseClient
             {
                 curPage = HousePostWebPage.Create(result);
                 // The community name is replaced by the site's first autocomplete suggestion; when
-                // none is found the listing stops here without reporting a status.
+                // none is found the listing stops here and reports the failure.
                 string areaName = GetAreaInfo();
                 if (string.IsNullOrEmpty(areaName))
                 {
-
+                    PostNext("未找到匹配的小区：" + CurrentHouseData.AreaName);
                     return;
                 }
                 // The form is posted back with the property name set, keeping the page as it was
