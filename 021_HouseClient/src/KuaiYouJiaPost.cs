@@ -158,6 +158,11 @@ namespace HouseClient
             string firstCode=string.Empty;
 
             string body = PostHelper.DownloadString(base.CurUrl, base.CurUrl);
+            if (string.IsNullOrEmpty(body))
+            {
+                PostNext("请确认网络连接是否正确，并且检查服务是否打开");
+                return;
+            }
             if (body.Contains("内部编号："))
             {
                 string form = HousePostWebPage.GetFormHtmlByIndex(body, 1);
@@ -575,7 +580,7 @@ namespace HouseClient
             }
             else
             {
-                string msg = GetErrorMessage(postbody,"SubmitPost:");
+                string msg = "请确认网络连接是否正确，并且检查服务是否打开";
                 PostNext(msg);
             }
         }
