@@ -1202,8 +1202,8 @@ namespace HouseClient
 				if (body.Contains("房源发布成功"))
 				{
 					curDoc = HtmlDocument.Create(body);
-					string detailUrl = null;
-					string id = null;
+					string detailUrl = string.Empty;
+					string id = string.Empty;
 					foreach (var a in curDoc.GetElementsByTagName("a"))
 					{
 						var href = a.GetAttributeString("href", string.Empty);
