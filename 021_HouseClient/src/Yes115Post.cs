@@ -618,7 +618,7 @@ namespace HouseClient
                 base.PostHelper.PostForm(url, manageUrl, this.curPage, null, ref html);
                 if (!string.IsNullOrEmpty(html))
                 {
-                    if (!html.Contains(tipText))
+                    if (string.IsNullOrEmpty(tipText) || !html.Contains(tipText))
                     {
                         base.ItemPostStop(HousePostStatus.Create(true, "刷新成功", string.Empty));
                     }
