@@ -578,6 +578,7 @@ namespace HouseClient.WebInfoExtracter
                     {
                         link.SetAttribute("pvalue", link.GetAttribute("dddhref"));
                         link.SetAttribute("href", "#");
+                        link.Click -= new HtmlElementEventHandler(Selection_Click);
                         link.Click += new HtmlElementEventHandler(Selection_Click);
                     }
                 }
