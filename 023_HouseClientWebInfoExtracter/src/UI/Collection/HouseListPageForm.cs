@@ -183,8 +183,8 @@ namespace HouseClient.WebInfoExtracter.UI.Collection
 
                 if (this._curUrl.ContainsString(".anjuke.com", ".fang.com", ".58.com"))
                 {
-                    // On 58 rental lists Hit also records the list root URL, on the first hit
-                    // only. It uses the WebBrowser kernel because TC5820180427.Do only patches
+                    // On 58 rental lists Hit also records the list root URL, when the URL is not
+                    // under the recorded root. It uses the WebBrowser kernel because TC5820180427.Do only patches
                     // pages loaded in WebBrowser.
                     if (TC5820180427.Hit(_curUrl))
                     {
@@ -299,7 +299,11 @@ namespace HouseClient.WebInfoExtracter.UI.Collection
         }
         private void DocumentCompleted()
         {
+            // The list root is shared by all list forms, so each form records its own again
+            // before its page is patched.
+            TC5820180427.Hit(this.FisrtNavUrl);
             TC5820180427.Do(this.browser);
+            Zpb36520180712.Do(this.browser);
             Ke20190120.Do(this.browser);
         }
         /// <summary>
@@ -546,7 +550,7 @@ namespace HouseClient.WebInfoExtracter.UI.Collection
                     result = url.ContainsString("58.com/chuzu", "58.com/zufang", "58.com/duanzu","58.com/hezu");
                     if (result)
                     {
-                        if (string.IsNullOrEmpty(rooturl))
+                        if (string.IsNullOrEmpty(rooturl) || !url.StartsWith(rooturl, StringComparison.OrdinalIgnoreCase))
                         {
                             rooturl = url;
                             int root = rooturl.LastIndexOf("/");
@@ -602,6 +606,7 @@ namespace HouseClient.WebInfoExtracter.UI.Collection
                             else
                             {
                                 element.SetAttribute("dd", "ok");
+                                string listRoot = rooturl;
                                 element.Click += delegate(object sender, HtmlElementEventArgs e)
                                 {
                                     string value = keyword1.GetAttribute("value");
@@ -614,7 +619,7 @@ namespace HouseClient.WebInfoExtracter.UI.Collection
                                         // The keyword is added to the list root as the key query
                                         // parameter, matching 58's normal search URL. An empty
                                         // keyword leaves the page unchanged.
-                                        string navUrl = rooturl + "/?key=" + HttpUtility.UrlEncode(value);
+                                        string navUrl = listRoot + "/?key=" + HttpUtility.UrlEncode(value);
                                         webBrowser.Navigate(navUrl);
                                     }
                                 };
