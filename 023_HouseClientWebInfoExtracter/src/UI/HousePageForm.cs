@@ -123,8 +123,9 @@ namespace HouseClient.WebInfoExtracter.UI
             {
             }
 
-            // Loads off the UI thread. Any exception is swallowed, so a failed load leaves the
-            // page empty with no message.
+            // Fetches off the UI thread and updates the browser on it. Any exception is swallowed,
+            // so a failed load leaves the page empty with no message.
+            SynchronizationContext uiContext = SynchronizationContext.Current;
             ThreadPool.QueueUserWorkItem(b =>
             {
                 try
@@ -134,14 +135,24 @@ namespace HouseClient.WebInfoExtracter.UI
                     // wins.
                     if (webBrow != null && dddTC58.TryUseInfoPage(this._viewUrl))
                     {
-                        webBrow.DocumentText = dddTC58.DDDHTML;
-                        // Injected HTML has no address of its own, so Tag keeps the listing URL.
-                        this.webBrowser.Tag = this.dddTC58.CurrUrl;
+                        string html58 = dddTC58.DDDHTML;
+                        string url58 = this.dddTC58.CurrUrl;
+                        PostToUi(uiContext, () =>
+                        {
+                            webBrow.DocumentText = html58;
+                            // Injected HTML has no address of its own, so Tag keeps the listing URL.
+                            this.webBrowser.Tag = url58;
+                        });
                     }
                     else if (webBrow != null && dddGanji.TryUseInfoPage(this._viewUrl))
                     {
-                        webBrow.DocumentText = dddGanji.DDDHTML;
-                        this.webBrowser.Tag = this.dddGanji.CurrUrl;
+                        string htmlGanji = dddGanji.DDDHTML;
+                        string urlGanji = this.dddGanji.CurrUrl;
+                        PostToUi(uiContext, () =>
+                        {
+                            webBrow.DocumentText = htmlGanji;
+                            this.webBrowser.Tag = urlGanji;
+                        });
                     }
                     else if (webBrow != null && FFHelper.ContainsString(this._viewUrl, ".fccs."))
                     {
@@ -149,20 +160,39 @@ namespace HouseClient.WebInfoExtracter.UI
                         // shown.
                         HousePostData hpd = new HousePostData(System.Text.Encoding.GetEncoding("gb2312"), new HttpClient());
                         string html = hpd.DownloadString(this._viewUrl);
+                        string viewUrl = this._viewUrl;
 
-                        webBrow.DocumentText = html;
+                        PostToUi(uiContext, () =>
+                        {
+                            webBrow.DocumentText = html;
 
-                        this.webBrowser.Tag = this._viewUrl;
+                            this.webBrowser.Tag = viewUrl;
+                        });
                     }
                     else
                     {
-                        this.webBrowser.Nav(this._viewUrl);
+                        string viewUrl = this._viewUrl;
+                        PostToUi(uiContext, () => this.webBrowser.Nav(viewUrl));
                     }
                 }
                 catch (Exception)
                 {
                 }
             });
+        }
+
+        private static void PostToUi(SynchronizationContext context, Action action)
+        {
+            context.Post(s =>
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception)
+                {
+                }
+            }, null);
         }
 
         private void DocumentCompleted()
