@@ -21,7 +21,13 @@ namespace HouseClient.WebInfoExtracter.UI.Obletix
         {
             CityWebsite cityWebsite = null;
 
-            if (_CityWebsiteDic.TryGetValue(cityText, out cityWebsite))
+            bool found;
+            lock (_CityWebsiteDic)
+            {
+                found = _CityWebsiteDic.TryGetValue(cityText, out cityWebsite);
+            }
+
+            if (found)
             {
                 
             }
