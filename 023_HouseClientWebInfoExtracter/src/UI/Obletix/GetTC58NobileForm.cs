@@ -612,8 +612,11 @@ namespace HouseClient.WebInfoExtracter.UI.ObleTix
             }
             catch ( Exception ex )
             {
-                button_Submit.Enabled = true;
-                this.label_Result.Text = ex.Message;
+                HouseClientHelper.MainFormShell.MainForm.Invoke( new MethodInvoker( () =>
+                {
+                    button_Submit.Enabled = true;
+                    this.label_Result.Text = ex.Message;
+                } ) );
             }
         }
         #endregion
