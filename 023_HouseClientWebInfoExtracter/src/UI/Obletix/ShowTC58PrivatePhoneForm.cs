@@ -28,35 +28,50 @@ namespace HouseClient.WebInfoExtracter.UI.ObleTix
 
             PostThreadManager.Instace.GetUseThread(() =>
             {
-                // The lookup runs inside Invoke, so it executes on the thread that owns
-                // _invokeControl and holds that thread until the fetch returns; the pooled thread
-                // only waits.
-                _invokeControl.Invoke(new MethodInvoker(() =>
+                // The lookup runs on the pooled thread; only the results are shown through Invoke
+                // on the thread that owns _invokeControl.
+                bool found = false;
+                string message = null;
+                Exception error = null;
+                try
                 {
-                    try
+                    // PageUrl and Tel must be set before ShowTel is called; Tel is sent with
+                    // the lookup and shown as the only number allowed to dial.
+                    if (TC58PrivatePhone.IsPrivatePhone(PageUrl))
                     {
-                        // PageUrl and Tel must be set before ShowTel is called; Tel is sent with
-                        // the lookup and shown as the only number allowed to dial.
-                        if (TC58PrivatePhone.IsPrivatePhone(PageUrl))
+                        if (TC58PrivatePhone.GetPrivatePhone(PageUrl, Tel, out privatePhone))
                         {
-                            if (TC58PrivatePhone.GetPrivatePhone(PageUrl, Tel, out privatePhone))
-                            {
-                                label_PrivateTel.Text = privatePhone;
-                                label_Msg.Text = string.Format("该电话为专属号码，只能使用 {0} 拨打!", Tel);
-                            }
-                            else
-                            {
-                                label_Msg.Text = "获取电话失败，我们会尽快修复，请暂时从房源网页手动获取.";
-                            }
+                            found = true;
+                            message = string.Format("该电话为专属号码，只能使用 {0} 拨打!", Tel);
                         }
                         else
                         {
-                            label_Msg.Text = "获取电话失败，我们会尽快修复，请暂时从房源网页手动获取.";
+                            message = "获取电话失败，我们会尽快修复，请暂时从房源网页手动获取.";
                         }
                     }
-                    catch (Exception ee)
+                    else
                     {
-                        MessageBox.Show(string.Format("获取电话失败.({0})", ee.Message));
+                        message = "获取电话失败，我们会尽快修复，请暂时从房源网页手动获取.";
+                    }
+                }
+                catch (Exception ee)
+                {
+                    error = ee;
+                }
+
+                _invokeControl.Invoke(new MethodInvoker(() =>
+                {
+                    if (error != null)
+                    {
+                        MessageBox.Show(string.Format("获取电话失败.({0})", error.Message));
+                    }
+                    else
+                    {
+                        if (found)
+                        {
+                            label_PrivateTel.Text = privatePhone;
+                        }
+                        label_Msg.Text = message;
                     }
 
                     // Reached after success, failure or a caught exception, so the title always
