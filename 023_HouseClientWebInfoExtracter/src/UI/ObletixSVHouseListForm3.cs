@@ -2465,8 +2465,9 @@ namespace HouseClient.WebInfoExtracter.UI
                     request.Accept = "application/x-shockwave-flash, image/gif, image/x-xbitmap, image/jpeg, image/pjpeg, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, application/x-silverlight, */*";
                     request.UserAgent = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 5.1; .NET CLR 2.0.50727; CIBA)";
                     using (System.Net.WebResponse response = request.GetResponse())
+                    using (Image streamImage = Image.FromStream(response.GetResponseStream()))
                     {
-                        resultImage = Image.FromStream(response.GetResponseStream());
+                        resultImage = new Bitmap(streamImage);
                     }
                 }
             }
@@ -2856,7 +2857,7 @@ namespace HouseClient.WebInfoExtracter.UI
         public KeyValuePair<int, string> GetCboxRoom()
         {
             KeyValuePair<int, string> kvp = new KeyValuePair<int, string>();
-            if (cbox_c_room.SelectedIndex <= cbox_c_room.Items.Count)
+            if (cbox_c_room.SelectedIndex < cbox_c_room.Items.Count - 1)
             {
                 kvp = new KeyValuePair<int, string>(cbox_c_room.SelectedIndex == 0 ? -1 : cbox_c_room.SelectedIndex, string.Empty);
             }
@@ -2870,7 +2871,7 @@ namespace HouseClient.WebInfoExtracter.UI
         public KeyValuePair<int, string> GetCboxFloor()
         {
             KeyValuePair<int, string> kvp = new KeyValuePair<int, string>();
-            if (cbox_c_floor.SelectedIndex <= cbox_c_floor.Items.Count)
+            if (cbox_c_floor.SelectedIndex < cbox_c_floor.Items.Count - 1)
             {
                 kvp = new KeyValuePair<int, string>(cbox_c_floor.SelectedIndex == 0 ? -1 : cbox_c_floor.SelectedIndex, string.Empty);
             }
