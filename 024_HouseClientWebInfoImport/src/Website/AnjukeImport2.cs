@@ -101,14 +101,17 @@ namespace HouseClient.WebInfoImport.Website
 
 
         /// <summary>
-        /// Reads only the start page. The loop exits as soon as a page parses, and repeats only
-        /// while parsing has not yet succeeded.
+        /// Reads only the start page. The page is attempted once; a failed download is logged and
+        /// the import goes on.
         /// </summary>
         private void NextPage1(string startPage, bool isShopOffice, HouseDataType dataType)
         {
+            HouseDataType pageType = dataType;
             HtmlDocument document = null;
-            while ( document == null)
+            bool attempted = false;
+            while ( document == null && !attempted)
             {
+                attempted = true;
                 try
                 {
                     string html = HousePost.PostHelper.DownloadString(startPage);
@@ -139,6 +142,7 @@ namespace HouseClient.WebInfoImport.Website
                                         // A row on the shop and office page whose title has
                                         // neither marker is kept as House.
                                         HouseDataSubType subtype = HouseDataSubType.House;
+                                        dataType = pageType;
                                         if (isShopOffice)
                                         {
                                             // Shop rows are marked "[铺" in the title. "[铺售]" means
@@ -226,9 +230,12 @@ namespace HouseClient.WebInfoImport.Website
         /// </summary>
         private void NextPage2(string startPage, bool isShopOffice, HouseDataType dataType)
         {
+            HouseDataType pageType = dataType;
             HtmlDocument document = null;
-            while (document == null)
+            bool attempted = false;
+            while (document == null && !attempted)
             {
+                attempted = true;
                 try
                 {
                     string html = HousePost.PostHelper.DownloadString(startPage);
@@ -264,6 +271,7 @@ namespace HouseClient.WebInfoImport.Website
                                 // summary is never empty, even with no paragraph.
                                 housedata = title + " - " + housedata;
                                  HouseDataSubType subtype = HouseDataSubType.House;
+                                dataType = pageType;
                         
                                             // "铺售" and "铺租" in the combined text mark shop sale
                                             // and shop rent. Any other row stays House with the
