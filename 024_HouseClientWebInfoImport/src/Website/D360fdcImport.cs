@@ -143,6 +143,10 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("D360fdcImport NextPage error", ex);
+                    if (htmlDoc == null)
+                    {
+                        break;
+                    }
                 }
                 SimpleThread.SleepBySeconds(3);
             }
