@@ -45,8 +45,8 @@ namespace HouseClient.WebInfoImport.Website
                 try
                 {
                     // Any failed download or parse is logged and the loop still checks htmlDoc,
-                    // which holds the previous page or stays null, so paging can repeat a page or
-                    // retry the start URL.
+                    // which holds the previous page, so paging can repeat a page; a failed start
+                    // page ends paging for this list.
                     string html = this.HousePost.PostHelper.DownloadString(nextUrl);
                     htmlDoc = Openlab.Utils.Html.HtmlDocument.Create(html);
 
@@ -96,6 +96,10 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("SylerioImport NextPage error", ex);
+                    if (htmlDoc == null)
+                    {
+                        break;
+                    }
                 }
                 // A three second pause follows every page, including failed ones.
                 SimpleThread.SleepBySeconds(3);
