@@ -84,6 +84,8 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("SylerioImport NextPage error", ex);
+                    if (doc == null)
+                        break;
                 }
                 SimpleThread.SleepBySeconds(3);
             }
@@ -96,8 +98,8 @@ namespace HouseClient.WebInfoImport.Website
             {
                 if (FFHelper.EqualsString(he.Text, "下一页"))
                 {
-                    // The href is used as is, not made absolute. The last exact 下一页 link wins.
-                    nextUrl = he.GetAttributeString("href", "");
+                    // The href is made absolute against the current page URL. The last exact 下一页 link wins.
+                    nextUrl = FFHelper.GetAbsoluteUrl(he.GetAttributeString("href", ""), currUrl);
                 }
             }
             return !string.IsNullOrEmpty(nextUrl);
