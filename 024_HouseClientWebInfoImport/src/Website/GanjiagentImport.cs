@@ -74,9 +74,9 @@ namespace HouseClient.WebInfoImport.Website
                                 continue;
 
                             HtmlElement hec1 = null;
-                            // This search is made over the whole document, not the current row, so
-                            // every row is judged by the first matching link on the page.
-                            if (!OpenlabHtmlHelper.TryGetHtmlElement(doc, TryGetHEByTagEnum.Attribute, "a", "fc-000", ref hec1))
+                            // This search is made within the current row, so each row is judged by
+                            // its own category link.
+                            if (!OpenlabHtmlHelper.TryGetHtmlElement(tr, TryGetHEByTagEnum.Attribute, "a", "fc-000", ref hec1))
                             {
                                 continue;
                             }
@@ -106,6 +106,8 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("GanjiagentImport NextPage error", ex);
+                    if (doc == null)
+                        return;
                 }
                 // This pause runs after every page, including failed ones, before the next link is
                 // looked up.
