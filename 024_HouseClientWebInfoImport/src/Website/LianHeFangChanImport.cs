@@ -35,10 +35,12 @@ namespace HouseClient.WebInfoImport.Website
         {
             Openlab.Utils.Html.HtmlDocument htmlDoc = null;
             string nextUrl = startPage;
+            bool firstPage = true;
             // startPage is passed so next URLs are built from the base listing URL, not from the
             // previous page's query string.
-            while (htmlDoc == null || this.TryGegNextPageUrl(htmlDoc, startPage, nextUrl, out nextUrl))
+            while (firstPage || this.TryGegNextPageUrl(htmlDoc, startPage, nextUrl, out nextUrl))
             {
+                firstPage = false;
                 try
                 {
                     bool hasData = false;
