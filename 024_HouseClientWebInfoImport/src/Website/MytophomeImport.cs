@@ -87,6 +87,8 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("SylerioImport NextPage error", ex);
+                    if (doc == null)
+                        break;
                 }
                 SimpleThread.SleepBySeconds(3);
             }
