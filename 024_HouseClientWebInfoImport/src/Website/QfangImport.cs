@@ -69,7 +69,7 @@ namespace HouseClient.WebInfoImport.Website
 
                 Hashtable returnData = JSON.JsonDecode(jsonStr) as Hashtable;
 
-                string message = returnData["message"].ToString();
+                string message = returnData == null || returnData["message"] == null ? string.Empty : returnData["message"].ToString();
 
                 // Any reply whose message lacks "成功" stops paging for this data type. Later pages
                 // are not tried.
