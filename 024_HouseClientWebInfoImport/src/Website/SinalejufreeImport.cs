@@ -120,6 +120,10 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("SylerioImport NextPage error", ex);
+                    if (htmlDoc == null)
+                    {
+                        break;
+                    }
                 }
                 SimpleThread.SleepBySeconds(3);
             }
