@@ -124,6 +124,10 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("SylerioImport NextPage error", ex);
+                    if (document == null)
+                    {
+                        break;
+                    }
                 }
                 // Waits 3 seconds between list pages, even when a page fails.
                 SimpleThread.SleepBySeconds(3);
