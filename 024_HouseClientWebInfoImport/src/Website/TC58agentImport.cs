@@ -100,6 +100,8 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("GanjiVipImport NextPage error", ex);
+                    if (doc == null)
+                        break;
                 }
                 SimpleThread.SleepBySeconds(3);
             }
