@@ -346,9 +346,9 @@ namespace HouseClient.WebInfoImport.Website
                 }
                 catch (Exception ex)
                 {
-                    // A failed page is logged and paging continues. The next link is then looked
-                    // up in the last page that parsed.
+                    // A failed page is logged and paging of this listing stops.
                     RemindLogManager.Error("GanjiVipImport NextPage error", ex);
+                    break;
                 }
                 #region 暂停爬取速度
 
