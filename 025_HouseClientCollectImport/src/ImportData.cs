@@ -23,7 +23,7 @@ namespace HouseClient.Collect.Import
             {
                 lock (_Lock)
                 {
-                    if (SelectList.Count > currImportIndex)
+                    if (currImportIndex >= 0 && SelectList.Count > currImportIndex)
                     {
                         return SelectList[currImportIndex];
                     }
