@@ -488,17 +488,17 @@ namespace WeChatImageHelper
 			WeiXinDic = new Dictionary<string, string>();
 			Pic = THIS.pictureBox1;
 
-			Pic.BackgroundImage = null;
+			Image qr = null;
 			int tm = 0;
 			// Up to five tries, each with fresh cookies, until a QR image loads.
-			for (; tm < 5 && Pic.BackgroundImage == null; tm++) {
+			for (; tm < 5 && qr == null; tm++) {
 				R.Cookies.Clear();
 				R.Cookies.AddCookieHeader("mm_lang=zh_CN", "/", "qq.com");
 				var url = "https://login.wx.qq.com/jslogin?appid=YOUR_WECHAT_APPID&redirect_uri=https%3A%2F%2Fwx.qq.com%2Fcgi-bin%2Fmmwebwx-bin%2Fwebwxnewloginpage&fun=new&lang=zh_CN&_=" + Std.NowTick13;
 				var rs = R.DownloadString(url, "https://wx.qq.com/");
 				WeiXinDic["uuid"] = Std.TrySubString(rs, "uuid = \"", "\"", 0);
 				// wx_url = url.replace('https://wx.qq.com/?&lang=','https://login.wx.qq.com/qrcode/') + "?uuid=" + uuid + "&tip=0";
-				Pic.BackgroundImage = R.DownloadImage("https://login.weixin.qq.com/qrcode/" + WeiXinDic["uuid"], "https://wx.qq.com/");
+				qr = R.DownloadImage("https://login.weixin.qq.com/qrcode/" + WeiXinDic["uuid"], "https://wx.qq.com/");
 			}
 			// tm equal to 5 means no QR image was ever obtained.
 			if (tm == 5 || !WeiXinDic.ContainsKey("uuid") || WeiXinDic["uuid"] == "") {
@@ -507,8 +507,11 @@ namespace WeChatImageHelper
 			}
 			if (THIS.IsHandleCreated) {
 				THIS.status = 1;
-				THIS.Invoke(new MethodInvoker(THIS._ShowPic));
-			} else THIS.status = 2;
+				THIS.Invoke(new MethodInvoker(delegate { Pic.BackgroundImage = qr; THIS._ShowPic(); }));
+			} else {
+				Pic.BackgroundImage = qr;
+				THIS.status = 2;
+			}
 			Thread th = new Thread(WeiXinThreadLogin);
 			th.Start();
 		}
