@@ -57,6 +57,7 @@ namespace WeChatImageHelper
         private static AnjukeXq AnjukeTip(string cityId, string xq, string wymc, string comm)
         {
             string url = "http://www.anjuke.com/ajax/autocomplete/?callback=jQuery0&kw=" + HttpUtility.UrlEncode(xq) + "&city_id=" + cityId + "&app_id=1&from=2&num=10";
+            R.AcceptEncoding = Encoding.UTF8;
             string jsonp = R.DownloadString(url);
             // The reply is JSONP, so only the text between the first '(' and the last ')' is
             // parsed.
@@ -153,6 +154,7 @@ namespace WeChatImageHelper
             if (AnjukeCityId == null)
             {
                 AnjukeCityId = "";
+                string anjukeSubdomain = "";
                 string homeCity = HouseClient.HouseGlobal.CurrentUser.City;
                 string citysDmlFilePath = Directory.GetCurrentDirectory() + "/zentera/citys/anjuke_.dml";
                 // Splitting on both '\r' and '\n' with RemoveEmptyEntries handles CRLF or LF files
@@ -165,12 +167,12 @@ namespace WeChatImageHelper
                     // suffix matches. The first matching line wins.
                     if (cs[0].Contains(homeCity) || homeCity.Contains(cs[0]))
                     {
-                        AnjukeCityId = cs[1];
+                        anjukeSubdomain = cs[1];
                         break;
                     }
                 }
                 // If no line matched, the subdomain is empty and this requests the bare site host.
-                string indexHtml = R.DownloadString("http://" + AnjukeCityId + ".anjuke.com");
+                string indexHtml = R.DownloadString("http://" + anjukeSubdomain + ".anjuke.com");
                 AnjukeCityId = Std.TrySubString(indexHtml, "cID: '", "'", 0);
             }
             return AnjukeTip(AnjukeCityId, xq, wymc, comm);
@@ -204,7 +206,7 @@ namespace WeChatImageHelper
             }
             string xqFindUrl = "http://esf." + cityEn + "fang.com/newsecond/sale_info/GetLouDongList.aspx?type=5&t=&key=" + sb.ToString();
             // Sets the encoding of responses on the shared client. Later requests keep this
-            // setting until Tc58Tip sets UTF-8.
+            // setting until Tc58Tip or AnjukeTip sets UTF-8.
             R.AcceptEncoding = Encoding.GetEncoding("gbk");
             string xqListXmlString = R.DownloadString(xqFindUrl);
             XmlDocument doc = new XmlDocument();
