@@ -35,7 +35,10 @@ namespace HouseClient.Collect.Website
             }
             else
             {
-                PerDataExtracter.TryParsePrice(context.RemindInfo.HouseInfo.Price, ref data);
+                if (context.RemindInfo.HouseInfo != null)
+                {
+                    PerDataExtracter.TryParsePrice(context.RemindInfo.HouseInfo.Price, ref data);
+                }
                 // Only in this fallback path is a listing with neither a total nor an average
                 // price marked incomplete.
                 if (data.TotalPrice == 0 && data.AveragePrice == 0)
@@ -50,7 +53,7 @@ namespace HouseClient.Collect.Website
                 //户型
                 PerDataExtracter.TryParseHouseType1(strHouseType, ref data);
             }
-            else
+            else if (context.RemindInfo.HouseInfo != null)
             {
                 PerDataExtracter.TryParseHouseType1(context.RemindInfo.HouseInfo.OtherHouseType, ref data);
             }
@@ -61,7 +64,7 @@ namespace HouseClient.Collect.Website
                 //面积
                 PerDataExtracter.TryParseBuildArea(strBuildArea, ref data);
             }
-            else
+            else if (context.RemindInfo.HouseInfo != null)
             {
                 PerDataExtracter.TryParseBuildArea(context.RemindInfo.HouseInfo.Area, ref data);
             }
@@ -71,7 +74,7 @@ namespace HouseClient.Collect.Website
             {
                 PerDataExtracter.TryParseHouseFloor(strHouseFloor, ref data);
             }
-            else
+            else if (context.RemindInfo.HouseInfo != null)
             {
                 PerDataExtracter.TryParseHouseFloor(context.RemindInfo.HouseInfo.Floor, ref data);
             }
