@@ -602,10 +602,9 @@ namespace HouseClient.Collect.Website
                                 // ServerId 1 selects ServerIps[0].
                                 string str = HouseGlobal.ServerIps[HouseGlobal.CurrentUser.ServerId - 1];
                                 byte[] buffer2 = client.UploadData(str + "/handler/ImageFilter.ashx", responseBody);
-                                using (MemoryStream stream = new MemoryStream(buffer2))
-                                {
-                                    image = Image.FromStream(stream);
-                                }
+                                // The stream stays open because the image reads from it for as long as it lives.
+                                MemoryStream stream = new MemoryStream(buffer2);
+                                image = Image.FromStream(stream);
                             }
                             else
                             {
@@ -620,7 +619,10 @@ namespace HouseClient.Collect.Website
                 }
                 else
                 {
-                    image = Image.FromStream(response.GetResponseStream());
+                    MemoryStream copy = new MemoryStream();
+                    response.GetResponseStream().CopyTo(copy);
+                    copy.Position = 0;
+                    image = Image.FromStream(copy);
                 }
             }
             catch (Exception exception5)
