@@ -113,8 +113,12 @@ namespace HouseClient.Collect.Website
                 }
                 catch (System.Exception e)
                 {
-                    // A failed page is logged and does not end the loop.
+                    // A failed later page is logged and does not end the loop. A failed first page ends it.
                     RemindLogManager.Error("GanjiVipImport NextPage error", e);
+                    if (htmlDoc == null)
+                    {
+                        return;
+                    }
                 }
                 // A 3-second pause between page requests.
                 SimpleThread.SleepBySeconds(3);
