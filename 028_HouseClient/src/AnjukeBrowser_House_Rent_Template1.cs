@@ -111,11 +111,10 @@ namespace HouseClient
                 {
                     if (FFHelper.TrySubString1(telPart, "(", ")", out telPart))
                     {
-                        // The number is parsed as a double, so leading zeros are lost and very
-                        // long digit strings may print in exponent form.
-                        double telNum = FFHelper.SubLastDoubleFromString(telPart);
+                        // The last run of digits is kept as text, so leading zeros are preserved.
+                        string telNum = System.Text.RegularExpressions.Regex.Match(telPart, @"[0-9]+", System.Text.RegularExpressions.RegexOptions.RightToLeft).Value;
 
-                        _houseData.CustomerData.CustomerTel = telNum.ToString();
+                        _houseData.CustomerData.CustomerTel = telNum;
 
                         FFHelper.TrySubString1(telPart, "", _houseData.CustomerData.CustomerTel, out telPart);
 
@@ -175,8 +174,8 @@ namespace HouseClient
             {
                 switch (HouseData.GetTitle(liEl.Text))
                 {
-                    // The rent line must contain '元'. Without it, IndexOf returns -1 and Substring
-                    // throws.
+                    // Digits are read from the text before '元', or from the whole line when it has
+                    // no '元'.
                     case "租金":
                         {
                             //2100元(押一付一)
@@ -189,7 +188,7 @@ namespace HouseClient
                             string patternPrice = @"[0-9,，]+"; // 带千位分隔符的数字
 
                             System.Text.RegularExpressions.Match matchObj =
-                                System.Text.RegularExpressions.Regex.Match(rentDesc.Substring(0, rentDescIndex), patternPrice);
+                                System.Text.RegularExpressions.Regex.Match(rentDesc.Substring(0, rentDescIndex < 0 ? rentDesc.Length : rentDescIndex), patternPrice);
                             string price = matchObj.Value;
                             // 统一半角逗号
                             price = price.Replace('，', ',');
@@ -225,9 +224,9 @@ namespace HouseClient
                         break;
                     case "面积":
                         string space = HouseData.GetInfo(liEl.Text);
-                        // The area value must contain "平米", otherwise Substring throws on -1.
+                        // The number before "平米" is read; without "平米" the first number is taken.
                         int pingmi = space.IndexOf("平米");
-                        float.TryParse(space.Substring(0, pingmi), out _houseData.BuildArea);
+                        float.TryParse(pingmi < 0 ? System.Text.RegularExpressions.Regex.Match(space, @"[0-9.]+").Value : space.Substring(0, pingmi), out _houseData.BuildArea);
 
                         break;
                     case "朝向":
@@ -248,14 +247,18 @@ namespace HouseClient
         }
 
         /// <summary>
-        /// Returns the text between the first '(' and the next ')'. Without a ')', right is -1 and
-        /// Substring throws. For "2100元(押一付一)" the result is "押一付一".
+        /// Returns the text between the first '(' and the next ')'. Without a ')', an empty string
+        /// is returned. For "2100元(押一付一)" the result is "押一付一".
         /// </summary>
         String GetPayment(String text)
         {
             int left = text.IndexOf('(');
             left++;
             int right = text.IndexOf(')', left);
+            if (right < 0)
+            {
+                return string.Empty;
+            }
 
             string payment = text.Substring(left, right - left);
 
