@@ -40,7 +40,7 @@ namespace HouseClient
                     data.Title = WebInfoExtracter.FFHelper.ClearHTML(titleString);
                 }
             }
-            else if (WebInfoExtracter.FFHelper.TrySubString1(context.Html, "<h2", "</h1>", out titleString))
+            else if (WebInfoExtracter.FFHelper.TrySubString1(context.Html, "<h1", "</h1>", out titleString))
             {
                 if (WebInfoExtracter.FFHelper.TrySubString1(titleString, ">", "", out titleString))
                 {
