@@ -21,11 +21,12 @@ namespace HouseClient.WebInfoExtracter.Website
                     data.Title = title;
                 }
             }
-            // If the er-list block is missing, the TrySubString1 call writes to subHtmlContent
-            // through its out parameter, so the fields read from it after this call depend on what
-            // that call leaves there.
-            if (FFHelper.TrySubString1(context.Html, "\"er-list", "</div>", out subHtmlContent))
+            // If the er-list block is missing, subHtmlContent keeps the whole page, so the fields
+            // read from it after this call fall back to the full HTML.
+            string erListHtml = string.Empty;
+            if (FFHelper.TrySubString1(context.Html, "\"er-list", "</div>", out erListHtml))
             {
+                subHtmlContent = erListHtml;
             }
 
             string type = string.Empty;
