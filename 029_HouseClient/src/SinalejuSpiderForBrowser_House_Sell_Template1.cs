@@ -56,9 +56,14 @@ namespace HouseClient
                 var s1 = hee1.HTML;
 
                 var s2 = string.Empty;
-                // The unit after big_price decides the type. 元/月 means rental and is tried first;
-                // 万 means sale.
+                // The unit after big_price decides the type. 元/月 means rental and is tried first,
+                // unless a separate 万 comes before it; 万 means sale.
                 isok = HouseClient.WebInfoExtracter.FFHelper.TrySubString1(s1, "\"big_price\"", "元/月", out s2);
+                var s2w = string.Empty;
+                if (isok && HouseClient.WebInfoExtracter.FFHelper.TrySubString1(s1, "\"big_price\"", "万", out s2w) && s2w.Length + 1 < s2.Length)
+                {
+                    isok = false;
+                }
                 if (isok)
                 {
                     data.DataType = HouseDataType.出租;
