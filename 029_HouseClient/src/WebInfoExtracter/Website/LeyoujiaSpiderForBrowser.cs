@@ -258,7 +258,7 @@ namespace HouseClient.WebInfoExtracter.Website
 
                         //室内图｜结构图｜房屋地址｜房屋证件照片｜效果图｜开发商图片
 
-                        if (FFHelper.EqualsString(childImageElement.HTML, "户型"))
+                        if (FFHelper.ContainsString(childImageElement.HTML, "户型"))
                         {
                             imageType = HouseImageEnum.HouseType;
                         }
@@ -550,7 +550,7 @@ namespace HouseClient.WebInfoExtracter.Website
 
                         //室内图｜结构图｜房屋地址｜房屋证件照片｜效果图｜开发商图片
 
-                        if (FFHelper.EqualsString(childImageElement.HTML, "户型"))
+                        if (FFHelper.ContainsString(childImageElement.HTML, "户型"))
                         {
                             imageType = HouseImageEnum.HouseType;
                         }
