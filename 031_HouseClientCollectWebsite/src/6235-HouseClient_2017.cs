@@ -227,7 +227,7 @@ namespace HouseClient.Collect.Website
                     data.HouseOri = FFHelper.ClearHTML(houseOriInfo);
                 }
                 var yearInfo = string.Empty;
-                if (FFHelper.TrySubString1(htmlBase, "朝向", "</dd>", out yearInfo))
+                if (FFHelper.TrySubString1(htmlBase, "建造年代", "</dd>", out yearInfo))
                 {
                     data.HouseAge = PerDataExtracter.ParseHouseYear(yearInfo);
                 }
@@ -482,9 +482,12 @@ namespace HouseClient.Collect.Website
                     var htmlResult = PageDownload.Download(urlVideo);
                     var obj = JSON.JsonDecode(htmlResult);
                     var h = obj as Hashtable;
-                    var h_play = h["play_url"] as Hashtable;
-                    var f30_url = h_play["f30_url"].ToString();
-                    data.VideoUrl = f30_url;
+                    var h_play = h == null ? null : h["play_url"] as Hashtable;
+                    if (h_play != null && h_play["f30_url"] != null)
+                    {
+                        var f30_url = h_play["f30_url"].ToString();
+                        data.VideoUrl = f30_url;
+                    }
                 }
             }
 
