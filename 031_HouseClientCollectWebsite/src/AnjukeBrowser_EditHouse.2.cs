@@ -170,7 +170,7 @@ using System.Linq;
                 #endregion
                 #region 图片
                 string imageJson = string.Empty;
-                if (FFHelper.TrySubString1(context.Html, "var roomImages =", "';", out imageJson))
+                if (FFHelper.TrySubString1(context.Html, "var roomImages = '", "';", out imageJson))
                 {
                     ArrayList vImageList = JSON.JsonDecode(imageJson) as ArrayList;
                     if (vImageList != null)
