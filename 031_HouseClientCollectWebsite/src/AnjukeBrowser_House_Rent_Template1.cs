@@ -161,10 +161,10 @@ namespace HouseClient.Collect.Website
                     case "租金":
                         {
                             string XX = HouseData.GetInfo(li.Text);
-                            // Throws if the rent text has no '元', because Substring receives -1; a
+                            // Without a '元' the whole rent text is parsed as the price; a
                             // failed float parse leaves Price at 0.
                             int position = XX.IndexOf('元');
-                            string price = XX.Substring(0, position).Trim();
+                            string price = (position > -1 ? XX.Substring(0, position) : XX).Trim();
                             float.TryParse(price,out this._houseData.Price);
                             // The payment terms are expected in brackets after the price.
                             string XXX = this.GetPayment(XX);
@@ -219,13 +219,17 @@ namespace HouseClient.Collect.Website
         }
         /// <summary>
         /// Returns the text between the first '(' and the next ')'. With "1500元(押一付三)" this gives
-        /// "押一付三"; with no ')' after the '(' Substring throws.
+        /// "押一付三"; with no ')' after the '(' it returns an empty string.
         /// </summary>
         private string GetPayment(string text)
         {
             int index1 = text.IndexOf('(');            
             index1++;
             int index2 = text.IndexOf(')',index1);
+            if (index2 < 0)
+            {
+                return string.Empty;
+            }
             string result = text.Substring(index1 , index2 - index1);
             return result;
         }
