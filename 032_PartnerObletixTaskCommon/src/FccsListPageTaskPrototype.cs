@@ -32,12 +32,13 @@ namespace Partner.Obletix.Task.Common
             // and case-sensitive, so "上海" hits but "上海市" does not.
             if (_CityText_CityKey_Dic.TryGetValue(cityText, out cityKey))
             {
-                // Only NewHouse with RentSpider or SellSpider has an entry; any other pair throws
-                // KeyNotFoundException instead of returning false.
-                url = _SubType_SpiderType_Url[SubTypeSpiderTypeKey(subType, spiderType)];
-                url = string.Format(url, cityKey);
+                // Only NewHouse with RentSpider or SellSpider has an entry; any other pair leaves
+                // the URL empty and returns false.
+                string template;
+                if (_SubType_SpiderType_Url.TryGetValue(SubTypeSpiderTypeKey(subType, spiderType), out template))
+                    url = string.Format(template, cityKey);
             }
-            // True only when the city was found; both URL templates are non-empty after
+            // True only when the city and the type pair were found; both URL templates are non-empty after
             // formatting.
             return (!string.IsNullOrEmpty(url));
         }
