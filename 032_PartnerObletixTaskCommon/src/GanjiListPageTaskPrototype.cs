@@ -24,9 +24,13 @@ namespace Partner.Obletix.Task.Common
             var esfUrl = string.Empty;
             var zfUrl = string.Empty;
             string pingyin = null;
-            // The pinyin comes from the "ganjiagent" site area table; if the city is missing it
-            // stays null, and the URL is built with an empty subdomain yet still returns true.
+            // The pinyin comes from the "ganjiagent" site area table; if the city is missing
+            // no URL is built and the method returns false.
             HouseAreaManager.CheckSite("ganjiagent", cityText, out pingyin);
+            if (string.IsNullOrEmpty(pingyin))
+            {
+                return false;
+            }
             switch (subType)
             {
                 case HouseDataSubType.ResidenceHouseRent:
