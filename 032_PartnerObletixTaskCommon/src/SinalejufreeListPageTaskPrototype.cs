@@ -21,9 +21,8 @@ namespace Partner.Obletix.Task.Common
         private static Dictionary<string, string> _SubType_SpiderType_Url = new Dictionary<string, string>();
 
         /// <summary>
-        /// Returns false when the city is unknown. A known city whose sub-type/spider-type pair has
-        /// no template throws KeyNotFoundException, because the indexer is used rather than
-        /// TryGetValue.
+        /// Returns false when the city is unknown, or when a known city's sub-type/spider-type pair
+        /// has no template.
         /// </summary>
         public static bool TryGetPageNOOneUrl(string cityText, HouseDataSubType subType, SpiderType spiderType, ref string url)
         {
@@ -32,9 +31,9 @@ namespace Partner.Obletix.Task.Common
             if (_CityText_CityKey_Dic.TryGetValue(cityText, out cityKey))
             {
                 // Only two ResidenceHouseRent pairs are registered, so any other combination
-                // throws here.
-                url = _SubType_SpiderType_Url[SubTypeSpiderTypeKey(subType, spiderType)];
-                url = string.Format(url, cityKey);
+                // leaves url empty.
+                _SubType_SpiderType_Url.TryGetValue(SubTypeSpiderTypeKey(subType, spiderType), out url);
+                url = string.Format(url ?? string.Empty, cityKey);
             }
             return !string.IsNullOrEmpty(url);
         }
