@@ -187,9 +187,9 @@ namespace Partner.Obletix.Task.Common
                 }
                 else
                 {
-                    // Region.Wymc is read here without a null check, so a null Wymc on this branch
-                    // throws NullReferenceException.
-                    TaskPrototypeHelper.TryGetRootUrlAndStartPageUrl(listTaskItem.WebsiteKey, listTaskItem.Region.City.Text, listTaskItem.Region.Wymc.Text, listTaskItem.SubType, listTaskItem.SpiderType, out rootUrl, out startPageUrl);
+                    // A null Region.Wymc on this branch is passed on as no wymc text, so the task
+                    // is handled at city level.
+                    TaskPrototypeHelper.TryGetRootUrlAndStartPageUrl(listTaskItem.WebsiteKey, listTaskItem.Region.City.Text, listTaskItem.Region.Wymc == null ? null : listTaskItem.Region.Wymc.Text, listTaskItem.SubType, listTaskItem.SpiderType, out rootUrl, out startPageUrl);
                 }
 
                 // The throw is caught by ExecTask, which records it as this task's failure.
