@@ -82,19 +82,24 @@ namespace HouseClient.Collect.Website
                         u = "http:" + u;
                     }
                 }
-                HousePostData pd = new HousePostData(Encoding.GetEncoding("gb2312"), new HttpClient());
-                html = pd.DownloadString(u);
-                HtmlDocument ddoc = HtmlDocument.Create(html);
-                HtmlElement tEle = null;
-                if (OpenlabHtmlHelper.TryGetHtmlElement(ddoc, TryGetHEByTagEnum.Class, "div", "leftboxcom", ref tEle))
+                try
                 {
-                    data.Content = tEle.HTML;
+                    HousePostData pd = new HousePostData(Encoding.GetEncoding("gb2312"), new HttpClient());
+                    html = pd.DownloadString(u);
+                    HtmlDocument ddoc = HtmlDocument.Create(html);
+                    HtmlElement tEle = null;
+                    if (OpenlabHtmlHelper.TryGetHtmlElement(ddoc, TryGetHEByTagEnum.Class, "div", "leftboxcom", ref tEle))
+                    {
+                        data.Content = tEle.HTML;
+                    }
+                    string title = string.Empty;
+                    if (FFHelper.TrySubString5(html, "\"atc-tit\"", out title))
+                    {
+                        data.Title = title;
+                    }
                 }
-                string title = string.Empty;
-                if (FFHelper.TrySubString5(html, "\"atc-tit\"", out title))
-                {
-                    data.Title = title;
-                }
+                catch
+                {}
             }
 
             HtmlElement imgEle = null;
