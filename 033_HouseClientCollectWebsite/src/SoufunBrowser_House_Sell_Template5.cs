@@ -541,8 +541,8 @@ namespace HouseClient.Collect.Website
                             {
                                 image.Image = "http://" + image.Image.Substring(2);
                             }
-                            // Any link with no "http" left is resolved against the page URL.
-                            if (!FFHelper.ContainsString(image.Image, "http"))
+                            // Any non-empty link with no "http" left is resolved against the page URL.
+                            if (!string.IsNullOrEmpty(image.Image) && !FFHelper.ContainsString(image.Image, "http"))
                             {
                                 image.Image = FFHelper.GetAbsoluteUrl(image.Image, context.PageUrl);
                             }
