@@ -33,8 +33,8 @@ namespace HouseClient.Collect.Website
                 return;
             }
 
-            // All three price patterns run, and each later match parses again. The "价：…万" pattern
-            // also matches inside "总价：…万", so whichever parse runs last decides the price.
+            // The price patterns run in turn, and each later match parses again. The "价：…万" pattern
+            // also matches inside other labels such as "总价：…万", so it runs only when no "总价：" label is present.
             string pubtime = string.Empty;
             if (FFHelper.TrySubString1(danzi, "总价：", "万", out pubtime))
             {
@@ -44,7 +44,7 @@ namespace HouseClient.Collect.Website
             {
                 PerDataExtracter.TryParsePrice(pubtime, ref data);
             }
-            if (FFHelper.TrySubString1(danzi, "价：", "万", out pubtime))
+            if (!FFHelper.ContainsString(danzi, "总价：") && FFHelper.TrySubString1(danzi, "价：", "万", out pubtime))
             {
                 PerDataExtracter.TryParsePrice(pubtime, ref data);
             }
