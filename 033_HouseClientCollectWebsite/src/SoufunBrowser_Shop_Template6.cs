@@ -173,9 +173,9 @@ namespace HouseClient.Collect.Website
                 //var videourl = "http://video.focus.cn/showVideo.html?videoid=46063&shopid=33706&mainid=HOUSE_ID";
                 if (FFHelper.TrySubString1(context.Html, "var videourl ", ";", out videoUrl))
                 {
-                    // Removes every "=" and "'", which also strips any "=" inside the URL's query
-                    // string.
-                    videoUrl = FFHelper.ClearStrings(videoUrl, "=", "'");
+                    // Removes the leading "=" and the surrounding quotes, keeping any "=" inside
+                    // the URL's query string.
+                    videoUrl = videoUrl.Trim().TrimStart('=').Trim().Trim('"', '\'');
                     data.VideoUrl = videoUrl;
                 }
 
