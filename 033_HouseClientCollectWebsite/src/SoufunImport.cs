@@ -87,9 +87,7 @@ namespace HouseClient.Collect.Website
 
             string currUrl = startPage;
 
-            // If a download or parse throws, currHtmlDoc keeps the previous page, so the same next
-            // link is tried again. A failing first page leaves it null and retries startPage
-            // without end.
+            // If a download or parse throws, the error is logged and paging of this table stops.
             while (currHtmlDoc == null || TryGegNextPageUrl(currHtmlDoc, out currUrl))
             {
                 try
@@ -199,10 +197,10 @@ namespace HouseClient.Collect.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("SoufunImport NextPage error", ex);
+                    break;
                 }
 
-                // A 3 second wait between pages, even after a failure, keeps requests to the site
-                // spaced out.
+                // A 3 second wait between pages keeps requests to the site spaced out.
                 SimpleThread.SleepBySeconds(3);
             }
         }
@@ -300,6 +298,7 @@ namespace HouseClient.Collect.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("SoufunImport NextPage error", ex);
+                    break;
                 }
 
                 SimpleThread.SleepBySeconds(3);
