@@ -121,6 +121,7 @@ namespace HouseClient.Collect.Website
                     }
                 } catch (Exception ex) {
                     RemindLogManager.Error("SoufunImport NextPage error", ex);
+                    break;
                 }
                 // A three-second pause between list pages paces requests to the backend.
                 Thread.Sleep(TimeSpan.FromSeconds(3));
