@@ -111,8 +111,8 @@ namespace HouseClient.Collect.Website
 
         /// <summary>
         /// Pages through one listing table starting at startPage; the first pass runs with a null
-        /// document, and each later pass runs only while a next-page URL is found, so a failed
-        /// download leaves the previous document and can repeat the same next URL.
+        /// document, and each later pass runs only while a next-page URL is found; a failed
+        /// download ends the paging.
         /// </summary>
         public void NextPage(string startPage, HouseDataSubType subtype, HouseDataType dataType)
         {
@@ -249,9 +249,10 @@ namespace HouseClient.Collect.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("TC58Import NextPage error", ex);
+                    break;
                 }
 
-                // A fixed three-second pause between page requests, including after a failed page.
+                // A fixed three-second pause between page requests.
                 SimpleThread.SleepBySeconds(3);
             }
         }
@@ -375,6 +376,7 @@ namespace HouseClient.Collect.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("TC58Import NextPage error", ex);
+                    break;
                 }
 
                 SimpleThread.SleepBySeconds(3);
