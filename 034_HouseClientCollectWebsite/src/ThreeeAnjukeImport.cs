@@ -34,6 +34,7 @@ namespace HouseClient.Collect.Website
             }
 
             HouseStoreSupport store = HouseStoreSupport.Create(ImportBase);
+            bool shopOfficeLoaded = false;
 
             // Rent is collected before sell. Each uses the combined listing when the store
             // supports only that form, and the broker's own management page otherwise.
@@ -66,9 +67,10 @@ namespace HouseClient.Collect.Website
                 {
                     ThreewebImport.NextPageHug(ImportBase, HouseDataSubType.写字楼, HouseDataType.Rent);
                 }
-                else
+                else if (!shopOfficeLoaded)
                 {
                     NextPage(_shop_office_Url, true, HouseDataType.Rent);
+                    shopOfficeLoaded = true;
                 }
             }
 
@@ -78,9 +80,10 @@ namespace HouseClient.Collect.Website
                 {
                     ThreewebImport.NextPageHug(ImportBase, HouseDataSubType.商铺, HouseDataType.Rent);                   
                 }
-                else
+                else if (!shopOfficeLoaded)
                 {
                     NextPage(_shop_office_Url, true, HouseDataType.Rent);
+                    shopOfficeLoaded = true;
                 }
             }
 
@@ -90,9 +93,10 @@ namespace HouseClient.Collect.Website
                 {                    
                     ThreewebImport.NextPageHug(ImportBase, HouseDataSubType.旧商铺, HouseDataType.Rent);                    
                 }
-                else
+                else if (!shopOfficeLoaded)
                 {
                     NextPage(_shop_office_Url, true, HouseDataType.Rent);
+                    shopOfficeLoaded = true;
                 }
             }
 
@@ -104,6 +108,7 @@ namespace HouseClient.Collect.Website
         public void NextPage(string startPage, bool isShopOffice, HouseDataType dataType)
         {
             HtmlDocument htmlDoc = null;
+            HouseDataType pageType = dataType;
 
             // Repeats only while the page has not been parsed. Any exception is logged and stops
             // the listing for this start page.
@@ -195,16 +200,15 @@ namespace HouseClient.Collect.Website
                             simpleString = titleString + " - " + simpleString;
 
                             HouseDataSubType isShopOfficeX = HouseDataSubType.二手房;
+                            dataType = pageType;
 
                             // The keywords are tested in this order, and the first hit wins. A
                             // summary with none of them stays 二手房 with the current dataType.
                             if (simpleString.ContainsString("铺售"))
                             {
                                 isShopOfficeX = HouseDataSubType.商铺;
-                                // dataType is a parameter, and it is overwritten here for the rest
-                                // of this page. A later row that matches none of the four keywords
-                                // keeps the type set by the last matching row, not the type passed
-                                // in.
+                                // dataType is overwritten here for this row only. Each row starts
+                                // again from the type passed in.
                                 dataType = HouseDataType.Sell;
                             }
                             else if (simpleString.ContainsString("铺租"))
@@ -244,14 +248,21 @@ namespace HouseClient.Collect.Website
                             }
                         }
                     }
+
+                    string nextUrl;
+                    if (TryGegNextPageUrl(htmlDoc, HouseDataSubType.二手房, pageType, startPage, out nextUrl))
+                    {
+                        startPage = nextUrl;
+                        htmlDoc = null;
+                    }
                 }
                 catch (Exception excp)
                 {
                     RemindLogManager.Error("GanjiVipImport NextPage error", excp);
                     break;
                 }
-                // Waits 3 seconds before the loop re-checks. Once the page has been parsed,
-                // htmlDoc is non-null and the loop ends after a single pass. An exception exits
+                // Waits 3 seconds before the loop re-checks. When a next page is found, htmlDoc is
+                // reset and that page is parsed next; otherwise the loop ends. An exception exits
                 // through the break above and skips this wait.
                 SimpleThread.SleepBySeconds(3);
             }
