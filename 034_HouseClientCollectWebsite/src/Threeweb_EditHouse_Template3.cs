@@ -470,9 +470,9 @@ namespace HouseClient.Collect.Website
 
             //解析图片
             string js = string.Empty;
-            // The start marker has no quote, while the two later markers include "'". The JSON
-            // decode therefore sees different leading text for this list than for the others.
-            if (FFHelper.TrySubString1(context.Html, "var roomImages =", "';", out js))
+            // The start marker includes "'", like the two later markers. The JSON decode
+            // therefore sees the same kind of text for this list as for the others.
+            if (FFHelper.TrySubString1(context.Html, "var roomImages = '", "';", out js))
             {
                 ArrayList list = JSON.JsonDecode(js) as ArrayList;
                 // If the text does not decode to a JSON array, that image group is skipped
