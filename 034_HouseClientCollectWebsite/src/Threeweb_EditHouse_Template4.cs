@@ -22,9 +22,20 @@ namespace HouseClient.Collect.Website
             if (OpenlabHtmlHelper.TryGetHtmlElement(context.HtmlDocument, TryGetHEByTagEnum.ClassName,
                 "div", "ui-form rent-way", ref helike))
             {
-                // The whole rent-way div is searched, so the word for whole-unit rent anywhere
-                // inside it gives Floors. Otherwise the rent type is Frp.
-                if (FFHelper.ContainsString(helike.HTML, "整租"))
+                // Only the checked label in the rent-way div is looked at: the word for whole-unit
+                // rent in that label gives Floors. Otherwise the rent type is Frp.
+                bool wholeRent = false;
+                foreach (HtmlElement item in helike.GetElementsByTagName("label"))
+                {
+                    HtmlElement hecol = item;
+                    if (FFHelper.ContainsString(hecol.HTML, "\"checked\"")
+                        && FFHelper.ContainsString(hecol.HTML, "整租"))
+                    {
+                        wholeRent = true;
+                        break;
+                    }
+                }
+                if (wholeRent)
                 {
                     data.RentData.RentType = RentType.Floors;
                 }
@@ -111,11 +122,11 @@ namespace HouseClient.Collect.Website
                     StringSplitOptions.RemoveEmptyEntries));
                 if (hk.Count > 0)
                 {
-                    data.Wymc = hk[0];
+                    data.Wymc = hk[0].Trim();
                 }
                 if (hk.Count > 1)
                 {
-                    data.CommName = hk[1];
+                    data.CommName = hk[1].Trim();
                 }
             }
             #endregion
