@@ -749,7 +749,7 @@ namespace HouseClient.Collect.Website
                     index += data.UintInfo.BuildingType.Length;
                     // Skips a doubled marker. When the character after the marker equals the
                     // marker's first character, a second marker length is stepped over.
-                    if (hushihao.Substring(index, 1) == data.UintInfo.BuildingType.Substring(0, 1))
+                    if (index < hushihao.Length && hushihao.Substring(index, 1) == data.UintInfo.BuildingType.Substring(0, 1))
                     {
                         index += data.UintInfo.BuildingType.Length;
                     }
@@ -783,7 +783,7 @@ namespace HouseClient.Collect.Website
                 {
                     data.UintInfo.Unit = hushihao.Substring(index, next - index);
                     next += data.UintInfo.UnitType.Length;
-                    if (hushihao.Substring(next, 1) == data.UintInfo.UnitType.Substring(0, 1))
+                    if (next < hushihao.Length && hushihao.Substring(next, 1) == data.UintInfo.UnitType.Substring(0, 1))
                     {
                         next += data.UintInfo.UnitType.Length;
                     }
@@ -796,7 +796,7 @@ namespace HouseClient.Collect.Website
                 // Always drops the last character, taken as a trailing suffix. In the example,
                 // length 9 gives Substring(5, 3), which is "301". A string with no suffix loses
                 // its last digit.
-                data.UintInfo.Housenumber = hushihao.Substring(next, hushihao.Length - next - 1);
+                data.UintInfo.Housenumber = hushihao.Substring(next, Math.Max(0, hushihao.Length - next - 1));
 
             }
 
