@@ -253,9 +253,9 @@ namespace HouseClient.Collect.Website
             htmlEle15 = null;
             if (ThreewebUtility.TryGetHtmlElementByAttribute(context.HtmlDocument, "input", "name", "isPropertyFee", out htmlEle15))
             {
-                // The fee is read only when the fee input is marked selected; a failed parse
+                // The fee is read only when the fee input is marked checked; a failed parse
                 // leaves ServiceCharge at 0.
-                if (htmlEle15.HTML.ContainsString("selected"))
+                if (htmlEle15.HTML.ContainsString("checked"))
                 {
                     htmlEle16 = null;
                     if (ThreewebUtility.TryGetHtmlElementByAttribute(context.HtmlDocument, "input", "checkname", "propertyFee", out htmlEle16))
