@@ -108,6 +108,11 @@ namespace HouseClient.Collect.Website
                 // There is a three-second pause after every list page, including one that failed.
                 SimpleThread.SleepBySeconds(3);
 
+                if (htmlDoc == null)
+                {
+                    break;
+                }
+
             }
 
         }
