@@ -44,7 +44,7 @@ namespace HouseClient.Collect.Website
             }
             else
             {
-                data.DataType = HouseDataType.Buy;
+                data.DataType = HouseDataType.Sell;
             }
             //标题title
             string sTitle = string.Empty;
@@ -61,7 +61,7 @@ namespace HouseClient.Collect.Website
             string sPrice = string.Empty;
             if (FFHelper.TrySubString1(sDiv, "价：", "</em>", out sPrice))
             {
-                data.DataType = HouseDataType.Buy;
+                data.DataType = HouseDataType.Sell;
                 PerDataExtracter.TryParsePrice(sPrice, ref data);
             }
             else if (FFHelper.TrySubString1(sDiv, "金：", "</em>", out sPrice))
