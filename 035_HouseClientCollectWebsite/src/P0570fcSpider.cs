@@ -87,7 +87,8 @@ namespace HouseClient.Collect.Website
                     //time
                     //最后修改-12-25 18:31
                     string strTime = string.Empty;
-                    if (FFHelper.TrySubString1(((HtmlNode)ddElem).HTML, "\"time\"", "<", out strTime))
+                    if (FFHelper.TrySubString1(((HtmlNode)ddElem).HTML, "\"time\"><span", "<", out strTime)
+                        || FFHelper.TrySubString1(((HtmlNode)ddElem).HTML, "\"time\"", "<", out strTime))
                     {
                         if (FFHelper.TrySubString1(strTime, ">", "", out strTime))
                         {
