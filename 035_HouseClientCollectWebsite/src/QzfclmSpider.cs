@@ -90,8 +90,12 @@ namespace HouseClient.Collect.Website
                 {
 
                     // Each row is read by cell position: cell 1 holds the link and cell 7 the
-                    // bracketed date. A row with fewer cells throws here.
+                    // bracketed date. A row with fewer cells is skipped.
                     List<HtmlElement> lis = tr.GetElementsByTagName("td");
+                    if (lis.Count < 8)
+                    {
+                        continue;
+                    }
 
                     HtmlElement li3 = null;
 
