@@ -153,7 +153,13 @@ namespace HouseClient.Collect.Website
             {
                 if (item.GetAttributeString("checked", "").EqualsString("checked"))
                 {
-                    data.FitmentType = item.Text;
+                    foreach (var des in radios.GetElementsByTagName("label"))
+                    {
+                        if (des.GetAttributeString("for", "").EqualsString(item.Id))
+                        {
+                            data.FitmentType = des.Text;
+                        }
+                    }
                     break;
                 }
             }
