@@ -121,8 +121,13 @@ namespace HouseClient.Collect.Website
                 catch (Exception ex)
                 {
                     // Any failure on a page is logged and the loop moves on, using whatever
-                    // document was parsed last to find the next link.
+                    // document was parsed last to find the next link; if no document was parsed
+                    // yet, the walk ends.
                     RemindLogManager.Error("SylerioImport NextPage error", ex);
+                    if (htmlDoc == null)
+                    {
+                        return;
+                    }
                 }
                 // There is a three-second pause between list page requests, including after
                 // errors.
