@@ -12,7 +12,7 @@ namespace HouseClient
 
             HtmlElementCollection forms = doc.GetElementsByTagName("form");
             // Only the last form on the page is read. Rows outside it are ignored.
-            HtmlElement form = forms[forms.Count - 1];
+            HtmlElement form = forms.Count > 0 ? forms[forms.Count - 1] : null;
             if (form != null)
             {
                 string txt;
