@@ -318,6 +318,28 @@ namespace HouseClient.Tests.Main
         }
 
         [Fact]
+        public void TheFeeSummaryTakesTheLandCessRateAndDropsBusinessTaxForASmallerArea()
+        {
+            WithMainForm((form, user) =>
+            {
+                string fees = null;
+                Command(() => Menu(form, "HouseEdit"), edit =>
+                {
+                    Call(edit, "llFeeCount_LinkClicked", null, null);
+                    Type(edit, "txtbuildArea", "150");
+                    Type(edit, "txtbuildArea", "80");
+                    Type(edit, "txtprice", "300");
+                    ((ComboBox)edit.Controls.Find("cbIsPrivate", true)[0]).SelectedIndex = 1;
+                    Type(edit, "txtLandCess", "2");
+                    fees = edit.Controls.Find("txtFeeInfo", true)[0].Text;
+                    Click(edit, "btnCancel");
+                });
+                Assert.Contains("土地出让金：6万元", fees);
+                Assert.DoesNotContain("营业税", fees);
+            });
+        }
+
+        [Fact]
         public void AnEditedHouseKeepsItsPhotosAndTakesTheNewPrice()
         {
             WithMainForm((form, user) =>

@@ -73,6 +73,38 @@ namespace HouseClient.Tests.Main
             }
         }
 
+        [Fact]
+        public void AfterTheSelectedBandIsDeletedTheDockButtonsChangeNothing()
+        {
+            using (DbTestUser user = new DbTestUser())
+            {
+                WriteWater();
+                using (WaterForm form = new WaterForm())
+                {
+                    WaterItem band = WaterSetting.Instance.MySetting[0];
+                    Control panel = null;
+                    foreach (Control c in form.Controls.Find("pnlDesk", true)[0].Controls)
+                    {
+                        if (c.Tag == band)
+                        {
+                            panel = c;
+                        }
+                    }
+                    MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+                    foreach (string name in new string[] { "OnMouseDown", "OnMouseUp" })
+                    {
+                        typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { click });
+                    }
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.Controls.Find("btnDelete", true)[0], new object[] { EventArgs.Empty });
+                    foreach (Control dock in form.Controls.Find("pnlDock", true)[0].Controls)
+                    {
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dock, new object[] { EventArgs.Empty });
+                    }
+                    Assert.DoesNotContain(band, WaterSetting.Instance.MySetting);
+                }
+            }
+        }
+
         [Theory]
         [InlineData(500, 400, true)]
         [InlineData(300, 200, false)]
