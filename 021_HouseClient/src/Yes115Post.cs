@@ -59,7 +59,7 @@ namespace HouseClient
                             {
                                 key = pair.Value;
                             }
-                            if (CrawlHelper.ContainsString(pair.Key, base.CurrentHouseData.CommName))
+                            if (CrawlHelper.ContainsString(base.CurrentHouseData.CommName, pair.Key))
                             {
                                 key = pair.Value;
                                 break;
