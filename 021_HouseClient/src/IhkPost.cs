@@ -194,6 +194,11 @@ namespace HouseClient
                 CurUrl = carUrl;
             }
             var result = PostHelper.DownloadString(CurUrl);
+            if (string.IsNullOrEmpty(result))
+            {
+                PostNext("请确认网络连接是否正确，并且检查服务是否打开");
+                return;
+            }
             if (result.Contains("物业名称"))
             {
                 curPage = HousePostWebPage.Create(result);
