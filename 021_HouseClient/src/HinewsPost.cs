@@ -96,6 +96,11 @@ namespace HouseClient
             imageCodeControl = null;
             CurUrl = CurrentHouseData.DataType == HouseDataType.Rent ? rentUrl : sellUrl;
             var res = PostHelper.DownloadString(CurUrl, CurUrl);
+            if (string.IsNullOrEmpty(res))
+            {
+                PostNext("请确认网络连接是否正确，并且检查服务是否打开");
+                return;
+            }
             // Without the community-name label the form did not load, usually because the session
             // ended, so the page is reported as an error.
             if (res.Contains("小区名称："))
