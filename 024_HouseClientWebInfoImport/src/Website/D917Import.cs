@@ -101,6 +101,10 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("D917Import NextPage error", ex);
+                    if (htmlDoc == null)
+                    {
+                        break;
+                    }
                 }
 
                 SimpleThread.SleepBySeconds(3);
