@@ -34,8 +34,7 @@ namespace HouseClient.WebInfoImport.Website
             // run only while the downloaded page yields a next-page link.
             while (htmlDoc == null || this.TryGegNextPageUrl(htmlDoc, subtype, dataType, out nextUrl))
             {
-                // A failed download or parse is logged and the loop goes on; htmlDoc then keeps
-                // the previous page, so the next link is read again from it.
+                // A failed download or parse is logged and paging of this listing stops.
                 try
                 {
                     string html = this.WebInfoImport.HousePost.PostHelper.DownloadString(nextUrl);
@@ -91,10 +90,10 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("JikejiaImport NextPage error", ex);
+                    break;
                 }
 
-                // Waits three seconds after every page, including failed ones, to space out
-                // requests.
+                // Waits three seconds after every page to space out requests.
                 SimpleThread.SleepBySeconds(3);
             }
         }
