@@ -90,6 +90,7 @@ namespace HouseClient.WebInfoImport.Website
                     // The logged message names JikejiaImport, so errors from this class share that
                     // log text.
                     RemindLogManager.Error("JikejiaImport NextPage error", ex);
+                    break;
                 }
 
                 SimpleThread.SleepBySeconds(3);
