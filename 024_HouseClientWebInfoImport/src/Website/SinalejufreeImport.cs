@@ -120,10 +120,7 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("SylerioImport NextPage error", ex);
-                    if (htmlDoc == null)
-                    {
-                        break;
-                    }
+                    break;
                 }
                 SimpleThread.SleepBySeconds(3);
             }
