@@ -44,9 +44,7 @@ namespace HouseClient.WebInfoImport.Website
             {
                 try
                 {
-                    // Any failed download or parse is logged and the loop still checks htmlDoc,
-                    // which holds the previous page, so paging can repeat a page; a failed start
-                    // page ends paging for this list.
+                    // Any failed download or parse is logged and ends paging for this list.
                     string html = this.HousePost.PostHelper.DownloadString(nextUrl);
                     htmlDoc = Openlab.Utils.Html.HtmlDocument.Create(html);
 
@@ -96,12 +94,9 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("SylerioImport NextPage error", ex);
-                    if (htmlDoc == null)
-                    {
-                        break;
-                    }
+                    break;
                 }
-                // A three second pause follows every page, including failed ones.
+                // A three second pause follows every page.
                 SimpleThread.SleepBySeconds(3);
             }
         }
