@@ -44,7 +44,7 @@ namespace HouseClient.WebInfoImport.Website
         {
             HtmlDocument doc = null;
             string nextPageUrl = startPage;
-            // This loop has no page or item cap. Paging stops only when no 下一页 link is found.
+            // This loop has no page or item cap. Paging stops when no 下一页 link is found or a page fails.
             while (doc == null || TryGegNextPageUrl(doc, nextPageUrl, out nextPageUrl))//下一页
             {
                 try
@@ -87,8 +87,7 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("SylerioImport NextPage error", ex);
-                    if (doc == null)
-                        break;
+                    break;
                 }
                 SimpleThread.SleepBySeconds(3);
             }
