@@ -39,8 +39,8 @@ namespace HouseClient.WebInfoImport.Website
         {
             HtmlDocument doc = null;
             string nextPageUrl = startPage;
-            // There are no page or item caps here. Paging ends only when no exact 下一页 link text is
-            // found.
+            // There are no page or item caps here. Paging ends when no exact 下一页 link text is
+            // found or a page fails.
             while (doc == null || TryGegNextPageUrl(doc, nextPageUrl, out nextPageUrl))//下一页
             {
                 try
@@ -84,8 +84,7 @@ namespace HouseClient.WebInfoImport.Website
                 catch (Exception ex)
                 {
                     RemindLogManager.Error("SylerioImport NextPage error", ex);
-                    if (doc == null)
-                        break;
+                    break;
                 }
                 SimpleThread.SleepBySeconds(3);
             }
