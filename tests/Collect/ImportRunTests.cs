@@ -112,5 +112,56 @@ namespace HouseClient.Tests.Collect
                 }
             }
         }
+
+        [Fact]
+        public void GanjiAgentImportTypesEachRowByItsOwnCategory()
+        {
+            string listPage = "<html><body><table class=\"t-comment\">" +
+                "<tr><td><a gjalog=\"detail@atype=click\" href=\"http://wz.ganji.com/fang5/1x.htm\">鹿城 两室 出售</a></td><td><a class=\"fc-000\">房产-二手房</a></td></tr>" +
+                "<tr><td><a gjalog=\"detail@atype=click\" href=\"http://wz.ganji.com/fang1/2x.htm\">鹿城 两室 出租</a></td><td><a class=\"fc-000\">房产-租房</a></td></tr>" +
+                "<tr><td><a gjalog=\"detail@atype=click\" href=\"http://wz.ganji.com/che/3x.htm\">二手车 出售</a></td><td><a class=\"fc-000\">车辆</a></td></tr>" +
+                "</table></body></html>";
+            using (SiteStandIn site = new SiteStandIn(context => SiteStandIn.Write(context, listPage, Encoding.UTF8), "www.ganji.com"))
+            {
+                WebInfoImportBase import = ImportCreateManager.Create("ganjiagent", new List<SpiderType>(), new List<HouseDataSubType>(), new List<SpreadInventoryEnum>());
+                Assert.NotNull(import);
+                import.HousePost = new AccountSession();
+                List<ImportDataItem> found = new List<ImportDataItem>();
+                bool over = false;
+                import.GetNewViewDataHandler = item => found.Add(item);
+                import.LoadViewDataOverHandler = () => over = true;
+                import.LoadViewList();
+
+                Assert.True(over);
+                Assert.Equal(2, found.Count);
+                Assert.Equal("http://wz.ganji.com/fang5/1x.htm", found[0].ViewData.Url);
+                Assert.Equal(HouseDataType.Sell, found[0].ViewData.Type);
+                Assert.Equal("http://wz.ganji.com/fang1/2x.htm", found[1].ViewData.Url);
+                Assert.Equal(HouseDataType.Rent, found[1].ViewData.Type);
+            }
+        }
+
+        [Fact]
+        public void QfangImportEndsWhenAListPageIsNotJson()
+        {
+            string rentReply = "{\"message\":\"查询成功\",\"result\":{\"roomList\":{\"pageCount\":1,\"roomCommentList\":[{\"roomCommentId\":\"103496323\",\"title\":\"锦江花园 两室\"}]}}}";
+            string errorPage = "<html><body>服务器忙，请稍后再试</body></html>";
+            using (SiteStandIn site = new SiteStandIn(context => SiteStandIn.Write(context, context.Request.Url.AbsolutePath.EndsWith("/rent") ? rentReply : errorPage, Encoding.UTF8), "gz.qfang.com"))
+            {
+                WebInfoImportBase import = ImportCreateManager.Create("qfang", new List<SpiderType>(), new List<HouseDataSubType>(), new List<SpreadInventoryEnum>());
+                Assert.NotNull(import);
+                AccountSession session = new AccountSession();
+                session.CityId = "gz";
+                import.HousePost = session;
+                List<ImportDataItem> found = new List<ImportDataItem>();
+                bool over = false;
+                import.GetNewViewDataHandler = item => found.Add(item);
+                import.LoadViewDataOverHandler = () => over = true;
+                import.LoadViewList();
+
+                Assert.True(over);
+                Assert.Equal("http://gz.qfang.com/rent/103496323", Assert.Single(found).ViewData.Url);
+            }
+        }
     }
 }
