@@ -109,11 +109,10 @@ namespace HouseClient.Collect.Website
                 {
                     if (FFHelper.TrySubString1(content, "(", ")", out content))
                     {
-                        // The phone is read as a double and printed back, so any leading zero or
-                        // separator in the number is lost.
-                        double tel = FFHelper.SubLastDoubleFromString(content);
-                        this._houseData.CustomerData.CustomerTel = tel.ToString() ;
-                        // The part of the bracket text before the printed number becomes the
+                        // The last run of digits is kept as text, so leading zeros are preserved.
+                        string tel = System.Text.RegularExpressions.Regex.Match(content, @"[0-9]+", System.Text.RegularExpressions.RegexOptions.RightToLeft).Value;
+                        this._houseData.CustomerData.CustomerTel = tel;
+                        // The part of the bracket text before the number becomes the
                         // contact name.
                         FFHelper.TrySubString1(content, "", this._houseData.CustomerData.CustomerTel, out content);
                         this._houseData.CustomerData.Customer = content;
@@ -198,9 +197,9 @@ namespace HouseClient.Collect.Website
                     case "面积":
                         {
                             string area = HouseData.GetInfo(li.Text);
-                            // Throws if "平米" is missing, since the index is -1.
+                            // The number before "平米" is read; without "平米" the first number is taken.
                             int index = area.IndexOf("平米");
-                            float.TryParse(area.Substring(0, index), out this._houseData.BuildArea);
+                            float.TryParse(index < 0 ? System.Text.RegularExpressions.Regex.Match(area, @"[0-9.]+").Value : area.Substring(0, index), out this._houseData.BuildArea);
                         }
                         break;
                     case "朝向":
