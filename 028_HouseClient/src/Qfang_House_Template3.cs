@@ -24,13 +24,13 @@ namespace HouseClient
             if (context.IsBrowser)
             {
                 string text2 = string.Empty;
-                // TrySubString5 is tried first; the "<h2 … </h1>" cut below is a fallback with
-                // deliberately mismatched tags, stripped of markup.
+                // TrySubString5 is tried first; the "<h1 … </h1>" cut below is a fallback for pages
+                // without an h2, stripped of markup.
                 if (FFHelper.TrySubString5(context.Html, "<h2", out text2))
                 {
                     data.Title = text2.Trim();
                 }
-                else if (FFHelper.TrySubString1(context.Html, "<h2", "</h1>", out text2) && FFHelper.TrySubString1(text2, ">", "", out text2))
+                else if (FFHelper.TrySubString1(context.Html, "<h1", "</h1>", out text2) && FFHelper.TrySubString1(text2, ">", "", out text2))
                 {
                     data.Title = FFHelper.ClearHTML(text2);
                 }
