@@ -85,8 +85,11 @@ namespace HouseClient.WebInfoExtracter.Website
                 }
             }
 
-            if (FFHelper.TrySubString1(context.Html, "\"er-list", "</div>", out str_house))
-            { }
+            string str_erList = string.Empty;
+            if (FFHelper.TrySubString1(context.Html, "\"er-list", "</div>", out str_erList))
+            {
+                str_house = str_erList;
+            }
 
             string str_price = string.Empty;
             if (FFHelper.TrySubString5(context.Html, "\"price\"", out str_price))
