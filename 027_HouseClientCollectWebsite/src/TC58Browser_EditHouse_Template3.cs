@@ -164,7 +164,7 @@ namespace HouseClient.Collect.Website
 
             //图片
             string imageslist = string.Empty;
-            if (FFHelper.TrySubString1(context.Html, "var roomImages =","';", out imageslist))
+            if (FFHelper.TrySubString1(context.Html, "var roomImages = '","';", out imageslist))
             {
                 // The script value is expected to be a JSON array of objects with a "src" key.
                 // Anything else decodes to null and adds no images.
