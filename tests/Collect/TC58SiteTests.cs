@@ -1,4 +1,6 @@
 using HouseClient.Collect.Website;
+using HouseClient.WebInfoExtracter;
+using Openlab.Utils.Html;
 using Xunit;
 
 namespace HouseClient.Tests.Collect
@@ -51,6 +53,24 @@ namespace HouseClient.Tests.Collect
             Assert.Single(data.Images);
             // The photo is asked for in its full size.
             Assert.Equal("http://wz.58.com/p1/big/2000x2000a.jpg", data.Images[0].Image);
+        }
+
+        [Fact]
+        public void SellPageWithoutSummaryIsReadWhileTheTaskHasNoHouseInfoYet()
+        {
+            string html = "<html><body><h1 class=\"c_333 f20\">鹿城 锦江花园 两室</h1></body></html>";
+            CollectContext context = new CollectContext();
+            context.PageUrl = "http://wz.58.com/ershoufang/1001x.shtml";
+            context.Html = html;
+            context.HtmlDocument = HtmlDocument.Create(html);
+            // A task's listing before its detail page was read: HouseInfo is still null.
+            context.RemindInfo = new RemindHouseInfo(new ListpagerKey(new SpiderKey("58", "温州"), string.Empty, string.Empty, HouseDataSubType.不限, SpiderType.Listpager));
+            HouseData data = new HouseData();
+
+            TC58Browser_House_Sell_Template2.GetDetailResult(context, ref data);
+
+            Assert.Equal("鹿城 锦江花园 两室", data.Title);
+            Assert.False(data.IsCompleteData);
         }
     }
 }
