@@ -44,6 +44,21 @@ namespace HouseClient.Tests.Core
             Assert.NotEqual(0, (int)data.RentData.RentType);
         }
 
+        [Fact]
+        public void RentPageWithoutYuanOrClosingBracketIsStillRead()
+        {
+            HouseData data = ReadRentPage("租金:面议", "房型:2室1厅1卫 整租", "面积:98平米");
+
+            Assert.Equal(0f, data.Price);
+            Assert.Equal(2, data.HouseType.RoomCount);
+            Assert.Equal(98f, data.BuildArea);
+
+            data = ReadRentPage("租金:2100元(押一付三", "面积:98平米");
+
+            Assert.Equal(2100f, data.Price);
+            Assert.Equal(98f, data.BuildArea);
+        }
+
         [Theory]
         [InlineData("楼层:6/18层", 6, 18)]
         [InlineData("楼层：第3层(共18层)", 3, 18)]
