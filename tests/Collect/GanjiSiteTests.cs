@@ -39,5 +39,24 @@ namespace HouseClient.Tests.Collect
             Assert.Contains("交通便利", data.Content);
             Assert.Equal("http://image.ganjistatic1.com/gjfs01/M00/1.jpg", Assert.Single(data.Images).Image);
         }
+
+        [Fact]
+        public void ReaderFillsHouseFromWarehousePageWithoutErList()
+        {
+            const string page =
+                "<html><head><title>鹿城 仓库出租 - 温州赶集网</title></head><body>" +
+                "<p class=\"card-title\"><i>五马 临街仓库</i></p>" +
+                "<ul class=\"basic-info\"><li>类型：仓库</li><li><span>面积：</span><span>500㎡</span></li>" +
+                "<li>地址：鹿城-五马</li></ul>" +
+                "</body></html>";
+            GanjiSpiderForBrowser data = new GanjiSpiderForBrowser();
+            data.SetData("http://wz.ganji.com/cangku/1001x.htm", page);
+
+            Assert.Equal("五马 临街仓库", data.Title);
+            Assert.Equal(HouseDataSubType.Warehouse, data.SubType);
+            Assert.Equal(500f, data.BuildArea);
+            Assert.Equal("鹿城", data.Wymc);
+            Assert.Equal("五马", data.CommName);
+        }
     }
 }
