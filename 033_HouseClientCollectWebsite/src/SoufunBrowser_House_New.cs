@@ -150,9 +150,9 @@ namespace HouseClient.Collect.Website
                         string vName = string.Empty;
                         if (FFHelper.TrySubString1(html, "var video_Vsurl ", ";", out vName))
                         {
-                            // The '=' signs and double quotes are removed from the script
-                            // assignment, which leaves the video address.
-                            vName = FFHelper.ClearStrings(vName, "=", "\"");
+                            // The leading '=' and the surrounding quotes are removed from the
+                            // script assignment, keeping any '=' inside the video address.
+                            vName = vName.Trim().TrimStart('=').Trim().Trim('"', '\'');
                             data.VideoUrl = vName;
                         }
                     }
