@@ -624,7 +624,9 @@ namespace HouseClient.Collect.Website
 
                     if (FFHelper.TrySubString1(context.Html, ".housevideourl", ";", out value))
                     {
-                        data.VideoUrl = FFHelper.ClearStrings(value, "=", "'");
+                        // Removes the leading "=" and the surrounding quotes, keeping any "=" inside
+                        // the URL's query string.
+                        data.VideoUrl = value.Trim().TrimStart('=').Trim().Trim('"', '\'');
                         if (!string.IsNullOrEmpty(data.VideoUrl))
                         {
                             if (!data.VideoUrl.ToLower().Contains("http"))
