@@ -32,10 +32,19 @@ namespace HouseClient.Collect.Website
                 "ui-form rent-way",
                 ref he))
             {
-                // The whole rent-way block's HTML is searched, so 合租 anywhere in it, even in an
-                // unselected option, gives shared rent. If the block is absent, RentType is left
-                // as it was.
-                if (WebInfoExtracter.FFHelper.ContainsString(he.HTML, "合租"))
+                // Only a checked label in the rent-way block is looked at: 合租 in that label
+                // gives shared rent. If the block is absent, RentType is left as it was.
+                bool sharedRent = false;
+                foreach (HtmlElement label in he.GetElementsByTagName("label"))
+                {
+                    if (WebInfoExtracter.FFHelper.ContainsString(label.HTML, "checked")
+                        && WebInfoExtracter.FFHelper.ContainsString(label.HTML, "合租"))
+                    {
+                        sharedRent = true;
+                        break;
+                    }
+                }
+                if (sharedRent)
                 {
                     data.RentData.RentType = RentType.合租;
                 }
