@@ -79,6 +79,46 @@ namespace HouseClient.Tests.Collect
             Assert.Equal("精装修", data.FitmentType);
         }
 
+        /// <summary>A qzfclm list page whose listing table starts with a title row of one cell.</summary>
+        [Fact]
+        public void QzfclmListSkipsRowsWithFewerCells()
+        {
+            string page = "<html><body><table bgcolor=\"#f4f4f4\">" +
+                "<tr><td colspan=\"8\">个人房源</td></tr>" +
+                "<tr><td>1</td><td><a href=\"/cz/1001.html\">鹿城 两室一厅</a></td><td>2室</td><td>85</td><td>5/18</td><td>1800</td><td>鹿城</td><td>[" + DateTime.Now.ToString("yyyy-MM-dd") + "]</td></tr>" +
+                "</table></body></html>";
+            using (SiteStandIn site = new SiteStandIn(context => SiteStandIn.Write(context, page, Encoding.GetEncoding("gb2312")), "www.qzfclm.com"))
+            {
+                Spider spider = Spider.CreateSpider("HouseClient", "HouseClient.Collect.Website.QzfclmSpider", new SpiderKey("qzfclm", "衢州"));
+                string next = null;
+                List<RemindHouseInfo> list = spider.PerSV_GetInfoList("http://www.qzfclm.com/cz/?infotype=%B8%F6%C8%CB", "http://www.qzfclm.com/cz/", "qzfclm", "衢州", HouseDataSubType.House, SpiderType.House_rent, ref next);
+
+                Assert.Single(list);
+                Assert.Equal("http://www.qzfclm.com/cz/1001.html", list[0].PageURL);
+                Assert.Equal("鹿城 两室一厅", list[0].Title);
+            }
+        }
+
+        /// <summary>A 0579fang sale page, whose info block shows the total price.</summary>
+        [Fact]
+        public void Fang0579ReaderTakesASalePageAsASale()
+        {
+            string page = "<html><body><h1 class=\"title\">鹿城 锦江花园 两室</h1>" +
+                "<div class=\"info\"><p>总价：<em>120万</em></p><p>面积：<em>85m²</em></p><i class=\"iconfont\"></i></div>" +
+                "</body></html>";
+            CollectContext context = new CollectContext();
+            context.IsBrowser = true;
+            context.PageUrl = "http://www.0579fang.com/esfdetail/1001.html";
+            context.Html = page;
+            context.HtmlDocument = HtmlDocument.Create(page);
+            HouseData data = new HouseData();
+
+            Fang0579SpiderForBrowser.GetData(context, data);
+
+            Assert.Equal(HouseDataType.Sell, data.DataType);
+            Assert.Equal(120f, data.Price);
+        }
+
         /// <summary>
         /// Serves one page on a free 127.0.0.1 port, whatever path is asked for.
         /// </summary>
