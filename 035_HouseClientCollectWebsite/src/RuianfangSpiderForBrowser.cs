@@ -72,7 +72,7 @@ namespace HouseClient.Collect.Website
             }
             else if (FFHelper.TrySubString1(sDiv, "总价：", 5, "</span>", out sPrice))
             {
-                data.DataType = HouseDataType.Buy;
+                data.DataType = HouseDataType.Sell;
                 PerDataExtracter.TryParsePrice(sPrice, ref data);
             }
             else if (FFHelper.TrySubString1(sDiv, "价格：", 5, "</span>", out sPrice))
@@ -90,7 +90,7 @@ namespace HouseClient.Collect.Website
                 }
                 else
                 {
-                    data.DataType = HouseDataType.Buy;
+                    data.DataType = HouseDataType.Sell;
                 }
 
                 PerDataExtracter.TryParsePrice(sPrice, ref data);
