@@ -69,11 +69,11 @@ namespace HouseClient.Collect.Website
                 List<string> areaNields = new List<string>(value.Split(new char[] { '-' }, StringSplitOptions.RemoveEmptyEntries));
                 if (areaNields.Count > 0)
                 {
-                    data.Wymc = areaNields[0];
+                    data.Wymc = areaNields[0].Trim();
                 }
                 if (areaNields.Count > 1)
                 {
-                    data.CommName = areaNields[1];
+                    data.CommName = areaNields[1].Trim();
                 }
             }
             //房型室
