@@ -195,7 +195,7 @@ namespace HouseClient.Collect.Website
                     textinfo = string.Empty;
                     if (FFHelper.TrySubString1(context.Html, "var video ", 5, "'", out textinfo))
                     {
-                        data.VideoUrl = FFHelper.ClearStrings(textinfo, "=", "'");
+                        data.VideoUrl = textinfo.Trim().TrimStart('=').Trim().Trim('"', '\'');
                     }
                 }
             }

@@ -217,7 +217,7 @@ namespace HouseClient.Collect.Website
                 {
                     if (FFHelper.ContainsString(textstr, "http"))
                     {
-                        data.VideoUrl = FFHelper.ClearStrings(textstr, "=", "'");
+                        data.VideoUrl = textstr.Trim().TrimStart('=').Trim().Trim('"', '\'');
                     }
                 }
                 else

@@ -199,7 +199,7 @@ namespace HouseClient.Collect.Website
                     string video = string.Empty;
                     if (FFHelper.TrySubString1(context.Html, "var video ", 5, "'", out video))
                     {
-                        data.VideoUrl = video.ClearStrings("=", "'");
+                        data.VideoUrl = video.Trim().TrimStart('=').Trim().Trim('"', '\'');
                     }
                 }
             }

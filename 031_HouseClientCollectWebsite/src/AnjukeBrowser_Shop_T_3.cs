@@ -261,7 +261,7 @@ namespace HouseClient.Collect.Website
                         // The value is accepted only if it holds http; the surrounding = and quote
                         // characters are stripped.
                         if (FFHelper.ContainsString(tmpStr, "http"))
-                            data.VideoUrl = FFHelper.ClearStrings(tmpStr, "=", "'");
+                            data.VideoUrl = tmpStr.Trim().TrimStart('=').Trim().Trim('"', '\'');
                     }
                     else
                     {
