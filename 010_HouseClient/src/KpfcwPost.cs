@@ -259,7 +259,7 @@ namespace HouseClient
             string positionId = "14";
             foreach (KeyValuePair<string, string> pair in positions)
             {
-                if (CrawlHelper.ContainsString(pair.Key, CurrentHouseData.CommName))
+                if (CrawlHelper.ContainsString(CurrentHouseData.CommName, pair.Key))
                 {
                     positionId = pair.Value;
                     break;
@@ -271,7 +271,7 @@ namespace HouseClient
             {
                 foreach (KeyValuePair<string, string> pair in positions)
                 {
-                    if (CrawlHelper.ContainsString(pair.Key, CurrentHouseData.Wymc))
+                    if (CrawlHelper.ContainsString(CurrentHouseData.Wymc, pair.Key))
                     {
                         positionId = pair.Value;
                         break;

@@ -220,7 +220,7 @@ namespace HouseClient
                             {
                                 foreach (KeyValuePair<string, string> pair in areaMap)
                                 {
-                                    if (CrawlHelper.ContainsString(pair.Key, this.CurrentHouseData.CommName))
+                                    if (CrawlHelper.ContainsString(this.CurrentHouseData.CommName, pair.Key))
                                     {
                                         areaValue = pair.Value;
                                         break;

@@ -349,7 +349,7 @@ namespace HouseClient
                             hashData["井开区"] = "3";
                             hashData["庐陵新区"] = "4";
                             var defaultSubTypeName = string.Empty;
-                            // District is matched against CommName the same way. If nothing
+                            // A district key found in CommName gives its value. If nothing
                             // matches, the first entry's value is posted as city_two.
                             foreach (var item in hashData)
                             {
@@ -357,7 +357,7 @@ namespace HouseClient
                                 {
                                     defaultSubTypeName = item.Value;
                                 }
-                                if (CrawlHelper.ContainsString(item.Key, CurrentHouseData.CommName))
+                                if (CrawlHelper.ContainsString(CurrentHouseData.CommName, item.Key))
                                 {
                                     defaultSubTypeName = item.Value;
                                     break;
