@@ -144,7 +144,7 @@ namespace Evsaria.House.Erp.ErpControl
                     {
                         if (selButton.DD_IsSelected)
                         {
-                            if (but.Name == selButton.Name)
+                            if (object.ReferenceEquals(but, selButton))
                             {
 
                             }
