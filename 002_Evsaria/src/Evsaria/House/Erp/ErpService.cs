@@ -328,10 +328,12 @@ namespace Evsaria.House.Erp
             Common.ErpCodeEnum resultCode = respArgs.GetResultCode();
             Common.House_GetList_Resp resp = null;
             string pbString = respArgs.GetDataString("Info");
-            // If Info is missing, FromBase64String receives null and throws, so a failed call
-            // surfaces as an exception instead of an empty list.
-            byte[] pbBuf = Convert.FromBase64String(pbString);
-            resp = Partner.Common.ProtoBufSerializer.FromByteArray<Common.House_GetList_Resp>(pbBuf);
+            // If Info is missing, a failed call gives an empty list.
+            if (pbString != null)
+            {
+                byte[] pbBuf = Convert.FromBase64String(pbString);
+                resp = Partner.Common.ProtoBufSerializer.FromByteArray<Common.House_GetList_Resp>(pbBuf);
+            }
             // Both the response and its DataList are defaulted, so callers can iterate without
             // null checks.
             if (resp == null)
@@ -756,7 +758,7 @@ namespace Evsaria.House.Erp
         }
 
         /// <summary>
-        /// Decoded the same way as House_GetList: protobuf in Base64, and an exception if Info is
+        /// Decoded the same way as House_GetList: protobuf in Base64, and an empty list if Info is
         /// missing.
         /// </summary>
         public static Common.Rent_House_GetList_Resp Rented_House_GetList(Common.JoinCompanyInfo joinCompanyInfo, Common.House_GetList_Req req)
@@ -768,8 +770,11 @@ namespace Evsaria.House.Erp
             Common.ErpCodeEnum resultCode = respArgs.GetResultCode();
             Common.Rent_House_GetList_Resp resp = null;
             string pbString = respArgs.GetDataString("Info");
-            byte[] pbBuf = Convert.FromBase64String(pbString);
-            resp = Partner.Common.ProtoBufSerializer.FromByteArray<Common.Rent_House_GetList_Resp>(pbBuf);
+            if (pbString != null)
+            {
+                byte[] pbBuf = Convert.FromBase64String(pbString);
+                resp = Partner.Common.ProtoBufSerializer.FromByteArray<Common.Rent_House_GetList_Resp>(pbBuf);
+            }
             if (resp == null)
             {
                 resp = new Common.Rent_House_GetList_Resp();
