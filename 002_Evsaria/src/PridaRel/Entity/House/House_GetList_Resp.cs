@@ -125,6 +125,7 @@ namespace PridaRel.Entity.House
             IsLogicDelete = false;
 
             IsRentedFull = -1;
+            WeidianStatus = -1;
         }
     }
 
