@@ -51,7 +51,7 @@ namespace Evsaria.House.Erp.Ui.HKey
             _panel_left_top_visible = false;
             _panel_left_bottom_visible = false;
             panel_left_Search.DD_SetSearchButtonDepend(this.txt_Keyword);
-            panel_left_Search.DD_SearchHandler = () => { LoadData(); };
+            panel_left_Search.DD_SearchHandler = () => { this.pager.PageIndex = 1; LoadData(); };
             panel_left_Search.DD_ClosedHandler += (item) =>
             {
                 RemoveSearchArgs(item);
@@ -155,8 +155,8 @@ namespace Evsaria.House.Erp.Ui.HKey
         {
             //搜索条件
             _req.PageSize = CompanyUserHousePageSize.PageSize;
-            // The page index is read from the pager on every load, so changing a filter keeps the
-            // current page rather than going back to the first.
+            // The page index is read from the pager on every load, so closing a chip keeps the
+            // current page; the search button goes back to the first.
             _req.PageIndex = this.pager.PageIndex;
             var itemList = new List<ErpSearchPanel.DD_ConditionItem>();
             int intStoreId = ErpWinControlUtility.GetComboBoxValue<int>(cbox_Store);
