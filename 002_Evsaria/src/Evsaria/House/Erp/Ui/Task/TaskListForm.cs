@@ -44,7 +44,7 @@ namespace Evsaria.House.Erp.Ui.Task
             
             panel_left_Search.DD_SetSearchButtonDepend(button_ClearTime);
             panel_left_Search.DD_SearchHandler = () => LoadData();
-            panel_left_Search.DD_SearchHandler = () => LoadData();
+            panel_left_Search.DD_SearchHandler = () => { pager.PageIndex = 1; LoadData(); };
             panel_left_Search.DD_ClosedHandler += (item) =>
             {
                 RemoveSearchArgs(item);
