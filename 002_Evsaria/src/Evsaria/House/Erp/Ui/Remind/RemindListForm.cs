@@ -114,6 +114,7 @@ namespace Evsaria.House.Erp.Ui.Remind
                 else if (this.rbut_targetuser.Checked)
                     _getListType = RemindGetListTypeEnum.TargetUser;
 
+                this.pager.PageIndex = 1;
                 this.LoadData();
             };
 
