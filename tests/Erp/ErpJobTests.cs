@@ -222,6 +222,47 @@ namespace HouseClient.Tests.Erp
             }
         }
 
+        /// <summary>
+        /// Reloading the store page (as after the creator changes) rebuilds its menu in place of the
+        /// old one.
+        /// </summary>
+        [Fact]
+        public void ReloadedStorePageShowsItsMenuOnce()
+        {
+            using (new ErpServerFixture())
+            using (Form window = new Form())
+            {
+                JoinCompanyInfo join = ErpServerFixture.CreateStore("浦东门店");
+                CompanyPageForm page = OpenStorePage(window, join, p => p.PanelMain.Controls.Find("button_SellManage", true).Length > 0);
+                Assert.Single(page.PanelMain.Controls.Find("Todo", true));
+                page.ReLoad();
+                Control menu = page.PanelMain.Controls.Find("panel_Menu", true)[0];
+                Assert.False(menu.Visible);
+                Assert.True(ErpServerFixture.Pump(() => menu.Visible));
+                Assert.Single(page.PanelMain.Controls.Find("Todo", true));
+                ErpServerFixture.Settle();
+            }
+        }
+
+        /// <summary>
+        /// A refused list call (here: an invited user who has not yet agreed) gives an empty list.
+        /// </summary>
+        [Fact]
+        public void HouseListOfAStoreNotYetJoinedIsEmpty()
+        {
+            using (new ErpServerFixture())
+            {
+                JoinCompanyInfo boss = ErpServerFixture.CreateStore("浦东门店");
+                AddHouse(boss, "阳光小区");
+                Assert.Equal(ErpCodeEnum.OK, ErpService.UserInvite_Join(boss, 1, "13900000000"));
+                ErpServerFixture.As(1002);
+                JoinCompanyInfo invited = ErpService.GetJoinCompanyList()[0];
+                Assert.Equal(CompanyUserStatusEnum.Wait, invited.CompanyUserIndex.UserStatus);
+                Assert.Empty(ListHouses(invited));
+                ErpServerFixture.As(1001);
+            }
+        }
+
         [Fact]
         public void UnapprovedComputerGetsTheAuthorisationPageUntilApproved()
         {
