@@ -87,6 +87,14 @@ namespace HouseClient.Tests.Core
             Assert.Equal(0, new HashtableConvert(rows[1]).GetInt("ConfirmState"));
         }
 
+        [Fact]
+        public void AJsonListReplyWithoutRowsReadsAsEmpty()
+        {
+            ErpRespArgsV3 respArgs = new ErpRespArgsV3();
+            respArgs.Deserialize("{\"Code\":200,\"Data\":{\"DLPType\":1,\"DataCount\":0}}");
+            Assert.Empty(new ErpPageListResp(respArgs).GetDataList<Hashtable>());
+        }
+
         /// <summary>
         /// Answers one POST on 127.0.0.1 (a free port) with the bytes the handler returns.
         /// </summary>
