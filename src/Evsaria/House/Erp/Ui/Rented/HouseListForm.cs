@@ -46,12 +46,14 @@ namespace Evsaria.House.Erp.Ui.Rented
         public void LoadDataByInitArgs()
         {
             this._isRentedFull = -1;
+            Pager.PageIndex = 1;
             LoadData();
         }
 
         public void LoadDataByInitArgs(bool isRentedFull)
         {
             this._isRentedFull = isRentedFull ? 1 : 0;
+            Pager.PageIndex = 1;
             LoadData();
         }
 
