@@ -41,6 +41,7 @@ namespace Evsaria.House.Erp.Ui.Rented
         {
             _req.Args.Set("EndTime_B", endTime_B);
             _req.Args.Set("EndTime_E", endTime_E);
+            Pager.PageIndex = 1;
             LoadData();
         }
 
