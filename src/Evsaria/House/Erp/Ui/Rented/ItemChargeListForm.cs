@@ -33,6 +33,7 @@ namespace Evsaria.House.Erp.Ui.Rented
         {
             _req.Args.Set("ChargeTime_B", chargeTime_B);
             _req.Args.Set("ChargeTime_E", chargeTime_E);
+            Pager.PageIndex = 1;
             LoadData();
         }
 
