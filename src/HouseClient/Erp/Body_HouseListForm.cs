@@ -115,6 +115,7 @@ namespace HouseClient
         {
             this._houseDataType = houseDataType;
             this._isShowWd = isShowWd;
+            Pager.PageIndex = 1;
             LoadData();
         }
 
