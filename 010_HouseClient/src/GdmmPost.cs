@@ -215,7 +215,7 @@ namespace HouseClient
 								var setVal = indexDic["茂南"];
 								foreach (var kvp in indexDic)
 								{
-									if (CrawlHelper.ContainsString(kvp.Key, CurrentHouseData.Wymc))
+									if (CrawlHelper.ContainsString(CurrentHouseData.Wymc, kvp.Key))
 									{
 										setVal = kvp.Value;
 										break;
