@@ -460,7 +460,7 @@ namespace HouseClient
                             if (body.Contains("房评成功"))
                             {
                                 string refreshUrl = string.Empty;
-                                if (!isFindUrl)
+                                if (isFindUrl)
                                 {
                                     if (CurrentHouseData.DataType == HouseDataType.SaleData)
                                         refreshUrl = selMageUrl;
