@@ -126,5 +126,18 @@ namespace HouseClient.Tests.Main
                 }
             }
         }
+
+        [Fact]
+        public void AnItemLabelWithTextButNoFontYetPaintsWithoutError()
+        {
+            // The designer's default: the text is set and no font has been given yet.
+            using (HouseClientUIControls.HouseLabel label = new HouseClientUIControls.HouseLabel())
+            using (Bitmap bitmap = new Bitmap(100, 30))
+            {
+                label.Size = new Size(100, 30);
+                label.Text = "[电话]";
+                label.DrawToBitmap(bitmap, new Rectangle(0, 0, 100, 30));
+            }
+        }
     }
 }
