@@ -123,5 +123,37 @@ namespace HouseClient.Tests.Small
                 main.Close();
             }
         }
+
+        [Fact]
+        public void AReminderWhoseMinutePassedUnseenStillPopsUp()
+        {
+            DataAccess.SaveConfig(true, false, 0);
+            using (MainForm main = new MainForm(new ClientLoginForm()))
+            {
+                main.Show();
+                // The manager runs and has fired what was overdue when it started; this reminder's
+                // minute then goes by without a pass seeing it, as when the machine sleeps.
+                DateTime until = DateTime.Now.AddSeconds(2);
+                while (DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                WorkerRemindItem item = new WorkerRemindItem();
+                DateTime due = DateTime.Now.AddMinutes(-2);
+                item.Text = "交房租 missed " + Tag;
+                item.RemindTimeOfShotDate = due;
+                item.RemindTimeOfHour = due.Hour;
+                item.RemindTimeOfMinute = due.Minute;
+                DataAccess.AddWorkerRemindItem(item);
+                WorkerRemindManager.Add(item);
+
+                NotifyWindow popup = MessageBoxCatcher.WaitForm<NotifyWindow>(w => w.Tag is WorkerRemindItem && ((WorkerRemindItem)w.Tag).WorkerId == item.WorkerId);
+                Assert.NotNull(popup);
+                popup.Controls.OfType<Button>().Single().PerformClick();
+                Assert.DoesNotContain(DataAccess.GetWorkerRemindItemListByIsActive(), i => i.WorkerId == item.WorkerId);
+                main.Close();
+            }
+        }
     }
 }
