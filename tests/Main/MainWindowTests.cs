@@ -454,5 +454,37 @@ namespace HouseClient.Tests.Main
         {
             Assert.Equal(onServer ? StringResource.ServerHost + url : url, MainForm.GetWebSiteUrl(url));
         }
+
+        [Fact]
+        public void ACollectedPhotoIsCroppedByTheSitesOffsetWhenCaptureIsOn()
+        {
+            WithMainForm((form, user) =>
+            {
+                bool capture = PostEnableSiteManage.Instance.IsCaptureImage;
+                bool clearWater = PostEnableSiteManage.Instance.IsAutoClearWater;
+                string path = Path.Combine(Path.GetTempPath(), "capture-" + Guid.NewGuid().ToString("N") + ".jpg");
+                try
+                {
+                    PostEnableSiteManage.Instance.IsCaptureImage = true;
+                    PostEnableSiteManage.Instance.IsAutoClearWater = false;
+                    // A wide 58 photo: the site's offset trims 150 pixels off its width.
+                    HouseData data = new HouseClient.Collect.Website.TC58SpiderForBrowser();
+                    Dictionary<HouseImage, Image> images = new Dictionary<HouseImage, Image>();
+                    images[new HouseImage { LocalImage = path }] = new Bitmap(400, 200);
+                    Get<Dictionary<HouseData, Dictionary<HouseImage, Image>>>(form, "_tempHouseImgs")[data] = images;
+                    Call(form, "ClearHouseImage", data, "58agent");
+                    using (Image saved = Image.FromFile(path))
+                    {
+                        Assert.Equal(new Size(250, 200), saved.Size);
+                    }
+                }
+                finally
+                {
+                    PostEnableSiteManage.Instance.IsCaptureImage = capture;
+                    PostEnableSiteManage.Instance.IsAutoClearWater = clearWater;
+                    File.Delete(path);
+                }
+            });
+        }
     }
 }
