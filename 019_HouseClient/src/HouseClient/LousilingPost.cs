@@ -88,7 +88,7 @@ namespace HouseClient
             {
                 if (InputImageCodeCallbackHandler != null)
                 {
-                    this.InputImageCodeCallbackHandler((bool)true, string.Empty);
+                    this.InputImageCodeCallbackHandler(true, string.Empty);
                     InputImageCodeCallbackHandler = null;
                 }
 
@@ -123,7 +123,7 @@ namespace HouseClient
                     }
                     else
                     {
-                        this.InputImageCodeCallbackHandler((bool)false, message);
+                        this.InputImageCodeCallbackHandler(false, message);
                         InputImageCodeCallbackHandler = null;
                     }
                 }
@@ -133,10 +133,10 @@ namespace HouseClient
                     // captcha prompt can close. The login failure itself goes to LoginCallback.
                     if (this.InputImageCodeCallbackHandler != null)
                     {
-                        this.InputImageCodeCallbackHandler((bool)true, string.Empty);
+                        this.InputImageCodeCallbackHandler(true, string.Empty);
                         InputImageCodeCallbackHandler = null;
                     }
-                    this.LoginCallback((bool)false, message);
+                    this.LoginCallback(false, message);
                 }
             
             }
