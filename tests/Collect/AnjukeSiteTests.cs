@@ -7,7 +7,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// 031 (anjuke): a made-up rent detail page in the site's markup goes through the reader
+    /// anjuke: a made-up rent detail page in the site's markup goes through the reader
     /// AnjukeSpiderForBrowser.SetData; the page crawler, fetching from a stand-in of the site on
     /// 127.0.0.1 (named in HostMap.txt), gives up when the site answers with its captcha page.
     /// </summary>

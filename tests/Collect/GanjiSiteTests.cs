@@ -4,7 +4,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// 028 (ganji): a made-up office detail page in the site's markup goes through the reader
+    /// ganji: a made-up office detail page in the site's markup goes through the reader
     /// GanjiSpiderForBrowser.SetData, the call the ganji agent importer makes.
     /// </summary>
     public class GanjiSiteTests

@@ -6,7 +6,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// 007 (ihk): a made-up rent detail page in the site's markup goes through the reader
+    /// ihk: a made-up rent detail page in the site's markup goes through the reader
     /// IhkSpiderForBrowser.
     /// </summary>
     public class IhkSiteTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// 025 import path: ImportCreateManager loads the 58 agent importer from Wex58.dll by file name,
+    /// Import path: ImportCreateManager loads the 58 agent importer from Wex58.dll by file name,
     /// reads the account's listing page from a stand-in of mypost.58.com on 127.0.0.1 (named in
     /// HostMap.txt) and imports the selected listings through the save handler the import screen
     /// sets. The agent import keeps at most 100 items, and the day's 300 imports end the run.

@@ -6,7 +6,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// 029 (mytophome): a made-up rent detail page in the site's markup goes through the reader
+    /// mytophome: a made-up rent detail page in the site's markup goes through the reader
     /// MytophomeSpiderForBrowser.GetHouseData, the call its importer makes.
     /// </summary>
     public class MytophomeSiteTests

@@ -10,7 +10,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// 032's task pool against the task-server stand-in: a list task claimed, read and submitted, its
+    /// The task pool against the task-server stand-in: a list task claimed, read and submitted, its
     /// listings read as detail tasks into the pool; the built-in routing table never names a fixed address.
     /// </summary>
     [Collection("Pool")]
@@ -77,7 +77,7 @@ namespace HouseClient.Tests.Collect
     }
 
     /// <summary>
-    /// A company user's main window starts 032's background work (PSVManager.Start) on a task server of
+    /// A company user's main window starts the task pool's background work (PSVManager.Start) on a task server of
     /// its own: the loop Start picks (list or detail tasks) claims a task and submits its result, and
     /// the new-listing poll raises the main window's tip.
     /// </summary>

@@ -6,7 +6,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// 028 (qfang): made-up detail pages in the site's three layouts go through the reader
+    /// qfang: made-up detail pages in the site's three layouts go through the reader
     /// QfangSpiderForBrowser.GetData (the call its importer makes), each to the template that
     /// knows its layout.
     /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// The personal-listing pool window (023 ObletixSVHouseListForm3), opened from the main window,
+    /// The personal-listing pool window (ObletixSVHouseListForm3), opened from the main window,
     /// searching the task-server stand-in's pool: the city's rent listings on opening, then a keyword
     /// search; the 采集设置 command opens its site settings.
     /// </summary>

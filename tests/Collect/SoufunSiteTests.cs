@@ -8,7 +8,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// 033 (soufun): made-up detail pages in the site's markup go through the reader
+    /// soufun: made-up detail pages in the site's markup go through the reader
     /// SouFunSpiderForBrowser.SetData, the call the importers make; a detail task of the task pool
     /// goes through the spider the site list names, fetching the page from a stand-in of the site.
     /// </summary>

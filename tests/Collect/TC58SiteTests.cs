@@ -6,7 +6,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// 027 (58): a made-up rent detail page in the site's markup goes through the reader
+    /// 58: a made-up rent detail page in the site's markup goes through the reader
     /// TC58SpiderForBrowser.SetData, which the breadcrumb sends to the house rent template.
     /// </summary>
     public class TC58SiteTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// 034 (the 58/anjuke agent back office): a made-up edit page of a second-hand listing goes
+    /// the 58/anjuke agent back office: a made-up edit page of a second-hand listing goes
     /// through Threeweb_EditHouse, the reader the 58 vip importer (loaded from Wex58.dll) hands
     /// each listing to.
     /// </summary>

@@ -12,7 +12,7 @@ using Xunit;
 namespace HouseClient.Tests.Collect
 {
     /// <summary>
-    /// 035 (Zhejiang sites): a made-up 0577home list page served on 127.0.0.1 goes through the
+    /// Zhejiang sites: a made-up 0577home list page served on 127.0.0.1 goes through the
     /// task-pool list path (Spider.PerSV_GetInfoList → P0577homeSpider); a made-up detail page goes
     /// through the site reader P0577homeSpiderForBrowser.
     /// </summary>
