@@ -5,7 +5,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using Google.ProtoBuf;
+using ProtoBuf;
 
 namespace HouseClient
 {

@@ -1,5 +1,5 @@
 using System.Text.RegularExpressions;
-using Google.ProtoBuf;
+using ProtoBuf;
 
 namespace HouseClient
 {

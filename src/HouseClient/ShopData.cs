@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Google.ProtoBuf;
+using ProtoBuf;
 
 namespace HouseClient
 {

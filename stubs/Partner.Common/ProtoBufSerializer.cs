@@ -1,11 +1,11 @@
 // Stands for Partner.Common.ProtoBufSerializer of the outside Partner library: turns the program's
-// protobuf messages (classes marked with Google.ProtoBuf.ProtoContract/ProtoMember) into bytes and back.
+// protobuf messages (classes marked with ProtoBuf.ProtoContract/ProtoMember) into bytes and back.
 // protobuf-net does the work; its type model is built from the program's own attributes and field numbers.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using Google.ProtoBuf;
+using ProtoBuf;
 using ProtoBuf.Meta;
 
 namespace Partner.Common

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Google.ProtoBuf;
-using Att = Google.ProtoBuf.ProtoMemberAttribute;
+using ProtoBuf;
+using Att = ProtoBuf.ProtoMemberAttribute;
 
 namespace HouseClient.HouseManage.Rented
 {

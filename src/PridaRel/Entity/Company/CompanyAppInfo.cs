@@ -4,26 +4,26 @@ namespace PridaRel.Entity.Company
     /// <summary>
     /// 解散[删除]公司的请求实体
     /// </summary>
-    [Google.ProtoBuf.ProtoContract()]
+    [ProtoBuf.ProtoContract()]
     public class DeleteCompanyReq
     {
         /// <summary>
         /// 公司的编号
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public int CompanyId;
     }
 
     /// <summary>
     /// 解散[删除]公司的返回实体
     /// </summary>
-    [Google.ProtoBuf.ProtoContract()]
+    [ProtoBuf.ProtoContract()]
     public class DeleteCompanyResp
     {
         /// <summary>
         /// 已删除的公司客户
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public CompanyDeleteInfo CompanyDeleteInfo;
     }
     #endregion
@@ -32,44 +32,44 @@ namespace PridaRel.Entity.Company
     /// <summary>
     /// 从公共池领取的请求实体
     /// </summary>
-    [Google.ProtoBuf.ProtoContract()]
+    [ProtoBuf.ProtoContract()]
     public class DeleteCompanyFromGlobalToPoolReq
     {
         /// <summary>
         /// 公司编号
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public int CompanyId;
 
         /// <summary>
         /// 删除数量
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(2)]
+        [ProtoBuf.ProtoMember(2)]
         public int DeleteCount;
     }
 
     /// <summary>
     /// 从公共池领取的返回实体
     /// </summary>
-    [Google.ProtoBuf.ProtoContract()]
+    [ProtoBuf.ProtoContract()]
     public class DeleteCompanyFromGlobalToPoolResp
     {
         /// <summary>
         /// 是否领取成功
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public bool IsSuccess;
 
         /// <summary>
         /// 剩余公共池数量
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(2)]
+        [ProtoBuf.ProtoMember(2)]
         public int RemainCount;
 
         /// <summary>
         /// 错误信息
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(3)]
+        [ProtoBuf.ProtoMember(3)]
         public string Error;
     }
     #endregion

@@ -1,4 +1,4 @@
-using Google.ProtoBuf;
+using ProtoBuf;
 using Evsaria.House.Erp.Common;
 
 namespace PridaRel.Entity.Company

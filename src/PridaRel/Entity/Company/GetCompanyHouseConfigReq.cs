@@ -1,7 +1,7 @@
 #region using
 using System;
 using PridaRel.Common;
-using Google.ProtoBuf;
+using ProtoBuf;
 
 #endregion
 namespace PridaRel.Entity.Company

@@ -1,6 +1,6 @@
 namespace PridaRel.Entity.Company
 {
-    using Google.ProtoBuf;
+    using ProtoBuf;
     using Evsaria.House.Erp.Common;
 
     /// <summary>

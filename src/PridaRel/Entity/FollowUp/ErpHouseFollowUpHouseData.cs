@@ -1,7 +1,7 @@
 namespace PridaRel.Entity.FollowUp
 {
     using System;
-    using Google.ProtoBuf;
+    using ProtoBuf;
     using System.Data;
 
     /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
-using Google.ProtoBuf;
+using ProtoBuf;
 using PridaRel.Client.Common;
 using PridaRel.Entity.Property.Building;
 using PridaRel.Entity.Account;

@@ -1,5 +1,5 @@
 using Evsaria.House.Erp.Common;
-using Google.ProtoBuf;
+using ProtoBuf;
 using HouseClient;
 
 namespace PridaRel.Entity.House

@@ -1,5 +1,5 @@
 using System.Runtime.Serialization.Formatters.Binary;
-using Google.ProtoBuf;
+using ProtoBuf;
 using PridaRel.Entity.Property.Building;
 
 namespace PridaRel.Entity.House

@@ -1,6 +1,6 @@
 namespace PridaRel.Entity.House
 {
-    using Google.ProtoBuf;
+    using ProtoBuf;
     using HouseClient;
 
     /// <summary>

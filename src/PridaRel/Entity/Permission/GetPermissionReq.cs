@@ -7,20 +7,20 @@ namespace PridaRel.Entity.Permission
     /// ProtoMember numbers 1 and 2 fix the wire format, and renumbering them breaks decoding of
     /// existing messages.
     /// </summary>
-    [Google.ProtoBuf.ProtoContract()]
+    [ProtoBuf.ProtoContract()]
     [Obsolete]
     public  class GetPermissionReq
     {
         /// <summary>
         /// 公司的编号
         /// </summary>
-        [Google.ProtoBuf.ProtoMemberAttribute(1)]
+        [ProtoBuf.ProtoMemberAttribute(1)]
         public int CompanyId;
 
         /// <summary>
         /// 用户编号
         /// </summary>
-        [Google.ProtoBuf.ProtoMemberAttribute(2)]
+        [ProtoBuf.ProtoMemberAttribute(2)]
         public int UserId;
     }
 }

@@ -2,7 +2,7 @@ using System;
 using PridaRel.Common.Data;
 using HouseClient.WebInfoExtracter;
 using Partner.Common;
-using Google.ProtoBuf;
+using ProtoBuf;
 
 namespace PridaRel.Entity.Remind
 {

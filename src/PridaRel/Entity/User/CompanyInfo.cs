@@ -4,32 +4,32 @@ namespace PridaRel.Entity.User
     /// <summary>
     /// 获取公司用户列表的请求实体
     /// </summary>
-    [Google.ProtoBuf.ProtoContract()]
+    [ProtoBuf.ProtoContract()]
     public class GetCompanyUserListReq
     {
         /// <summary>
         /// 公司的编号
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public int CompanyId;
 
         /// <summary>
         /// 读取缓存
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(2)]
+        [ProtoBuf.ProtoMember(2)]
         public bool FromCache;
     }
 
     /// <summary>
     /// 获取公司用户列表的返回实体
     /// </summary>
-    [Google.ProtoBuf.ProtoContract()]
+    [ProtoBuf.ProtoContract()]
     public class GetCompanyUserListResp
     {
         /// <summary>
         /// 公司用户列表
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public List<CompanyUserInfo> List;
     }
 }

@@ -6,68 +6,68 @@ namespace PridaRel.Entity.User
     /// <summary>
     /// 邀请加入公司的请求实体
     /// </summary>
-    [Google.ProtoBuf.ProtoContract()]
+    [ProtoBuf.ProtoContract()]
     public class InvitJoinCompanyReq
     {
         /// <summary>
         /// 公司的编号
         /// </summary>
-        [Google.ProtoBuf.ProtoMemberAttribute(2)]
+        [ProtoBuf.ProtoMemberAttribute(2)]
         public int CompanyId;
 
         /// <summary>
         /// 邀请的用户手机号用户名
         /// </summary>
-        [Google.ProtoBuf.ProtoMemberAttribute(3)]
+        [ProtoBuf.ProtoMemberAttribute(3)]
         public string InviteeMobileNO;
 
         /// <summary>
         /// 注册的用户名
         /// </summary>
-        [Google.ProtoBuf.ProtoMemberAttribute(4)]
+        [ProtoBuf.ProtoMemberAttribute(4)]
         public string InviteeUserName;
 
         /// <summary>
         /// 注册的用户的显示姓名
         /// </summary>
-        [Google.ProtoBuf.ProtoMemberAttribute(5)]
+        [ProtoBuf.ProtoMemberAttribute(5)]
         public string InviteeDisplayName;
 
         /// <summary>
         /// 注册的用户的密码
         /// </summary>
-        [Google.ProtoBuf.ProtoMemberAttribute(6)]
+        [ProtoBuf.ProtoMemberAttribute(6)]
         public string InviteePassword;
 
         /// <summary>
         /// 添加已存在的用户
         /// </summary>
-        [Google.ProtoBuf.ProtoMemberAttribute(1)]
+        [ProtoBuf.ProtoMemberAttribute(1)]
         public bool AddExistsUser;
 
         /// <summary>
         /// 门店编号
         /// </summary>
-        [Google.ProtoBuf.ProtoMemberAttribute(7)]
+        [ProtoBuf.ProtoMemberAttribute(7)]
         public int StoreId;
     }
 
     /// <summary>
     /// 邀请加入公司的返回实体
     /// </summary>
-    [Google.ProtoBuf.ProtoContract()]
+    [ProtoBuf.ProtoContract()]
     public class InviteJoinCompanyResp
     {
         /// <summary>
         /// 邀请加入结果
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public InviteJoinCompanyResultEnum Result;
 
         /// <summary>
         /// 被邀请的用户编号
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(2)]
+        [ProtoBuf.ProtoMember(2)]
         public Int32 InviteeUserId;
     }
     #endregion

@@ -1,4 +1,4 @@
-using Google.ProtoBuf;
+using ProtoBuf;
 using System;
 using System.Data.SqlClient;
 

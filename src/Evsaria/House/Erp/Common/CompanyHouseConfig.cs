@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using Google.ProtoBuf;
+using ProtoBuf;
 
 namespace Evsaria.House.Erp.Common
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Google.ProtoBuf;
+using ProtoBuf;
 using PridaRel.Entity.Company;
 
 namespace Evsaria.House.Erp.Common

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using HouseClient;
 using Partner.Common;
-using Google.ProtoBuf;
+using ProtoBuf;
 
 #endregion
 

@@ -1,5 +1,5 @@
 using Evsaria.House.Erp.Common;
-using Google.ProtoBuf;
+using ProtoBuf;
 using System;
 using System.Data.SqlClient;
 

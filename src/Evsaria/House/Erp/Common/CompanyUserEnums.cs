@@ -1,9 +1,9 @@
 using Partner.Common;
 using System.Collections.Generic;
-using ProtoEntity = global::Google.ProtoBuf.ProtoContractAttribute;
-using ProtoMember = global::Google.ProtoBuf.ProtoMemberAttribute;
-using ProtoEnum = global::Google.ProtoBuf.ProtoEnumAttribute;
-using ProtoIgnore = global::Google.ProtoBuf.ProtoIgnoreAttribute;
+using ProtoEntity = global::ProtoBuf.ProtoContractAttribute;
+using ProtoMember = global::ProtoBuf.ProtoMemberAttribute;
+using ProtoEnum = global::ProtoBuf.ProtoEnumAttribute;
+using ProtoIgnore = global::ProtoBuf.ProtoIgnoreAttribute;
 
 namespace Evsaria.House.Erp.Common
 {

@@ -5,7 +5,7 @@ namespace Evsaria.House.Erp.Common
     using Evsaria.House.Erp.Common.Entity.Customer;
     using Evsaria.House.Erp.Common.Entity.FollowUp;
     using Evsaria.House.Erp.Common.Entity.House;
-    using Google.ProtoBuf;
+    using ProtoBuf;
     using HouseClient;
     using Partner.Common;
     using System;
@@ -15,7 +15,7 @@ namespace Evsaria.House.Erp.Common
     /// Field numbers in ProtoMember are the wire contract. Renumbering or reusing them breaks peers
     /// that still exchange these obsolete messages.
     /// </summary>
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     [Obsolete]
     public class GetCompanyUserConfigArgsReq
     {
@@ -33,7 +33,7 @@ namespace Evsaria.House.Erp.Common
         public Evsaria.House.Erp.Common.CompanyUserConfig Config;
     }
 
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     [Obsolete]
     public class UpdateCompanyUserConfigArgsReq
     {
@@ -51,7 +51,7 @@ namespace Evsaria.House.Erp.Common
         public List<Evsaria.House.Erp.Common.CompanyUserConfigTypeEnum> TypeList;
     }
 
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     [Obsolete]
     public class UpdateCompanyUserConfigArgsResp
     {

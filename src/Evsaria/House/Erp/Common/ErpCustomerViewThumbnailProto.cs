@@ -5,29 +5,29 @@ namespace Evsaria.House.Erp.Common
     /// <summary>
     /// Looks up data for one customer by phone number within a company.
     /// </summary>
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     public class GetCustomerHouseDataReq
     {
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public int CompanyId;
 
-        [Google.ProtoBuf.ProtoMember(2)]
+        [ProtoBuf.ProtoMember(2)]
         public string CustomerTel;
     }
 
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     public class GetCustomerHouseDataResp
     {
         /// <summary>
         /// Ids of the listings tied to the customer. LastHouseData holds the most recent viewing.
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public List<int> HouseIdList;
 
         /// <summary>
         /// 最近的客户看房信息
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(2)]
+        [ProtoBuf.ProtoMember(2)]
         public CompanyHouseData LastHouseData;
     }
 }

@@ -5,35 +5,35 @@ namespace Evsaria.House.Erp.Common
     /// <summary>
     /// Applies one HouseStatus to every listing in HouseIdList within CompanyId.
     /// </summary>
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     public class UpdateHouseStatusReq
     {
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public int CompanyId;
 
         /// <summary>
         /// 房源状态
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(2)]
+        [ProtoBuf.ProtoMember(2)]
         public HouseStatusEnum HouseStatus;
 
         /// <summary>
         /// 要操作的房源id列表
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(3)]
+        [ProtoBuf.ProtoMember(3)]
         public List<int> HouseIdList;
     }
 
     /// <summary>
     /// Result reports a single outcome for the whole request.
     /// </summary>
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     public class UpdateHouseStatusResp
     {
         /// <summary>
         /// 更新结果
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public ErpRespResultEnum Result;
     }
 }

@@ -5,31 +5,31 @@ namespace Evsaria.House.Erp.Common
     /// <summary>
     /// 搬家请求
     /// </summary>
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     public class HouseMigrateReq
     {
         /// <summary>
         /// 公司ID
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public int CompanyId;
 
         /// <summary>
         /// 搬到哪家门店
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(2)]
+        [ProtoBuf.ProtoMember(2)]
         public int ToStoreId;
 
         /// <summary>
         /// 搬到哪个经纪人
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(3)]
+        [ProtoBuf.ProtoMember(3)]
         public int ToUserId;
 
         /// <summary>
         /// 要搬家的房源ID列表
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(4)]
+        [ProtoBuf.ProtoMember(4)]
         public List<int> HouseIdList;
 
         /// <summary>
@@ -47,13 +47,13 @@ namespace Evsaria.House.Erp.Common
     /// <summary>
     /// 搬家响应
     /// </summary>
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     public class HouseMigrateResp
     {
         /// <summary>
         /// 返回结果
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public ErpRespResultEnum Result;
     }
 }

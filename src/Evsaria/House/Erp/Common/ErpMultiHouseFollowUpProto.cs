@@ -1,4 +1,4 @@
-using Google.ProtoBuf;
+using ProtoBuf;
 using System.Collections.Generic;
 using System;
 using Evsaria.House.Erp.Common.Entity.FollowUp;

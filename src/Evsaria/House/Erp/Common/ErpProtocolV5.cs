@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using Partner.Common;
 using Partner.Common.Protobuf.Json;
-using Google.ProtoBuf;
+using ProtoBuf;
 
 namespace Evsaria.House.Erp.Common
 {

@@ -7,26 +7,26 @@ namespace Evsaria.House.Erp.Common
     /// A protobuf contract. Field numbers 1 to 3 identify the lists on the wire, so they must not
     /// be renumbered.
     /// </summary>
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     [Obsolete]
     public class GetPermissionResp
     {
         /// <summary>
         /// 系统权限列表
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public List<SystemPermission> SystemPermissionList;
 
         /// <summary>
         /// 垄断权限列表
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(2)]
+        [ProtoBuf.ProtoMember(2)]
         public List<PermissionRole> PermissionRoleList;
 
         /// <summary>
         /// 公司人员列表
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(3)]
+        [ProtoBuf.ProtoMember(3)]
         public List<CompanyUserRelation> CompanyUserRelationList;
     }
 }

@@ -2,7 +2,7 @@
 
 using System;
 using System.Data.SqlClient;
-using Google.ProtoBuf;
+using ProtoBuf;
 
 #endregion
 

@@ -7,7 +7,7 @@ namespace Evsaria.House.Erp.Common
     /// The ProtoMember numbers define the wire format. Renumbering or reusing one breaks the
     /// decoding of data written with the old numbers.
     /// </summary>
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     public class StoreInfo
     {
         public StoreInfo()
@@ -16,40 +16,40 @@ namespace Evsaria.House.Erp.Common
             this.CreateTime = DateTime.Now;
         }
 
-        [Google.ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1)]
         public int CompanyId;
 
         /// <summary>
         /// 数据库自动自增ID  
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(2)]
+        [ProtoBuf.ProtoMember(2)]
         public int StoreId;
 
-        [Google.ProtoBuf.ProtoMember(3)]
+        [ProtoBuf.ProtoMember(3)]
         public string StoreName;
 
-        [Google.ProtoBuf.ProtoMember(4)]
+        [ProtoBuf.ProtoMember(4)]
         public string Wymc;
 
         /// <summary>
         /// 小区名称  
         /// </summary>
-        [Google.ProtoBuf.ProtoMember(5)]
+        [ProtoBuf.ProtoMember(5)]
         public string CommName;
 
-        [Google.ProtoBuf.ProtoMember(6)]
+        [ProtoBuf.ProtoMember(6)]
         public string Address;
 
-        [Google.ProtoBuf.ProtoMember(7)]
+        [ProtoBuf.ProtoMember(7)]
         public DateTime CreateTime;
 
-        [Google.ProtoBuf.ProtoMember(8)]
+        [ProtoBuf.ProtoMember(8)]
         public int StoreManagerUserId;
 
-        [Google.ProtoBuf.ProtoMember(9)]
+        [ProtoBuf.ProtoMember(9)]
         public int UserCount;
 
-        [Google.ProtoBuf.ProtoMember(10)]
+        [ProtoBuf.ProtoMember(10)]
         public int HouseDataCount;
 
 

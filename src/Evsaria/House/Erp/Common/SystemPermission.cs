@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Google.ProtoBuf;
+using ProtoBuf;
 using PridaRel.Entity.Permission;
 
 namespace Evsaria.House.Erp.Common

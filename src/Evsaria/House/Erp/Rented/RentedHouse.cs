@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Partner.Common;
-using Google.ProtoBuf;
+using ProtoBuf;
 using System.Data;
 using Evsaria.House.Erp.Common;
 

@@ -1,4 +1,4 @@
-using Google.ProtoBuf;
+using ProtoBuf;
 namespace Partner.Obletix.Task.Common
 {
     /// <summary>

@@ -1,9 +1,9 @@
-using Google.ProtoBuf;
+using ProtoBuf;
 using HouseClient.WebInfoExtracter;
 
 namespace Partner.Obletix.Task.Common
 {
-    [global::Google.ProtoBuf.ProtoContract]
+    [global::ProtoBuf.ProtoContract]
     public class ObletixDeleteArgs
     {
         /// <summary>

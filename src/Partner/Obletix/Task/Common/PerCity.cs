@@ -1,4 +1,4 @@
-using Google.ProtoBuf;
+using ProtoBuf;
 using HouseCommon;
 
 namespace Partner.Obletix.Task.Common

@@ -1,5 +1,5 @@
 using HouseClient;
-using Google.ProtoBuf;
+using ProtoBuf;
 using System.Collections.Generic;
 
 namespace Partner.Obletix.Task.Common {

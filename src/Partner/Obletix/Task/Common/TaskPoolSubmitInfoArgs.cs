@@ -1,4 +1,4 @@
-using Google.ProtoBuf;
+using ProtoBuf;
 using HouseClient.WebInfoExtracter;
 
 namespace Partner.Obletix.Task.Common

@@ -2,7 +2,7 @@ namespace Evsaria.House.Erp.Common.Entity
 {
     using System;
     using System.Collections.Generic;
-    using Google.ProtoBuf;
+    using ProtoBuf;
     using System.Data;
 
     /// <summary>

@@ -2,12 +2,12 @@ namespace Evsaria.House.Erp.Common.Entity
 {
     using Evsaria.House.Erp.Common;
     using Evsaria.House.Erp.Common.Entity.House;
-    using Google.ProtoBuf;
+    using ProtoBuf;
     using Partner.Common;
     using System;
     using System.Data;
 
-    [Google.ProtoBuf.ProtoContract]
+    [ProtoBuf.ProtoContract]
     [Obsolete]
     public class ErpHouseFollowUpHouseData
     {
