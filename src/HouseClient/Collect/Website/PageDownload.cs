@@ -76,16 +76,16 @@ namespace HouseClient.Collect.Website
             #region 把DLL的Cookey发出去
             // Cookies from the browser session take precedence. They are also saved to disk so
             // later runs can reuse them without the browser.
-            var list_1 = ChromeXiliumWebbrowser_3_2623_Cookie.Get(".anjuke.com");
-            if (list_1.Count > 0)
+            var browserCookies = ChromeXiliumWebbrowser_3_2623_Cookie.Get(".anjuke.com");
+            if (browserCookies.Count > 0)
             {
                 LogManager.Error("anjuke Download by browser cookie:" + url);
 
                 lock (_Lock)
                 {
-                    html = DownloadByBrowserCookie(list_1, url, referer);
+                    html = DownloadByBrowserCookie(browserCookies, url, referer);
                     currUrl = _HousePostData_Browser.Url;
-                    LoaclSaveCookie(list_1);
+                    LoaclSaveCookie(browserCookies);
                 }
             }
             else
